@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class Dontde : MonoBehaviour
+{
+	// Use this for initialization
+	void Start()
+	{
+		DontDestroyOnLoad(gameObject);
+	}
+	[ContextMenu("fgfgd")]
+	void sas()
+	{
+		// Repeats until no object named "Tree" is left.
+		while (GameObject.Find("Tree"))
+		{
+			DestroyImmediate(GameObject.Find("Tree"));
+		}
+	}
+}

@@ -1,0 +1,18 @@
+namespace EasyEditor
+{
+    /// <summary>
+    /// Same bits as Compatibility; a cast between the two keeps the same platforms.
+    /// </summary>
+    public enum PlatformCompatibility
+    {
+        iOS = 1 << 0,
+        Android = 1 << 1,
+        WindowsPhone = 1 << 2,
+        PS4 = 1 << 3,
+        Wii = 1 << 4,
+        XBoxOne = 1 << 5,
+        WindowsDesktop = 1 << 6,
+        Linux = 1 << 7,
+        MacOS = 1 << 8
+    }
+}
