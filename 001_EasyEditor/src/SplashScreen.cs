@@ -63,16 +63,15 @@ public class SplashScreen : MonoBehaviour {
 			newlogo.color = Color.clear;
 
 			var showAnim = newlogo.DOColor(Color.white , splashAnims[i].showDuration);
-			// Grows by 10% over the whole show, keep and hide time. With the 0.5 s defaults that
-			// is 1.5 s.
-			var scaleAnim = newlogo.transform.DOScale(newlogo.transform.localScale * 1.1f, splashAnims[i].showDuration + splashAnims[i].keepDuration + splashAnims[i].hideDuration);
-			var hideAnim = newlogo.DOColor(Color.clear,splashAnims[i].hideDuration);
 
 			seq.Append(showAnim);
 			seq.AppendInterval(splashAnims[i].keepDuration);
 
 			if(splashAnims[i].useScale)
 			{
+				// Grows by 10% over the whole show, keep and hide time. With the 0.5 s defaults that
+				// is 1.5 s.
+				var scaleAnim = newlogo.transform.DOScale(newlogo.transform.localScale * 1.1f, splashAnims[i].showDuration + splashAnims[i].keepDuration + splashAnims[i].hideDuration);
 				seqscale.Append(scaleAnim);
 			}
 			
