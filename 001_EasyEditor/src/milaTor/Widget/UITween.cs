@@ -437,6 +437,7 @@ namespace milaTor.Widget
         /// <param name="callBack"></param>
         public void PerformOnHideTweens(System.Action callBack = null)
         {
+            OverCallBack = callBack;
             Hide();
         }
         /// <summary>

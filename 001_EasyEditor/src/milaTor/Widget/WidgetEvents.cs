@@ -36,7 +36,7 @@ namespace milaTor.Widget{
 		}
 
 		public string ToString(){
-			return String.Format("{0}, {1}, {2}, {3}", id, isPlayHideTween, lastActive, lastInteractive, firstChild);
+			return String.Format("{0}, {1}, {2}, {3}, {4}", id, isPlayHideTween, lastActive, lastInteractive, firstChild);
 		}
 
 	}

@@ -1,0 +1,82 @@
+using System.Collections.Generic;
+using milaTor.Widget;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class WidgetTests
+{
+	// A panel prefab registered in Resources under its WidgetName key.
+	internal static T Panel<T>(WidgetName id) where T : Widget
+	{
+		T w = null;
+		Host.Build(() => { w = new GameObject(id.ToString(), typeof(RectTransform)).AddComponent<T>(); Host.Prefab(id.ToString(), w.gameObject); });
+		return w;
+	}
+
+
+	[Fact]
+	public void J10_PanelStack()
+	{
+		Host.Reset();
+		Panel<DailyPanelW>(WidgetName.DailyPanel);
+		Panel<SettingPanelW>(WidgetName.SettingPanel);
+		WidgetButton daily = null, setting = null;
+		WidgetPopAndCacheButton stash = null;
+		var canvas = new GameObject("Canvas", typeof(Canvas));
+		Host.Build(() =>
+		{
+			daily = new GameObject("Daily", typeof(Button)).AddComponent<WidgetButton>();
+			setting = new GameObject("Setting", typeof(Button)).AddComponent<WidgetButton>();
+			stash = new GameObject("Stash", typeof(Button)).AddComponent<WidgetPopAndCacheButton>();
+			daily.Reset(); setting.Reset(); stash.Reset();
+			setting.widgetData = new WidgetPushData(WidgetName.SettingPanel, false, true);
+		});
+		Host.Frame();
+		var stack = WidgetManager.Instance;
+
+		daily.button.onClick.Invoke();
+		var dailyPanel = stack.GetTopWidget();
+		Assert.Equal(WidgetName.DailyPanel, dailyPanel.Id);
+		Assert.Same(canvas.transform, dailyPanel.transform.parent);
+
+		// The setting panel keeps the daily one shown below it, but not interactable.
+		setting.button.onClick.Invoke();
+		Assert.Equal(2, stack.nowStackSize);
+		Assert.True(dailyPanel.gameObject.activeSelf);
+		Assert.False(dailyPanel.CanvasGroup.interactable);
+		Assert.Same(dailyPanel, stack.GetWidget(1));
+		Assert.Same(stack.GetTopWidget(), stack.GetWidget(WidgetName.SettingPanel));
+
+		// The stash button stores the whole stack, bottom first, and restores it.
+		stash.button.onClick.Invoke();
+		Assert.Equal(0, stack.nowStackSize);
+		Assert.Equal(2, WidgetPopAndCacheButton.cacheWidgetCount);
+		Host.Frame();
+		Assert.Null(GameObject.Find("DailyPanel"));
+		stash.button.onClick.Invoke();
+		Assert.Equal(0, WidgetPopAndCacheButton.cacheWidgetCount);
+		Assert.Equal(WidgetName.SettingPanel, stack.GetTopWidget().Id);
+		dailyPanel = stack.GetWidget(1);
+		Assert.True(dailyPanel.gameObject.activeSelf);
+		Assert.False(dailyPanel.CanvasGroup.interactable);
+
+		// A widget button on top pops its panel; the one below is interactable again.
+		int hidden = 0;
+		dailyPanel.OnHide.AddListener(() => hidden++);
+		setting.button.onClick.Invoke();
+		Assert.Equal(1, stack.nowStackSize);
+		Assert.True(dailyPanel.CanvasGroup.interactable);
+		// Pushing over without lastActive hides the daily panel and raises its OnHide.
+		new WidgetPushData(WidgetName.SettingPanel).Push();
+		Assert.False(dailyPanel.gameObject.activeSelf);
+		Assert.Equal(1, hidden);
+		stack.Pop();
+		Assert.True(dailyPanel.gameObject.activeSelf);
+		daily.button.onClick.Invoke();
+		Assert.Equal(0, stack.nowStackSize);
+		Assert.Equal(2, hidden);
+		Host.Frame();
+		Assert.Equal(0, canvas.transform.childCount);
+	}
+}
