@@ -85,6 +85,7 @@ namespace UnityEngine
 			ResumeCoroutines(false);
 			Ticking?.Invoke(Time.deltaTime, Time.unscaledDeltaTime);
 			foreach (var c in Snapshot()) if (Runs(c) && c.started) Call(c, "LateUpdate");
+			RunGUI();
 			foreach (var op in loads.ToArray()) op.Step();
 			ResumeCoroutines(true);
 			RunDestroys();
