@@ -70,7 +70,7 @@ public class FirstPurchaseSingleton : MonoBehaviour
         DOVirtual.DelayedCall(1, () =>
         {
             CheckCheckFirstShowAction();
-            FirstPurchaseCheckButton.CheckAllButtonState();
+            FirstPurchaseRewardButton.CheckAllButtonState();
         });
     }
     public void CheckCheckFirstShowAction()

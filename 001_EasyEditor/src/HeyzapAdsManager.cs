@@ -36,7 +36,9 @@ public class HeyzapAdsManager : MonoBehaviour {
 	}
 	void Awake(){
 		InitHeyzap ();
-		FetchAds ();
+		// A duplicate has destroyed itself in InitHeyzap and fetches nothing.
+		if (_instance == this)
+			FetchAds ();
 	}
 	// Use this for initialization
 	void Start () {
