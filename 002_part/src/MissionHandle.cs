@@ -86,6 +86,8 @@ public class MissionHandle : MonoBehaviour {
             // DestroyImmediate is needed in edit mode, where Destroy cannot be used.
             if(Application.isPlaying)
             {
+                // Destroy waits for the end of the frame, so the node leaves the children now.
+                nodes[i].transform.parent = null;
                 Destroy(nodes[i].gameObject);
             }
             else
