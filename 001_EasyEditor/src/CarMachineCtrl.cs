@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// On a car: its radio, switched on and off with the music.
+/// </summary>
+public class CarMachineCtrl : MonoBehaviour {
+
+	public RadioUI radioui;
+}
