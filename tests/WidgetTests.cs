@@ -79,4 +79,45 @@ public class WidgetTests
 		Host.Frame();
 		Assert.Equal(0, canvas.transform.childCount);
 	}
+
+	[Fact]
+	public void PopTweenPopOverAndMissingPanel()
+	{
+		Host.Reset();
+		var shop = Panel<DailyPanelW>(WidgetName.ShopPanle);
+		Host.Build(() =>
+		{
+			var t = shop.gameObject.AddComponent<UITween>();
+			t.tweenType = UITween.UITweenType.uiScale;
+			t.showTargetScale = Vector3.one;
+		});
+		Panel<SettingPanelW>(WidgetName.SettingPanel);
+		var stack = WidgetManager.Instance;
+		var w = stack.Push(WidgetName.ShopPanle);
+		Host.Run(0.5f);
+		Assert.Equal(Vector3.one, w.transform.localScale);
+		// The pop leaves the stack at once; the panel goes when its hide tween ends.
+		stack.Pop();
+		Assert.Equal(0, stack.nowStackSize);
+		Host.Run(0.25f);
+		Assert.True(w != null && w.gameObject.activeSelf);
+		Host.Run(0.3f);
+		Assert.True(w == null);
+
+		// A panel that hid itself is marked as popped; the one below comes back.
+		var under = stack.Push(WidgetName.SettingPanel);
+		var top = stack.Push(WidgetName.ShopPanle, false);
+		Assert.False(under.gameObject.activeSelf);
+		top.gameObject.SetActive(false);
+		stack.SetPopOver(WidgetName.ShopPanle);
+		Assert.Same(under, stack.GetTopWidget());
+		Assert.True(under.gameObject.activeSelf);
+		Assert.Null(stack.GetWidget(WidgetName.ShopPanle));
+
+		// No prefab under the key: an error and no panel.
+		Assert.Null(stack.Push(WidgetName.OutletsPanel));
+		Assert.Contains(Host.Logs, l => l.Contains("OutletsPanel"));
+		Assert.Equal(1, stack.nowStackSize);
+		Assert.Equal("SettingPanel, True, False, False, True", new WidgetPushData(WidgetName.SettingPanel, true, false, false, true).ToString());
+	}
 }
