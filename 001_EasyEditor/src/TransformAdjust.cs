@@ -13,7 +13,7 @@ public class TransformAdjust : MonoBehaviour {
     /// <summary>
     /// 可选，相加还是相乘
     /// </summary>
-    public TransformAdjustCalculation targetCaculation = TransformAdjustCalculation.add;
+    public TransformAdjustCalculation targetCaculation = TransformAdjustCalculation.Addition;
     /// <summary>
     /// 目标归正的增量
     /// </summary>
@@ -42,7 +42,7 @@ public class TransformAdjust : MonoBehaviour {
         // undone.
         oldValue = CurrentValue;
         Vector3 newValue;
-        if (targetCaculation == TransformAdjustCalculation.add)
+        if (targetCaculation == TransformAdjustCalculation.Addition)
         {
             newValue = adjustValue + oldValue;
             CurrentValue = newValue;

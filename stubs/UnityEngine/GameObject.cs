@@ -80,7 +80,8 @@ namespace UnityEngine
 		}
 		public Component GetComponent(string type)
 		{
-			foreach (var c in components) if (!c.destroyed && c.GetType().Name == type) return c;
+			foreach (var c in components)
+				for (var t = c.GetType(); !c.destroyed && t != null; t = t.BaseType) if (t.Name == type) return c;
 			return null;
 		}
 		public T[] GetComponents<T>() { return GetComponents(typeof(T)).Cast<T>().ToArray(); }
