@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.UI.Extensions.ColorPicker;
 using Xunit;
 
 // Editor tools run from the Inspector's context menu (J32–J36).
@@ -12,6 +13,8 @@ public class EditorToolsTests
 		if (parent != null) go.transform.SetParent(parent, false);
 		return go;
 	}
+
+	static void Near(Vector3 expected, Vector3 actual) { Assert.True((expected - actual).magnitude < 1e-3f, expected + " != " + actual); }
 
 	static string Names(GameObjectSelector s) { return string.Join(",", s.results.Select(c => c.name)); }
 
@@ -208,5 +211,165 @@ public class EditorToolsTests
 		counter.includeInactive = true;
 		Host.ContextMenu(counter, "CountTriangle");
 		Assert.Equal("Box:24", box.name);
+	}
+
+	[Fact]
+	public void J34_TransformTools()
+	{
+		Host.Reset();
+		// Adjust adds; undo swaps back, so a second undo redoes.
+		var item = Make("Item");
+		var adjust = item.AddComponent<TransformAdjust>();
+		adjust.adjustValue = new Vector3(1, 0, 0);
+		Host.ContextMenu(adjust, "Adjust");
+		Near(new Vector3(1, 0, 0), item.transform.localPosition);
+		Host.ContextMenu(adjust, "UndoLastAdjust");
+		Near(Vector3.zero, item.transform.localPosition);
+		Host.ContextMenu(adjust, "UndoLastAdjust");
+		Near(new Vector3(1, 0, 0), item.transform.localPosition);
+
+		// A unit cube at y 3: its bottom lies 0.5 below the pivot.
+		var box = Make("Box", null, typeof(MeshFilter));
+		box.GetComponent<MeshFilter>().sharedMesh = Cube();
+		box.transform.position = new Vector3(0, 3, 0);
+		var pivot = box.AddComponent<PivotBottomOffset>();
+		Host.ContextMenu(pivot, "CaculateOffset");
+		Assert.Equal(-0.5f, pivot.lowest);
+		Assert.Equal(3.5f, pivot.offset);
+		Host.ContextMenu(pivot, "MoveOffset");
+		Assert.Equal(6.5f, box.transform.position.y, 3);
+		Host.ContextMenu(pivot, "SetGroudPosition");
+		Assert.Equal(0.5f, box.transform.position.y, 3);
+
+		// The parent moves to the anchored position; its direct child keeps its world position.
+		var anchorRoot = Make("Anchor");
+		anchorRoot.transform.localPosition = new Vector3(2, 5, 3);
+		var anchorChild = Make("Child", anchorRoot.transform);
+		anchorChild.transform.position = new Vector3(2, 6, 3);
+		var anchor = anchorRoot.AddComponent<AnchorLocalPosition>();
+		anchor.anchorValue = new Vector3(1, 0, 1);
+		Host.ContextMenu(anchor, "SetToAnchorPositionWithoutChangeChildren");
+		Near(new Vector3(2, 0, 3), anchorRoot.transform.localPosition);
+		Near(new Vector3(2, 6, 3), anchorChild.transform.position);
+		Near(new Vector3(0, 6, 0), anchorChild.transform.localPosition);
+
+		// Update-driven tools, set as the Inspector would, then one frame.
+		var grid = Make("Grid").AddComponent<GridSetPosition>();
+		grid.targetRoot = grid.transform;
+		for (int i = 0; i < 8; i++) Make("Slot" + i, grid.transform).SetActive(i != 2);
+		var rig = Make("Rig");
+		var aim = Make("Aim", rig.transform).AddComponent<AxisForward>();
+		Make("AimTarget", rig.transform).transform.position = new Vector3(5, 0, 0);
+		aim.Reset();
+		var line = Make("Line", rig.transform).AddComponent<LineItemTrack>();
+		line.rootItem = line.transform;
+		Make("LineTarget", rig.transform).transform.position = new Vector3(0, 0, 4);
+		Host.ContextMenu(line, "AutoFindTarget");
+		Host.ContextMenu(line, "CaculateUnitLength");
+		Assert.Equal(4f, line.unitLength, 3);
+		line.unitLength = 2;
+		var target = Make("Target");
+		target.transform.position = new Vector3(1, 2, 3);
+		target.transform.eulerAngles = new Vector3(30, 90, 0);
+		var track = Make("Track").AddComponent<TransformTrack>();
+		track.transform.position = new Vector3(9, 9, 9);
+		track.currentPositionTransform = track.transform;
+		track.targetTrackPositionTransform = target.transform;
+		track.trackPositionFlag = new Vector3(1, 0, 2);
+		var center = Make("Center").AddComponent<TransformCenterPositionTrack>();
+		center.Reset();
+		foreach (var p in new[] { Vector3.zero, new Vector3(2, 4, 0), new Vector3(10, 0, 6) }) { var t = Make("Point").transform; t.position = p; center.itemList.Add(t); }
+		var fix = Make("Fix").AddComponent<FixToTarget>();
+		fix.target = target.transform;
+		var follow = Make("Follow").AddComponent<RotateFollow>();
+		follow.target = target.transform;
+		var random = Make("Random").AddComponent<TransformAdjustRandom>();
+		random.randomStartValue = Vector3.one;
+		random.randomEndValue = Vector3.one * 2;
+		Host.Frame();
+
+		// Inactive children take no slot: the 6th and 7th active ones sit at (0,0,10) and (10,0,10).
+		Near(new Vector3(0, 0, 10), grid.transform.GetChild(6).localPosition);
+		Near(new Vector3(10, 0, 10), grid.transform.GetChild(7).localPosition);
+		Near(new Vector3(0, 90, 0), aim.transform.eulerAngles);
+		Near(Vector3.zero, line.transform.eulerAngles);
+		Near(new Vector3(1, 1, 2), line.transform.localScale);
+		Near(new Vector3(1, 9, 6), track.transform.position);
+		Near(new Vector3(5, 2, 3), center.transform.position);
+		Near(target.transform.position, fix.transform.position);
+		Near(target.transform.forward, fix.transform.forward);
+		Near(new Vector3(30, 0, 0), follow.transform.localEulerAngles);
+		var moved = random.transform.localPosition;
+		Assert.True(moved.x >= 1 && moved.x <= 2 && moved.y >= 1 && moved.z <= 2);
+	}
+
+	[Fact]
+	public void J35_TerrainTextureAndColour()
+	{
+		Host.Reset();
+		var data = new TerrainData { heightmapResolution = 33, size = new Vector3(320, 600, 320) };
+		GameObject pine = new GameObject("Pine"), oak = new GameObject("Oak"), rock = new GameObject("Rock");
+		Texture2D ground = new Texture2D(4, 4), grass = new Texture2D(2, 2);
+		data.treePrototypes = new[] { new TreePrototype { prefab = pine }, new TreePrototype { prefab = oak } };
+		data.treeInstances = new[] { new TreeInstance { prototypeIndex = 1 }, new TreeInstance { prototypeIndex = 1 }, new TreeInstance() };
+		data.splatPrototypes = new[] { new SplatPrototype { texture = ground } };
+		data.detailPrototypes = new[] { new DetailPrototype { prototypeTexture = grass }, new DetailPrototype { prototypeTexture = grass }, new DetailPrototype { prototype = rock } };
+		var terrain = Make("Terrain", null, typeof(Terrain));
+		terrain.GetComponent<Terrain>().terrainData = data;
+		var viewer = terrain.AddComponent<TerrainDataViewer>();
+		viewer.Reset();
+		Host.ContextMenu(viewer, "FreshData");
+		Assert.Equal(new[] { pine, oak }, viewer.prefabs);
+		Assert.Equal(3, viewer.treeCount);
+		Assert.Equal(new[] { ground }, viewer.terrainTextures);
+		Assert.Equal(new[] { rock }, viewer.detailObject);
+		Assert.Equal(new Texture[] { grass }, viewer.detailTexture);
+		Assert.Equal(new[] { 0, 1 }, viewer.treeId);
+
+		// Cells are 10 wide and heights are normalised to the 600 high terrain.
+		var setter = terrain.AddComponent<TerrainPlaneSetter>();
+		setter.Reset();
+		Near(new Vector3(5, 0.1f, 2), setter.WorldToTerrainPostion(new Vector3(50, 60, 20)));
+		data.SetHeights(5, 2, new float[,] { { 0.45f } });
+		Near(new Vector3(50, 270, 20), setter.TerrainToWorldPosition(5, 2));
+		// Only raising: the height before the offset (0.5) is above the current 0.45, so 0.6 is written.
+		var heights = data.GetHeights(0, 0, 33, 33);
+		var world = new Vector3(50, 300, 20);
+		setter.CheckTerrainHeightValue(heights, ref world, 60, TerrainPlaneSetter.TerrainSetterMode.OnlyIncreaseHeight);
+		Assert.Equal(0.6f, heights[2, 5], 4);
+
+		// A white logo at a quarter strength blended into the lower right corner of a grey picture.
+		var grey = new Color(0.2f, 0.2f, 0.2f);
+		var picture = TextureUtility.CreateColorTexture(grey, new Vector2(4, 4));
+		var logo = TextureUtility.CreateTexture(2, 2, TextureFormat.RGBA32);
+		logo.SetPixels(Enumerable.Repeat(Color.white, 4).ToArray());
+		var combined = TextureUtility.CombineTexture(picture, logo, TextAnchor.LowerRight, 0.25f);
+		Assert.Equal(TextureFormat.RGB24, combined.format);
+		Assert.Equal(0.4f, combined.GetPixel(3, 0).r, 2);
+		Assert.Equal(0.4f, combined.GetPixel(2, 1).g, 2);
+		Assert.Equal(0.2f, combined.GetPixel(1, 0).r, 2);
+		Assert.Equal(0.2f, combined.GetPixel(3, 2).b, 2);
+		var stripes = new Texture2D(2, 1);
+		stripes.SetPixels(new[] { Color.black, Color.white });
+		var wide = TextureUtility.ScaleTexture(stripes, 4, 1);
+		Assert.Equal(4, wide.width);
+		Assert.Equal(Color.black, wide.GetPixel(1, 0));
+		Assert.Equal(Color.white, wide.GetPixel(3, 0));
+		Assert.Equal(new Vector2(640, 360), TextureUtility.GetFitScreenshotSize(new Vector2(640, 640)));
+
+		Assert.Equal(0, HSVUtil.ConvertRgbToHsv(Color.red).H, 3);
+		Assert.Equal(120, HSVUtil.ConvertRgbToHsv(Color.green).H, 3);
+		Assert.Equal(240, HSVUtil.ConvertRgbToHsv(Color.blue).H, 3);
+		Assert.Equal(Color.blue, HSVUtil.ConvertHsvToRgb(240, 1, 1, 1));
+
+		var label = Make("Colour", null, typeof(Text)).GetComponent<Text>();
+		label.color = Color.white;
+		var show = label.gameObject.AddComponent<ColorShow>();
+		show.targetText = label;
+		Host.Frame();
+		Assert.Equal("255, 255, 255, 255", show.currentMax.value);
+		show.AddColorValueStringToText();
+		show.AddColorValueStringToText();
+		Assert.Equal("255, 255, 255, 255\n255, 255, 255, 255", label.text);
 	}
 }

@@ -73,7 +73,7 @@ public class TerrainPlaneSetter : MonoBehaviour
         Vector3 targetTerrainPosition = WorldToTerrainPostion(worldPosition);
         // The mode check compares the height before the offset is added with the current terrain
         // height.
-        if (IsAvailableIndex(targetTerrainPosition.x, targetTerrain.terrainData.heightmapResolution) && IsAvailableIndex(targetTerrainPosition.z, targetTerrain.terrainData.heightmapResolution) && IsAvailableHeight(targetTerrainPosition - Vector3.up * WorldHeightToTerrainHeight(applyHighOffset), mode))
+        if (IsAvailableIndex(targetTerrainPosition.x, targetTerrain.terrainData.heightmapResolution) && IsAvailableIndex(targetTerrainPosition.z, targetTerrain.terrainData.heightmapResolution) && IsAvailableHeight(targetTerrainPosition, mode))
         {
             // The heights array is indexed [z, x], as TerrainData height arrays are row-major by
             // z.
