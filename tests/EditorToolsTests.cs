@@ -372,4 +372,112 @@ public class EditorToolsTests
 		show.AddColorValueStringToText();
 		Assert.Equal("255, 255, 255, 255\n255, 255, 255, 255", label.text);
 	}
+
+	[Fact]
+	public void J36_CubemapAndAnimator()
+	{
+		Host.Reset();
+		var probe = Make("Probe", null, typeof(Camera)).AddComponent<RenderSkyboxCubemap>();
+		probe.renderCamera = probe.GetComponent<Camera>();
+		var water = new Material((Shader)null);
+		probe.targetMaterials = new[] { water, null };
+		probe.targetProprotyNames = new[] { "_Cube", "_Other" };
+		var made = (Cubemap)Host.ContextMenu(probe, "RenderCubemap");
+		Assert.Equal(128, made.width);
+		Assert.Equal(TextureFormat.RGB24, made.format);
+		Assert.Same(made, water.GetTexture("_Cube"));
+		// Another format makes a new cubemap; realtime reflection renders every interval in Update.
+		probe.targetFormat = TextureFormat.RGBA32;
+		probe.useRealtimeReflection = true;
+		probe.frameCountInterval = 2;
+		Host.Run(2 / 60f);
+		Assert.Equal(TextureFormat.RGBA32, probe.cubemap.format);
+		Assert.Same(probe.cubemap, water.GetTexture("_Cube"));
+
+		var body = Make("Body", null, typeof(Animator));
+		var animator = body.GetComponent<Animator>();
+		var hand = Make("Hand", null, typeof(MeshRenderer));
+		hand.transform.position = new Vector3(1, 2, 3);
+		hand.transform.eulerAngles = new Vector3(0, 90, 0);
+		var elbow = Make("Elbow", null, typeof(MeshRenderer));
+		elbow.transform.position = new Vector3(0, 1, 0);
+		var ik = body.AddComponent<AnimatorIKControl>();
+		ik.animator = animator;
+		ik.iKConfigures.Add(new IKConfigure { ikActive = true, targetIk = AvatarIKGoal.LeftHand, targetTransform = hand.transform, weight = 0.8f });
+		ik.iKConfigures.Add(new IKConfigure { targetIk = AvatarIKGoal.RightFoot, targetTransform = hand.transform });
+		ik.iKHintConfigures.Add(new IKHintConfigure { ikActive = true, targetIkHint = AvatarIKHint.LeftElbow, targetTransform = elbow.transform, weight = 0.5f });
+		Host.Frame();
+		// Start hides the goal markers only; the IK pass applies the active entries.
+		Assert.False(hand.GetComponent<MeshRenderer>().enabled);
+		Assert.True(elbow.GetComponent<MeshRenderer>().enabled);
+		Assert.Equal(0.8f, animator.GetIKPositionWeight(AvatarIKGoal.LeftHand));
+		Assert.Equal(0.8f, animator.GetIKRotationWeight(AvatarIKGoal.LeftHand));
+		Near(hand.transform.position, animator.GetIKPosition(AvatarIKGoal.LeftHand));
+		Near(new Vector3(0, 90, 0), animator.GetIKRotation(AvatarIKGoal.LeftHand).eulerAngles);
+		Assert.Equal(0f, animator.GetIKPositionWeight(AvatarIKGoal.RightFoot));
+		Assert.Equal(0.5f, animator.GetIKHintPositionWeight(AvatarIKHint.LeftElbow));
+		Near(elbow.transform.position, animator.GetIKHintPosition(AvatarIKHint.LeftElbow));
+		ik.SetTargetIkControlWeight(AvatarIKGoal.LeftHand, 0.3f);
+		Host.Frame();
+		Assert.Equal(0.3f, animator.GetIKPositionWeight(AvatarIKGoal.LeftHand));
+		Host.ContextMenu(ik, "EnableRender");
+		Assert.True(hand.GetComponent<MeshRenderer>().enabled);
+
+		var preview = body.AddComponent<AnimatorStatePreview>();
+		preview.targetAnimator = animator;
+		preview.PlayState("Idle");
+		Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("Idle"));
+		preview.CrossState("Run", 0.2f);
+		Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("Base Layer.Run"));
+		Assert.False(animator.GetCurrentAnimatorStateInfo(0).IsName("Idle"));
+	}
+
+	[Fact]
+	public void EditorTools_EdgeRulesAndErrors()
+	{
+		Host.Reset();
+		// A root nested under another root adds its components twice; a cull first drops destroyed results.
+		var root = Make("Root");
+		var inner = Make("Inner", root.transform);
+		var selector = root.AddComponent<GameObjectSelector>();
+		selector.Reset();
+		selector.roots.Add(inner.transform);
+		Host.ContextMenu(selector, "SearchType");
+		Assert.Equal("Root,Inner,Inner", Names(selector));
+		var names = root.AddComponent<SelectorNameCondition>();
+		names.Reset();
+		Object.DestroyImmediate(inner);
+		Host.ContextMenu(names, "Cull Result");
+		Assert.Equal("Root", Names(selector));
+		// Any flag but -1, 0 and 1 removes every result.
+		var transforms = root.AddComponent<SelectorTransformCondition>();
+		transforms.Reset();
+		transforms.flag = 2;
+		Host.ContextMenu(transforms, "CullTranformLocalScaleX");
+		Assert.Empty(selector.results);
+
+		// Divide skips zero axes; world rotation goes through euler angles from 0 to 360.
+		var adjust = root.AddComponent<TransformAdjust>();
+		root.transform.localScale = new Vector3(4, 6, 8);
+		adjust.targetProperties = TransformProperties.Scale;
+		adjust.targetCaculation = TransformAdjustCalculation.Divide;
+		adjust.adjustValue = new Vector3(2, 0, 4);
+		Host.ContextMenu(adjust, "Adjust");
+		Near(new Vector3(2, 6, 2), root.transform.localScale);
+		adjust.targetProperties = TransformProperties.Rotaition;
+		adjust.targetSpace = TransformAdjustSpace.World;
+		adjust.targetCaculation = TransformAdjustCalculation.Addition;
+		adjust.adjustValue = new Vector3(0, -30, 0);
+		Host.ContextMenu(adjust, "Adjust");
+		Near(new Vector3(0, 330, 0), root.transform.eulerAngles);
+
+		// No filter: the mesh rename does nothing. No terrain: the plane setter reports it.
+		var rename = root.AddComponent<MultipleRename>();
+		Host.ContextMenu(rename, "RenameWithMeshName");
+		Assert.Equal("Root", root.name);
+		var setter = root.AddComponent<TerrainPlaneSetter>();
+		setter.Reset();
+		Host.ContextMenu(setter, "SetTerrainPlane");
+		Assert.Contains("Error: Error terrain is null", Host.Logs);
+	}
 }
