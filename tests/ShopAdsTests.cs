@@ -86,4 +86,119 @@ public class ShopAdsTests
 		Assert.Equal(1, first);
 		Assert.Contains(Host.Logs, l => l.Contains("Null Action"));
 	}
+
+	static GameObject Child(string name, Transform parent)
+	{
+		var go = new GameObject(name);
+		go.transform.SetParent(parent, false);
+		return go;
+	}
+
+	static OilAddCanvas BuildOilCanvas()
+	{
+		var canvas = Make<OilAddCanvas>("OilAddCanvas");
+		var t = canvas.transform;
+		canvas.WatchReward = Make<RewardWatchAdButton>("WatchAd", t);
+		canvas.WatchReward.noad_dialog = Child("NoAd", t);
+		canvas.WatchReward.noad_dialog.SetActive(false);
+		canvas.watchADsMask = Child("AdMask", t);
+		canvas.buyButtonMask = Child("BuyMask", t);
+		canvas.buyButton = Child("Buy", t);
+		canvas.waitBuyButton = Child("WaitBuy", t);
+		canvas.garageButton = Child("Garage", t);
+		canvas.remainTime_24Hour = Make<Text>("Remain24", t);
+		canvas.remainTime_OneLife = Make<Text>("RemainOne", t);
+		canvas.coinPrice = 500;
+		return canvas;
+	}
+
+	static float Oil() { return PlayerPrefs.GetFloat(OilAdder.GetSington().oilKey); }
+
+	[Fact]
+	public void J23_Fuel()
+	{
+		Host.Reset();
+		OilAddCanvas canvas = null;
+		var car = new GameObject("Bus").AddComponent<RCCCarControllerV2>();
+		Host.Scene("ingame", () =>
+		{
+			canvas = BuildOilCanvas();
+			var rule = Make<CarParkGameRule>("GameRule");
+			rule.enabled = false;
+			rule.userCar = car;
+		});
+		Application.LoadLevel("ingame");
+		Host.Frame();
+		// A full tank masks the ad and the buy buttons; the garage button shows in the game scene.
+		Assert.True(canvas.watchADsMask.activeSelf && canvas.buyButtonMask.activeSelf);
+		Assert.True(canvas.garageButton.activeSelf);
+		Assert.Equal("00:00", canvas.remainTime_OneLife.text);
+
+		// The car ran dry: the game stopped it and paused.
+		PlayerPrefs.SetFloat(OilAdder.GetSington().oilKey, 10);
+		car.canControl = false;
+		TimeManager.scale = 0;
+		Host.Run(1f);
+		Assert.False(canvas.watchADsMask.activeSelf || canvas.buyButtonMask.activeSelf);
+		Assert.Equal("04:59", canvas.remainTime_OneLife.text);
+
+		// No ad: the no-ad dialog and no fuel; a completed ad gives 50 %, resumes and closes.
+		canvas.WatchReward.OnClickWatchVideo();
+		Assert.True(canvas.WatchReward.noad_dialog.activeSelf);
+		Assert.Equal(10, Oil());
+		Assert.True(ZallalinSDK.Instance().CompleteRewardAdForTest(canvas.WatchReward));
+		Host.Frame();
+		Assert.Equal(60, Oil());
+		Assert.True(car.canControl);
+		Assert.Equal(1, TimeManager.scale);
+		Assert.True(canvas == null);
+
+		// Coins buy 60 %, up to the full tank.
+		Host.Build(() => canvas = BuildOilCanvas());
+		int money = Main.Sington().GetUserData().money;
+		canvas.OnCoinBuyOil();
+		Assert.Equal(money - 500, Main.Sington().GetUserData().money);
+		Assert.Equal(100, Oil());
+
+		// The fuel pack stays unpaid until the store says so; then the tank is full for 24 hours.
+		PlayerPrefs.SetFloat(OilAdder.GetSington().oilKey, 30);
+		Host.Build(() => canvas = BuildOilCanvas());
+		Host.Frame();
+		canvas.OnRealMoneyBuy();
+		Assert.Equal(30, Oil());
+		Assert.True(ZallalinSDK.Instance().CompletePurchaseForTest());
+		Assert.Equal(100, Oil());
+		Host.Build(() => canvas = BuildOilCanvas());
+		Host.Run(0.1f);
+		Assert.True(canvas.waitBuyButton.activeSelf && canvas.watchADsMask.activeSelf);
+		Assert.Matches(@"^(24:00:00|23:59:\d\d)$", canvas.remainTime_24Hour.text);
+	}
+
+	[Fact]
+	public void Fuel_RefillsOverTimeAndTheBoughtDayEnds()
+	{
+		Host.Reset();
+		OilAddCanvas canvas = null;
+		Host.Build(() => canvas = BuildOilCanvas());
+		var oil = OilAdder.GetSington();
+		PlayerPrefs.SetFloat(oil.oilKey, 40);
+		Host.Frame();
+		// Not enough coins: nothing is spent and the canvas stays.
+		Main.Sington().GetUserData().money = 100;
+		canvas.OnCoinBuyOil();
+		Assert.Equal(100, Main.Sington().GetUserData().money);
+		Assert.False(canvas.garageButton.activeSelf);
+		// A step of 10 % every 300 s, in a paused game too.
+		TimeManager.scale = 0;
+		Host.Run(298, 1f);
+		Assert.Equal(40, Oil());
+		Host.Run(2, 1f);
+		Assert.Equal(50, Oil());
+		// The bought day is over: the flag clears and the canvas unmasks the ad button.
+		PlayerPrefs.SetInt(oil.realMoneyBuy_Oil, 1);
+		PlayerPrefs.SetString(oil.futureTime_24Hour_Oil, "5");
+		Host.Frame();
+		Assert.Equal(0, PlayerPrefs.GetInt(oil.realMoneyBuy_Oil));
+		Assert.False(canvas.watchADsMask.activeSelf || canvas.waitBuyButton.activeSelf);
+	}
 }
