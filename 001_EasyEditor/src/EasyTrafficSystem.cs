@@ -113,11 +113,8 @@ public class EasyTrafficSystem : MonoBehaviour
 		for (int i = 0; i < npcList.Count; i++) {
 			if (npcList [i] == null) {
 				npcList.RemoveAt (i);
-				// The index is not stepped back at 0 or when one entry remains, so some adjacent
-				// nulls can survive this pass.
-				if (i > 0 && npcList.Count > 1) {
-					i--;
-				}
+				// Steps back so the entry shifted into index i is checked too.
+				i--;
 			}
 		}
 		if (npcList.Count < maxNpc) {

@@ -26,8 +26,8 @@ public class NpcCar : MonoBehaviour
 
 	void Start ()
 	{
-		// The integer Range(0,1) always returns 0, so the start speed equals speed.
-		nowSpeed = speed + Random.Range (0, 1);
+		// A random offset of 0 to 1 on top of speed.
+		nowSpeed = speed + Random.Range (0f, 1f);
 	}
 
 	void Update ()
