@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Screen (engine not available): a 1280x720 landscape screen whose
-// resolution SetResolution changes.
+// resolution SetResolution changes; Host.Display sets the device's native resolution.
 namespace UnityEngine
 {
 	public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
@@ -21,8 +21,16 @@ namespace UnityEngine
 		public static bool fullScreen { get; set; } = true;
 		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
-		public static Resolution currentResolution { get { return new Resolution { width = 1280, height = 720, refreshRate = 60 }; } }
+		static int nativeWidth = 1280, nativeHeight = 720;
+		public static Resolution currentResolution { get { return new Resolution { width = nativeWidth, height = nativeHeight, refreshRate = 60 }; } }
 		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
-		internal static void ResetState() { width = 1280; height = 720; fullScreen = true; }
+		internal static void ResetState() { Display(1280, 720); fullScreen = true; }
+		internal static void Display(int w, int h) { nativeWidth = width = w; nativeHeight = height = h; }
+	}
+
+	public static partial class Host
+	{
+		/// <summary>A device whose native screen resolution is width x height.</summary>
+		public static void Display(int width, int height) { Screen.Display(width, height); }
 	}
 }
