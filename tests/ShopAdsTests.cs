@@ -201,4 +201,63 @@ public class ShopAdsTests
 		Assert.Equal(0, PlayerPrefs.GetInt(oil.realMoneyBuy_Oil));
 		Assert.False(canvas.watchADsMask.activeSelf || canvas.waitBuyButton.activeSelf);
 	}
+
+	[Fact]
+	public void J19_RewardAdButtons()
+	{
+		Host.Reset();
+		RewardWatchAdButton skip = null;
+		WatchADsGetRewardNoWait freeCoins = null;
+		WatchUnityVideoAdItem video = null;
+		int rewards = 0;
+		Host.Scene("ingame", () =>
+		{
+			skip = Make<RewardWatchAdButton>("SkipLevel");
+			skip.adStateAvailableText = Make<Text>("Watch", skip.transform);
+			skip.adStateNoAvailableText = Make<Text>("NoAd", skip.transform);
+			skip.noad_dialog = Child("NoAdDialog", skip.transform);
+			skip.noad_dialog.SetActive(false);
+			Make<WatchADsToSkipLevel>("Skipper").watchADToSkipLevel = skip;
+			freeCoins = Make<WatchADsGetRewardNoWait>("FreeCoins");
+			freeCoins.watchAdButton = Make<Button>("Watch", freeCoins.transform);
+			freeCoins.noAdButton = Make<Button>("NoAd", freeCoins.transform);
+			freeCoins.OnReward.AddListener(() => rewards++);
+			video = Make<WatchUnityVideoAdItem>("Video");
+			video.testInfoText = Make<Text>("Info", video.transform);
+			video.rewardVideoReadyInfo = Make<Text>("Ready", video.transform);
+		});
+		Host.Scene("Loading", () => { });
+		Application.LoadLevel("ingame");
+		Host.Run(0.5f);
+
+		// No ad: every button shows its no-ad state; the no-ad button does not pulse.
+		Assert.True(skip.adStateNoAvailableText.gameObject.activeSelf);
+		Assert.False(skip.adStateAvailableText.gameObject.activeSelf);
+		Assert.False(freeCoins.watchAdButton.gameObject.activeSelf);
+		Assert.True(freeCoins.noAdButton.gameObject.activeSelf);
+		Assert.True(freeCoins.watchAdButton.GetComponent<WatchAdGetRewardButtonEffect>().IsAnimate);
+		Assert.Equal(Vector3.one, freeCoins.noAdButton.transform.localScale);
+		Assert.Equal("IsRewardAdReady : False", video.rewardVideoReadyInfo.text);
+		skip.OnClickWatchVideo();
+		Assert.True(skip.noad_dialog.activeSelf);
+
+		// Completed ads pay once; a repeat within 0.5 s is ignored.
+		ZallalinSDK.Instance().CompleteRewardAdForTest(freeCoins);
+		ZallalinSDK.Instance().CompleteRewardAdForTest(freeCoins);
+		Assert.Equal(1, rewards);
+		Host.Run(0.6f);
+		ZallalinSDK.Instance().CompleteRewardAdForTest(freeCoins);
+		Assert.Equal(2, rewards);
+		video.OnClickWatchVideo();
+		ZallalinSDK.Instance().CompleteRewardAdForTest();
+		Assert.Equal("\nVideo-> OnClickWatchVideo\nVideo-> OnRewardAdCompleted", video.testInfoText.text);
+
+		// Skipping the level unlocks the next one and reloads the game scene through Loading.
+		ZallalinSDK.Instance().CompleteRewardAdForTest(skip);
+		Assert.Equal(2, Main.Sington().GetUserData().nowlevel);
+		Assert.True(Main.Sington().GetNowLevelData(2).isunlcok);
+		Assert.Equal("ingame", Loading.loadName);
+		Host.Run(2.5f);
+		Assert.Equal("Loading", Application.loadedLevelName);
+	}
 }
