@@ -120,4 +120,47 @@ public class WidgetTests
 		Assert.Equal(1, stack.nowStackSize);
 		Assert.Equal("SettingPanel, True, False, False, True", new WidgetPushData(WidgetName.SettingPanel, true, false, false, true).ToString());
 	}
+
+	[Fact]
+	public void J05_BackButton()
+	{
+		Host.Reset();
+		Panel<DailyPanelW>(WidgetName.DailyPanel);
+		MainBackButton back = null;
+		LevelAndScenePanelControl levels = null;
+		Host.Scene("Menu", () =>
+		{
+			back = new GameObject("Back", typeof(Button)).AddComponent<MainBackButton>();
+			back.backButton = back.GetComponent<Button>();
+			levels = new GameObject("Levels").AddComponent<LevelAndScenePanelControl>();
+			levels.isShow = true;
+		});
+		Host.Scene("Loading", () => { });
+		Application.LoadLevel("Menu");
+		Host.Frame();
+		var stack = WidgetManager.Instance;
+
+		// Stashed panels come back first, then the top panel is popped.
+		stack.Push(WidgetName.DailyPanel);
+		WidgetPopAndCacheButton.CacheWidgets();
+		back.backButton.onClick.Invoke();
+		Assert.Equal(1, stack.nowStackSize);
+		Host.Run(1.1f);
+		back.backButton.onClick.Invoke();
+		Assert.Equal(0, stack.nowStackSize);
+		// A second click within a second is ignored.
+		back.backButton.onClick.Invoke();
+		Assert.True(levels.isShow);
+		Assert.Contains("Ignore Double Click", Host.Logs[Host.Logs.Count - 1]);
+		Host.Run(1.1f);
+		back.backButton.onClick.Invoke();
+		Assert.False(levels.isShow);
+		Assert.False(levels.gameObject.activeSelf);
+		// Nothing else to close: the back scene is loaded through the loading scene.
+		Host.Run(1.1f);
+		back.backButton.onClick.Invoke();
+		Host.Run(2.1f);
+		Assert.Equal("Loading", Application.loadedLevelName);
+		Assert.Equal("Cover", Loading.loadName);
+	}
 }
