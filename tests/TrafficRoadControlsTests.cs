@@ -202,4 +202,131 @@ public class TrafficRoadControlsTests
 		Host.Frame();
 		Assert.Same(p2, ai.point);
 	}
+
+	static MapData Data(Vector2 inMap, float[] rot, params Vector2[] outMap) { return new MapData { inMap = inMap, outRotate = rot, outMap = outMap }; }
+
+	// A tile prefab with its theme children "0".."3", each with scenery to batch.
+	static GameObject Tile(string name, bool easy, bool medium, bool is90)
+	{
+		var go = new GameObject(name);
+		var map = go.AddComponent<Map>();
+		map.easy = easy; map.medium = medium; map.is90 = is90;
+		for (int i = 0; i < 4; i++) new GameObject(i.ToString(), typeof(MeshRenderer)).transform.SetParent(go.transform);
+		return go;
+	}
+
+	[Fact]
+	public void J30_RoadBuilder()
+	{
+		Host.Reset();
+		Vector2 up = new Vector2(0, 1), right = new Vector2(1, 0), left = new Vector2(-1, 0), down = new Vector2(0, -1);
+		RoadMapCreator editor = null;
+		GameObject straight = null, corner = null, start = null, end = null;
+		Host.Build(() =>
+		{
+			// The road data: a straight keeps its heading; a corner turns left or right.
+			var road0 = new GameObject("0Road").AddComponent<Map>();
+			road0.mapDatas = new[] { Data(up, new[] { 0f }, up), Data(right, new[] { 90f }, right), Data(left, new[] { 270f }, left), Data(down, new[] { 180f }, down) };
+			Host.Prefab("RoadMapData/0Road", road0.gameObject);
+			var road90 = new GameObject("90Road").AddComponent<Map>();
+			road90.mapDatas = new[] { Data(up, new[] { 0f, 270f }, right, left), Data(right, new[] { 90f, 0f }, down, up),
+				Data(left, new[] { 270f, 180f }, up, down), Data(down, new[] { 180f, 90f }, left, right) };
+			Host.Prefab("RoadMapData/90Road", road90.gameObject);
+			straight = Tile("Straight", true, false, false); corner = Tile("Corner", false, true, true);
+			start = new GameObject("Start", typeof(Map)); end = new GameObject("End", typeof(Map));
+			foreach (var p in new[] { straight, corner, start, end }) Host.Prefab(p.name, p);
+			editor = new GameObject("Road", typeof(MissionHandle)).AddComponent<RoadMapCreator>();
+			editor.maps = new[] { straight, corner };
+			editor.easyCount = 2; editor.mediumCount = 1;
+			editor.startMap = start; editor.endMap = end;
+			editor.mapsName = new List<string>(); editor.mapsPosition = new List<Vector3>(); editor.mapsAnlge = new List<Vector3>();
+		});
+
+		// The designer builds a random road: two easy tiles and one medium, a grid step (130) apart.
+		Host.ContextMenu(editor, "CreatMap");
+		Assert.Equal(5, editor.transform.childCount);
+		Assert.Equal(2, editor.mapsName.FindAll(n => n == "Straight").Count);
+		Assert.Single(editor.mapsName, "Corner");
+		Assert.Equal(39f, editor.BestTime);
+		Assert.Equal(Vector3.zero, editor.startMapPosition);
+		Assert.Equal(new Vector3(0, 0, 130), editor.mapsPosition[0]);
+		for (int i = 1; i < editor.loadmap.Count; i++)
+			Assert.Equal(130f, Vector3.Distance(editor.loadmap[i - 1].transform.position, editor.loadmap[i].transform.position), 3);
+		Assert.Equal(editor.endMapPosition, editor.loadmap[4].transform.position);
+		Host.ContextMenu(editor, "CopyMaps");
+
+		// The level scene rebuilds the saved road at Start, in theme 2 with light snow.
+		SceneChanger.index = 2;
+		RoadMapCreator level = null;
+		SceneChanger changer = null;
+		Host.Scene("Level", () =>
+		{
+			changer = new GameObject("SceneChanger").AddComponent<SceneChanger>();
+			changer.smallSnow = new GameObject("SmallSnow"); changer.bigSnow = new GameObject("BigSnow");
+			var handle = new GameObject("Road").AddComponent<MissionHandle>();
+			handle.nodesSave = new List<MissionNodeData>();
+			new GameObject("Node").AddComponent<NoUseNode>().transform.SetParent(handle.transform);
+			level = handle.gameObject.AddComponent<RoadMapCreator>();
+			level.maps = new GameObject[0];
+			Host.ContextMenu(level, "PasteMaps");
+			level.startMap = start; level.endMap = end; level.weather = 1;
+			level.mapsName = new List<string>(editor.mapsName);
+			level.mapsPosition = new List<Vector3>(editor.mapsPosition);
+			level.mapsAnlge = new List<Vector3>(editor.mapsAnlge);
+			level.startMapPosition = editor.startMapPosition; level.startMapAngle = editor.startMapAngle;
+			level.endMapPosition = editor.endMapPosition; level.endMapAngle = editor.endMapAngle;
+		});
+		Application.LoadLevel("Level");
+		Host.Frame(); Host.Frame();
+		Assert.Equal(new[] { straight, corner }, level.maps);
+		var tiles = level.GetComponentsInChildren<Map>();
+		Assert.Equal(5, tiles.Length);
+		for (int i = 0; i < 3; i++)
+		{
+			var tile = level.transform.GetChild(i + 1);
+			Assert.StartsWith(editor.mapsName[i], tile.name);
+			Assert.Equal(editor.mapsPosition[i], tile.position);
+			Assert.False(tile.Find("0").gameObject.activeSelf);
+			Assert.True(tile.Find("2").gameObject.activeSelf);
+			Assert.False(tile.Find("3").gameObject.activeSelf);
+		}
+		Assert.True(changer.smallSnow.activeSelf);
+		Assert.False(changer.bigSnow.activeSelf);
+		// The mission chain started; after 0.1 s only the shown theme is batched.
+		Assert.True(level.GetComponentInChildren<NoUseNode>().nextNodes.Count == 0);
+		Host.Run(0.2f);
+		var shown = level.transform.GetChild(1);
+		Assert.True(shown.Find("2").GetComponent<Renderer>().isPartOfStaticBatch);
+		Assert.False(shown.Find("1").GetComponent<Renderer>().isPartOfStaticBatch);
+		SceneChanger.index = 0;
+	}
+
+	[Fact]
+	public void LevelCreator_TrimsLevel()
+	{
+		Host.Reset();
+		LevelCreator lc = null;
+		var missions = new List<GameObject>();
+		var finals = new List<GameObject>();
+		Host.Build(() =>
+		{
+			for (int i = 0; i < 6; i++) { var m = new GameObject("M" + i); m.transform.position = new Vector3(i * 10, 0, 0); m.transform.eulerAngles = new Vector3(0, 90, 0); missions.Add(m); }
+			for (int i = 0; i < 3; i++) finals.Add(new GameObject("F" + i));
+			lc = new GameObject("LevelCreator").AddComponent<LevelCreator>();
+			lc.missionlist = new List<GameObject>(missions);
+			lc.finallist = new List<GameObject>(finals);
+			lc.startpoint = new GameObject("StartPoint").transform;
+		});
+		Host.ContextMenu(lc, "CreatLevel");
+		// Four missions and one final are picked to stay; the rest are deleted.
+		Assert.Equal(4, missions.FindAll(m => m != null).Count);
+		Assert.Single(finals.FindAll(f => f != null));
+		// The start point sits 2.5 above one of the deleted missions, turned like it.
+		var p = lc.startpoint.position;
+		Assert.Equal(2.5f, p.y, 3);
+		var deletedX = new List<float>();
+		for (int i = 0; i < 6; i++) if (missions[i] == null) deletedX.Add(i * 10);
+		Assert.Contains(p.x, deletedX);
+		Assert.Equal(90f, lc.startpoint.eulerAngles.y, 2);
+	}
 }
