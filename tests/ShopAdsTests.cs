@@ -260,4 +260,102 @@ public class ShopAdsTests
 		Host.Run(2.5f);
 		Assert.Equal("Loading", Application.loadedLevelName);
 	}
+
+	static Transform Tweened(string tweenName, Transform parent = null)
+	{
+		var t = Make<milaTor.Widget.UITween>(tweenName, parent);
+		t.tweenType = milaTor.Widget.UITween.UITweenType.uiScale;
+		t.tweenName = tweenName;
+		t.showTargetScale = Vector3.one;
+		return t.transform;
+	}
+
+	static BuyCashButton CashButton(Transform shop, int i)
+	{
+		var b = Make<BuyCashButton>("Cash" + i, shop);
+		b.addText = Make<Text>("Add", b.transform);
+		b.priceText = Make<Text>("Price", b.transform);
+		b.icon = Make<Image>("Icon", b.transform);
+		b.hotImage = Make<Image>("Hot", b.transform);
+		return b;
+	}
+
+	[Fact]
+	public void J17_Shop()
+	{
+		Host.Reset();
+		Shop shop = null;
+		SpecialOffer offer = null;
+		SpecialOfferTime offerTime = null;
+		ShopWacthAd freeCoins = null;
+		Transform watch = null, noAd = null, wait = null, special = null;
+		Host.Build(() =>
+		{
+			shop = Make<Shop>("Shop");
+			for (int i = 3; i >= 0; i--) CashButton(shop.transform, i).transform.SetAsFirstSibling();
+			shop.itemsPurchaseKey.AddRange(new[] { "cash1", "cash2", "cash3", "cash4" });
+			shop.itemsPurchasePrice.AddRange(new[] { 0.99f, 1.99f, 4.99f, 9.99f });
+			shop.itemsAddCoinCount.AddRange(new[] { 1000, 2500, 7000, 15000 });
+			shop.cashButtonsIcons.AddRange(new[] { new Sprite(), new Sprite(), new Sprite(), new Sprite() });
+			offer = Make<SpecialOffer>("Offer");
+			offer.key = "offer";
+			offer.AddCoin = 50000;
+			offerTime = Make<SpecialOfferTime>("OfferTime");
+			offerTime.remainTime = Make<Text>("Remain", offerTime.transform);
+			offerTime.remainTime2 = Make<Text>("Remain2", offerTime.transform);
+			special = Tweened("Special");
+			offerTime.special = special.gameObject;
+			offerTime.waitTime = 0;
+			freeCoins = Make<ShopWacthAd>("FreeCoins");
+			freeCoins.text = Make<Text>("Minutes", freeCoins.transform);
+			watch = Tweened("WatchAd");
+			noAd = Tweened("NoAdToWatch");
+			wait = Tweened("Wait");
+		});
+		Host.ContextMenu(shop, "GetCashButtons");
+		Host.ContextMenu(shop, "FillInfos");
+		Assert.Equal(new[] { "Cash0", "Cash1", "Cash2", "Cash3" }, shop.cashButtons.Select(b => b.name));
+		Assert.Equal("$4.99", shop.cashButtons[2].priceText.text);
+		Assert.Equal("7000", shop.cashButtons[2].addText.text);
+		Assert.Equal(new[] { false, true, true, true }, shop.cashButtons.Select(b => b.hotImage.gameObject.activeSelf));
+
+		// Coins come only with a completed purchase.
+		int money = Main.Sington().GetUserData().money;
+		shop.cashButtons[1].ClickBuy();
+		Host.Frame();
+		Assert.Equal(money, Main.Sington().GetUserData().money);
+		ZallalinSDK.Instance().CompletePurchaseForTest();
+		offer.ClickBuy();
+		ZallalinSDK.Instance().CompletePurchaseForTest();
+		Host.Frame();
+		Assert.Equal(money + 52500, Main.Sington().GetUserData().money);
+		Assert.True(offer == null);
+
+		// The special offer is due at once here: it shows with its 30-minute countdown, and hides
+		// when its end time has passed.
+		Host.Frame();
+		Assert.Equal(Vector3.one, offerTime.transform.localScale);
+		Assert.Matches("^(30:00|29:59)$", offerTime.remainTime.text);
+		offerTime.OnShow();
+		Host.Run(0.6f);
+		Assert.Equal(Vector3.one, special.localScale);
+		PlayerPrefs.SetString("futureTime_30min", "0");
+		Host.Frame();
+		Assert.Equal(Vector3.zero, offerTime.transform.localScale);
+
+		// Free coins: no ad to watch; every completed ad adds 1000, the third starts a cooldown.
+		Assert.Equal((Vector3.zero, Vector3.one, Vector3.zero), (watch.localScale, noAd.localScale, wait.localScale));
+		money = Main.Sington().GetUserData().money;
+		for (int i = 0; i < 3; i++) ZallalinSDK.Instance().CompleteRewardAdForTest(freeCoins);
+		Host.Frame();
+		Assert.Equal(money + 3000, Main.Sington().GetUserData().money);
+		Assert.Equal((Vector3.zero, Vector3.zero, Vector3.one), (watch.localScale, noAd.localScale, wait.localScale));
+		Assert.Equal("10", freeCoins.text.text);
+		Assert.Equal(0, PlayerPrefs.GetInt("CanWatch", 1));
+
+		// Back to the garage goes through the loading scene.
+		ChangeScene.lastSceneName = "Garage";
+		shop.Back();
+		Assert.Equal("Garage", Loading.loadName);
+	}
 }
