@@ -329,4 +329,75 @@ public class TrafficRoadControlsTests
 		Assert.Contains(p.x, deletedX);
 		Assert.Equal(90f, lc.startpoint.eulerAngles.y, 2);
 	}
+
+	[Fact]
+	public void J31_ControlsAndCamera()
+	{
+		Host.Reset();
+		GameObject brake = new GameObject("Brake"), right = new GameObject("Right"), left = new GameObject("Left");
+		Rigidbody body = null; Animator driver = null; DirCtrl dir = null; CameraTouchCtrl cam = null; Transform hero = null;
+		Host.Build(() =>
+		{
+			var car = new GameObject("Bus");
+			body = car.AddComponent<Rigidbody>();
+			var lights = car.AddComponent<CarLightsCtrl>();
+			lights.breakLight = new[] { brake }; lights.rightLight = new[] { right }; lights.leftLight = new[] { left };
+			driver = new GameObject("Driver").AddComponent<Animator>();
+			driver.gameObject.AddComponent<DriverMan>();
+			dir = new GameObject("Dpad").AddComponent<DirCtrl>();
+			dir.button = dir.gameObject.AddComponent<CnControls.DpadAxis>();
+			dir.dButton = new GameObject("D").AddComponent<TwoStateButton>(); dir.rButton = new GameObject("R").AddComponent<TwoStateButton>();
+			foreach (var b in new[] { dir.dButton, dir.rButton }) { b.normalObj = new GameObject("N"); b.selectedObj = new GameObject("S"); }
+			cam = new GameObject("Camera").AddComponent<CameraTouchCtrl>();
+			cam.speed = 100; cam.angle = new Vector3(30, 0, 0);
+			hero = new GameObject("Hero", typeof(UnityStandardAssets.Copy._2D.PlatformerCharacter2D), typeof(UnityStandardAssets.Copy._2D.Platformer2DUserControl)).transform;
+		});
+		Host.Frame();
+		// The D-pad starts on drive.
+		Assert.Equal(1f, dir.button.AxisMultiplier);
+		Assert.True(dir.dButton.selectedObj.activeSelf && dir.rButton.normalObj.activeSelf && !dir.rButton.selectedObj.activeSelf);
+		Assert.True(driver.GetCurrentAnimatorStateInfo(0).IsName("IdleDrive"));
+
+		// Steering right while driving: right signal, driver turns right, the 2D hero runs right.
+		Host.Axis("Horizontal", 1); Host.Axis("Vertical", 1);
+		Host.Frame();
+		Assert.True(right.activeSelf);
+		Assert.False(left.activeSelf || brake.activeSelf);
+		Assert.True(driver.GetCurrentAnimatorStateInfo(0).IsName("DriveTurnRight"));
+		Host.Run(1f);
+		Assert.InRange(hero.position.x, 9.5f, 10.5f);
+		Host.Axis("Horizontal", -1);
+		Host.Button("Jump", true);
+		Host.Run(0.1f);
+		Assert.True(left.activeSelf && brake.activeSelf && !right.activeSelf);
+		Assert.True(driver.GetCurrentAnimatorStateInfo(0).IsName("DriveTurnLeft"));
+		Assert.True(hero.position.y > 0.3f);
+		Assert.True(hero.localScale.x < 0);
+		Host.Button("Jump", false);
+
+		// Reverse on the D-pad; backing up faster than 2 beeps at once and every second after.
+		dir.OnDown();
+		Assert.Equal(-1f, dir.button.AxisMultiplier);
+		Assert.True(dir.rButton.selectedObj.activeSelf && dir.dButton.normalObj.activeSelf);
+		Host.Axis("Horizontal", 0); Host.Axis("Vertical", -1);
+		body.velocity = new Vector3(0, 0, -3);
+		Host.Run(2f);
+		Assert.Equal(2, Host.Logs.FindAll(l => l == "MasterAudio: play CarBackSound").Count);
+		body.velocity = Vector3.zero;
+		Host.Run(2f);
+		Assert.Equal(2, Host.Logs.FindAll(l => l == "MasterAudio: play CarBackSound").Count);
+		Assert.True(driver.GetCurrentAnimatorStateInfo(0).IsName("IdleDrive"));
+
+		// Dragging turns the camera; the pitch stops at 89; ResetCamera puts it back.
+		float yaw = cam.angle.y;
+		Host.Axis("TX", 1); Host.Axis("TY", -1000);
+		Host.Run(3f);
+		Assert.Equal(89f, cam.transform.eulerAngles.x, 0);
+		Assert.Equal(89f, cam.angle.x);
+		Assert.Equal(291f, cam.angle.y - yaw, 0);
+		NotificationCenter.DefaultCenter.PostNotification(cam, "ResetCamera");
+		Host.Axis("TX", 0); Host.Axis("TY", 0);
+		Host.Frame(0f);
+		Assert.Equal(30f, cam.transform.eulerAngles.x, 1);
+	}
 }
