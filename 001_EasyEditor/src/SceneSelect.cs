@@ -50,6 +50,6 @@ public class SceneSelect : MonoBehaviour {
 
 	public void OnNext()
 	{
-		Loading.LoadScene ("Garage");
+		Loading.LoadScene ("Garage", "Loading");
 	}
 }
