@@ -358,4 +358,70 @@ public class ShopAdsTests
 		shop.Back();
 		Assert.Equal("Garage", Loading.loadName);
 	}
+
+	[Fact]
+	public void J21_OutboundButtons()
+	{
+		Host.Reset();
+		WidgetTests.Panel<milaTor.Widget.Widget>(milaTor.Widget.WidgetName.ShopPanle);
+		RemoveAdButton removeAd = null;
+		RestorePurchaseButton restore = null, restoreHidden = null;
+		KeepGoogleAnalyticsSingle older = null, newer = null;
+		var up = new PointerEventData();
+		Host.Scene("Garage", () =>
+		{
+			new GameObject("Canvas", typeof(Canvas));
+			removeAd = new GameObject("RemoveAd", typeof(Image)).AddComponent<RemoveAdButton>();
+			restore = Make<RestorePurchaseButton>("Restore");
+			restore.hideButtonOnAndroid = false;
+			restoreHidden = Make<RestorePurchaseButton>("RestoreHidden");
+			older = Make<KeepGoogleAnalyticsSingle>("GA");
+			newer = Make<KeepGoogleAnalyticsSingle>("GA");
+		});
+		Application.LoadLevel("Garage");
+		Host.Frame();
+
+		// While ads are on, the remove-ads button opens the shop panel.
+		Assert.Equal(Color.white, removeAd.GetComponent<Image>().color);
+		removeAd.OnPointerUp(up);
+		Assert.Equal(milaTor.Widget.WidgetName.ShopPanle, milaTor.Widget.WidgetManager.Instance.GetTopWidget().Id);
+		Assert.Contains(Host.Logs, l => l.Contains(">>Scene:Garage>>RemoveAds"));
+
+		Assert.False(restoreHidden.gameObject.activeSelf);
+		restore.OnPointerUp(up);
+		Assert.Contains("ZallalinSDK: no purchases to restore", Host.Logs);
+
+		Make<FaceBookButton>("Facebook").OnPointerUp(up);
+		Make<MoreGameButton>("MoreGames").OnPointerUp(up);
+		MoreGameButton.OpenMoreGames(true);
+		Make<RatemeButton>("Rateme").OnPointerUp(up);
+		Assert.Contains("OpenURL: https://www.facebook.com/ZallalinGames", Host.Logs);
+		Assert.Contains("MoreGames: nothing to show", Host.Logs);
+		Assert.Contains("MoreGames: publisher page", Host.Logs);
+		Assert.Contains("Rateme: store page", Host.Logs);
+		Assert.Contains(Host.Logs, l => l.StartsWith("Analytics event: Click Rateme Button | Garage"));
+
+		// The newest analytics object stays.
+		Host.Frame();
+		Assert.True(older == null);
+		Assert.Same(newer, KeepGoogleAnalyticsSingle.KeepGoogleAnalyticsSingleInstance);
+	}
+
+	[Fact]
+	public void RemoveAdsPackTurnsAdsOffAndGreysTheButton()
+	{
+		Host.Reset();
+		WidgetTests.Panel<milaTor.Widget.Widget>(milaTor.Widget.WidgetName.ShopPanle);
+		var pack = Make<BuyCashButton>("NoAds");
+		pack.removeAd = true;
+		pack.ClickBuy();
+		Assert.True(ZallalinSDK.Instance().isAdmobInterstitialOpen);
+		ZallalinSDK.Instance().CompletePurchaseForTest();
+		Assert.False(ZallalinSDK.Instance().isAdmobInterstitialOpen);
+		var removeAd = new GameObject("RemoveAd", typeof(Image)).AddComponent<RemoveAdButton>();
+		Host.Frame();
+		Assert.Equal(new Color(0.5f, 0.5f, 0.5f, 1), removeAd.GetComponent<Image>().color);
+		removeAd.OnPointerUp(new PointerEventData());
+		Assert.Equal(0, milaTor.Widget.WidgetManager.Instance.nowStackSize);
+	}
 }
