@@ -424,4 +424,103 @@ public class ShopAdsTests
 		removeAd.OnPointerUp(new PointerEventData());
 		Assert.Equal(0, milaTor.Widget.WidgetManager.Instance.nowStackSize);
 	}
+
+	static DropDownItem Drop(string value, params string[] items)
+	{
+		var dd = Make<DropDownItem>("Drop");
+		dd.selectValue = Make<DropDownItemElement>("Selected", dd.transform);
+		typeof(DropDownItemElement).GetField("elementText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+			.SetValue(dd.selectValue, Make<Text>("Label", dd.transform));
+		dd.itemList.AddRange(items);
+		dd.Value = value;
+		return dd;
+	}
+
+	static int Count(string line) { return Host.Logs.Count(l => l.StartsWith(line)); }
+
+	[Fact]
+	public void J20_AdsBackEnd()
+	{
+		Host.Reset();
+		HeyzapAdsManager manager = null;
+		HeyzapAdsTestDemo demo = null;
+		ZallalinAdMobBanner banner = null;
+		ZallalinBannarTest bannerTest = null;
+		ZallalinDemoScene demoScene = null;
+		InterstitialAdConflictObjects conflict = null;
+		Host.Scene("AdsTest", () =>
+		{
+			manager = Make<HeyzapAdsManager>("HeyzapAdsManager");
+			manager.publisher_id = "pub";
+			demo = Make<HeyzapAdsTestDemo>("Demo");
+			demo.manager = manager;
+			demo.console = Make<ScrollableText>("Console");
+			demo.console.textCompoment = Make<Text>("Text", demo.console.transform);
+			demo.console.textCompoment.rectTransform.sizeDelta = new Vector2(1000, 400);
+			demo.rewardButton = Child("Reward", demo.transform);
+			banner = Make<ZallalinAdMobBanner>("Banner");
+			bannerTest = Make<ZallalinBannarTest>("BannerTest");
+			bannerTest.admobBannerLoader = banner;
+			bannerTest.admobSizeTypeItemList = bannerTest.facebookSizeTypeItemList = bannerTest.inmobiSizeTypeItemList = bannerTest.layoutTypeItemList = new DropDownItem[0];
+			demoScene = Make<ZallalinDemoScene>("DemoScene");
+			demoScene.levelInputField = Make<InputField>("Level", demoScene.transform);
+			demoScene.levelIndexInputField = Make<InputField>("Index", demoScene.transform);
+			demoScene.timeScaleText = Make<Text>("TimeScale", demoScene.transform);
+			conflict = Make<InterstitialAdConflictObjects>("TopBar");
+			conflict.Reset();
+		});
+		Application.LoadLevel("AdsTest");
+		Host.Frame();
+		// One manager started the SDK and asked for ads; the banner was loaded; no reward ad.
+		Assert.Contains("Heyzap: start pub", Host.Logs);
+		Assert.Equal(1, Count("HeyzapAdsManager.Fetch Ads"));
+		Assert.Contains("ZallalinSDK: no banner ad to load", Host.Logs);
+		Assert.False(demo.rewardButton.activeSelf);
+
+		// The demo echoes its buttons and the ad results into its console.
+		demo.ShowRewardVideo();
+		ZallalinSDK.Instance().CompleteRewardAdForTest();
+		Assert.StartsWith("0--> ShowRewardVideo : False", demo.console.messages[0].Substring(17));
+		Assert.StartsWith("1--> ShowRewardVideo Finish", demo.console.messages[1].Substring(17));
+		Assert.Contains("<color=#FFFFFFFF>1--> ShowRewardVideo Finish", demo.console.textCompoment.text);
+
+		// A banner load shows with the options, then hides (the fetch at start did so with the
+		// defaults); only the latest reward callback runs, once.
+		Assert.Equal(1, Count("HeyzapAdsManager.Show Banner Ad:bottom,BANNER,"));
+		manager.LoadBanner(new Heyzap.HZBannerShowOptions { Position = "top" }, true);
+		Assert.Equal(1, Count("HeyzapAdsManager.Show Banner Ad:top,BANNER,"));
+		Assert.Equal(2, Count("HeyzapAdsManager.HideBannerAd"));
+		int a = 0, b = 0;
+		manager.ShowRewardAd(() => a++);
+		manager.ShowRewardAd(() => b++);
+		manager.CompleteRewardVideo();
+		manager.CompleteRewardVideo();
+		Assert.Equal((0, 1), (a, b));
+
+		// The banner panel: a chosen position reloads the banner; an unknown one changes nothing.
+		bannerTest.ChangeLayoutPosition(Drop("bottom", "top", "bottom"));
+		Assert.Equal("bottom", banner.ShowOption.Position);
+		bannerTest.ChangeLayoutPosition(Drop("left", "top", "bottom"));
+		Assert.Equal("bottom", banner.ShowOption.Position);
+		Assert.Equal(2, Count("ZallalinSDK: no banner ad to load"));
+
+		InterstitialAdConflictObjects.HideAllConflictObjects();
+		Assert.Equal(Vector3.zero, conflict.transform.localScale);
+
+		demoScene.levelInputField.text = "level7";
+		demoScene.TriggerComplete();
+		Assert.Equal(1, WelbeVel.Rateme.RatemeLevelHandler.PlayedLevelCount());
+		Assert.Contains("MoreGames: nothing to show", Host.Logs);
+		demoScene.SetTimeScaleFreeze();
+		Host.Frame();
+		Assert.Equal("0", demoScene.timeScaleText.text);
+		demoScene.SetTimeScaleNormal();
+
+		// Reloading keeps the first manager; the scene's new copy destroys itself and fetches nothing.
+		var first = manager;
+		demo.Reload();
+		Host.Run(0.1f);
+		Assert.Same(first, Object.FindObjectsOfType<HeyzapAdsManager>().Single());
+		Assert.Equal(1, Count("HeyzapAdsManager.Fetch Ads"));
+	}
 }
