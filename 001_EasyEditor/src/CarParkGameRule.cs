@@ -605,7 +605,6 @@ public class CarParkGameRule : MonoBehaviour {
 		DG.Tweening.DOVirtual.DelayedCall (2f, () => {
 			freeModeNum++;
 			gotmoney += freeModeRate;
-			Main.Sington().GetUserData().money +=  freeModeRate;
 			uiCtrl.ShowReward (freeModeRate);
 			DarkTonic.MasterAudio.MasterAudio.PlaySound("Buy");
 		});
