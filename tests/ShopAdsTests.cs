@@ -201,4 +201,227 @@ public class ShopAdsTests
 		Assert.Equal(0, PlayerPrefs.GetInt(oil.realMoneyBuy_Oil));
 		Assert.False(canvas.watchADsMask.activeSelf || canvas.waitBuyButton.activeSelf);
 	}
+
+	[Fact]
+	public void J19_RewardAdButtons()
+	{
+		Host.Reset();
+		RewardWatchAdButton skip = null;
+		WatchADsGetRewardNoWait freeCoins = null;
+		WatchUnityVideoAdItem video = null;
+		int rewards = 0;
+		Host.Scene("ingame", () =>
+		{
+			skip = Make<RewardWatchAdButton>("SkipLevel");
+			skip.adStateAvailableText = Make<Text>("Watch", skip.transform);
+			skip.adStateNoAvailableText = Make<Text>("NoAd", skip.transform);
+			skip.noad_dialog = Child("NoAdDialog", skip.transform);
+			skip.noad_dialog.SetActive(false);
+			Make<WatchADsToSkipLevel>("Skipper").watchADToSkipLevel = skip;
+			freeCoins = Make<WatchADsGetRewardNoWait>("FreeCoins");
+			freeCoins.watchAdButton = Make<Button>("Watch", freeCoins.transform);
+			freeCoins.noAdButton = Make<Button>("NoAd", freeCoins.transform);
+			freeCoins.OnReward.AddListener(() => rewards++);
+			video = Make<WatchUnityVideoAdItem>("Video");
+			video.testInfoText = Make<Text>("Info", video.transform);
+			video.rewardVideoReadyInfo = Make<Text>("Ready", video.transform);
+		});
+		Host.Scene("Loading", () => { });
+		Application.LoadLevel("ingame");
+		Host.Run(0.5f);
+
+		// No ad: every button shows its no-ad state; the no-ad button does not pulse.
+		Assert.True(skip.adStateNoAvailableText.gameObject.activeSelf);
+		Assert.False(skip.adStateAvailableText.gameObject.activeSelf);
+		Assert.False(freeCoins.watchAdButton.gameObject.activeSelf);
+		Assert.True(freeCoins.noAdButton.gameObject.activeSelf);
+		Assert.True(freeCoins.watchAdButton.GetComponent<WatchAdGetRewardButtonEffect>().IsAnimate);
+		Assert.Equal(Vector3.one, freeCoins.noAdButton.transform.localScale);
+		Assert.Equal("IsRewardAdReady : False", video.rewardVideoReadyInfo.text);
+		skip.OnClickWatchVideo();
+		Assert.True(skip.noad_dialog.activeSelf);
+
+		// Completed ads pay once; a repeat within 0.5 s is ignored.
+		ZallalinSDK.Instance().CompleteRewardAdForTest(freeCoins);
+		ZallalinSDK.Instance().CompleteRewardAdForTest(freeCoins);
+		Assert.Equal(1, rewards);
+		Host.Run(0.6f);
+		ZallalinSDK.Instance().CompleteRewardAdForTest(freeCoins);
+		Assert.Equal(2, rewards);
+		video.OnClickWatchVideo();
+		ZallalinSDK.Instance().CompleteRewardAdForTest();
+		Assert.Equal("\nVideo-> OnClickWatchVideo\nVideo-> OnRewardAdCompleted", video.testInfoText.text);
+
+		// Skipping the level unlocks the next one and reloads the game scene through Loading.
+		ZallalinSDK.Instance().CompleteRewardAdForTest(skip);
+		Assert.Equal(2, Main.Sington().GetUserData().nowlevel);
+		Assert.True(Main.Sington().GetNowLevelData(2).isunlcok);
+		Assert.Equal("ingame", Loading.loadName);
+		Host.Run(2.5f);
+		Assert.Equal("Loading", Application.loadedLevelName);
+	}
+
+	static Transform Tweened(string tweenName, Transform parent = null)
+	{
+		var t = Make<milaTor.Widget.UITween>(tweenName, parent);
+		t.tweenType = milaTor.Widget.UITween.UITweenType.uiScale;
+		t.tweenName = tweenName;
+		t.showTargetScale = Vector3.one;
+		return t.transform;
+	}
+
+	static BuyCashButton CashButton(Transform shop, int i)
+	{
+		var b = Make<BuyCashButton>("Cash" + i, shop);
+		b.addText = Make<Text>("Add", b.transform);
+		b.priceText = Make<Text>("Price", b.transform);
+		b.icon = Make<Image>("Icon", b.transform);
+		b.hotImage = Make<Image>("Hot", b.transform);
+		return b;
+	}
+
+	[Fact]
+	public void J17_Shop()
+	{
+		Host.Reset();
+		Shop shop = null;
+		SpecialOffer offer = null;
+		SpecialOfferTime offerTime = null;
+		ShopWacthAd freeCoins = null;
+		Transform watch = null, noAd = null, wait = null, special = null;
+		Host.Build(() =>
+		{
+			shop = Make<Shop>("Shop");
+			for (int i = 3; i >= 0; i--) CashButton(shop.transform, i).transform.SetAsFirstSibling();
+			shop.itemsPurchaseKey.AddRange(new[] { "cash1", "cash2", "cash3", "cash4" });
+			shop.itemsPurchasePrice.AddRange(new[] { 0.99f, 1.99f, 4.99f, 9.99f });
+			shop.itemsAddCoinCount.AddRange(new[] { 1000, 2500, 7000, 15000 });
+			shop.cashButtonsIcons.AddRange(new[] { new Sprite(), new Sprite(), new Sprite(), new Sprite() });
+			offer = Make<SpecialOffer>("Offer");
+			offer.key = "offer";
+			offer.AddCoin = 50000;
+			offerTime = Make<SpecialOfferTime>("OfferTime");
+			offerTime.remainTime = Make<Text>("Remain", offerTime.transform);
+			offerTime.remainTime2 = Make<Text>("Remain2", offerTime.transform);
+			special = Tweened("Special");
+			offerTime.special = special.gameObject;
+			offerTime.waitTime = 0;
+			freeCoins = Make<ShopWacthAd>("FreeCoins");
+			freeCoins.text = Make<Text>("Minutes", freeCoins.transform);
+			watch = Tweened("WatchAd");
+			noAd = Tweened("NoAdToWatch");
+			wait = Tweened("Wait");
+		});
+		Host.ContextMenu(shop, "GetCashButtons");
+		Host.ContextMenu(shop, "FillInfos");
+		Assert.Equal(new[] { "Cash0", "Cash1", "Cash2", "Cash3" }, shop.cashButtons.Select(b => b.name));
+		Assert.Equal("$4.99", shop.cashButtons[2].priceText.text);
+		Assert.Equal("7000", shop.cashButtons[2].addText.text);
+		Assert.Equal(new[] { false, true, true, true }, shop.cashButtons.Select(b => b.hotImage.gameObject.activeSelf));
+
+		// Coins come only with a completed purchase.
+		int money = Main.Sington().GetUserData().money;
+		shop.cashButtons[1].ClickBuy();
+		Host.Frame();
+		Assert.Equal(money, Main.Sington().GetUserData().money);
+		ZallalinSDK.Instance().CompletePurchaseForTest();
+		offer.ClickBuy();
+		ZallalinSDK.Instance().CompletePurchaseForTest();
+		Host.Frame();
+		Assert.Equal(money + 52500, Main.Sington().GetUserData().money);
+		Assert.True(offer == null);
+
+		// The special offer is due at once here: it shows with its 30-minute countdown, and hides
+		// when its end time has passed.
+		Host.Frame();
+		Assert.Equal(Vector3.one, offerTime.transform.localScale);
+		Assert.Matches("^(30:00|29:59)$", offerTime.remainTime.text);
+		offerTime.OnShow();
+		Host.Run(0.6f);
+		Assert.Equal(Vector3.one, special.localScale);
+		PlayerPrefs.SetString("futureTime_30min", "0");
+		Host.Frame();
+		Assert.Equal(Vector3.zero, offerTime.transform.localScale);
+
+		// Free coins: no ad to watch; every completed ad adds 1000, the third starts a cooldown.
+		Assert.Equal((Vector3.zero, Vector3.one, Vector3.zero), (watch.localScale, noAd.localScale, wait.localScale));
+		money = Main.Sington().GetUserData().money;
+		for (int i = 0; i < 3; i++) ZallalinSDK.Instance().CompleteRewardAdForTest(freeCoins);
+		Host.Frame();
+		Assert.Equal(money + 3000, Main.Sington().GetUserData().money);
+		Assert.Equal((Vector3.zero, Vector3.zero, Vector3.one), (watch.localScale, noAd.localScale, wait.localScale));
+		Assert.Equal("10", freeCoins.text.text);
+		Assert.Equal(0, PlayerPrefs.GetInt("CanWatch", 1));
+
+		// Back to the garage goes through the loading scene.
+		ChangeScene.lastSceneName = "Garage";
+		shop.Back();
+		Assert.Equal("Garage", Loading.loadName);
+	}
+
+	[Fact]
+	public void J21_OutboundButtons()
+	{
+		Host.Reset();
+		WidgetTests.Panel<milaTor.Widget.Widget>(milaTor.Widget.WidgetName.ShopPanle);
+		RemoveAdButton removeAd = null;
+		RestorePurchaseButton restore = null, restoreHidden = null;
+		KeepGoogleAnalyticsSingle older = null, newer = null;
+		var up = new PointerEventData();
+		Host.Scene("Garage", () =>
+		{
+			new GameObject("Canvas", typeof(Canvas));
+			removeAd = new GameObject("RemoveAd", typeof(Image)).AddComponent<RemoveAdButton>();
+			restore = Make<RestorePurchaseButton>("Restore");
+			restore.hideButtonOnAndroid = false;
+			restoreHidden = Make<RestorePurchaseButton>("RestoreHidden");
+			older = Make<KeepGoogleAnalyticsSingle>("GA");
+			newer = Make<KeepGoogleAnalyticsSingle>("GA");
+		});
+		Application.LoadLevel("Garage");
+		Host.Frame();
+
+		// While ads are on, the remove-ads button opens the shop panel.
+		Assert.Equal(Color.white, removeAd.GetComponent<Image>().color);
+		removeAd.OnPointerUp(up);
+		Assert.Equal(milaTor.Widget.WidgetName.ShopPanle, milaTor.Widget.WidgetManager.Instance.GetTopWidget().Id);
+		Assert.Contains(Host.Logs, l => l.Contains(">>Scene:Garage>>RemoveAds"));
+
+		Assert.False(restoreHidden.gameObject.activeSelf);
+		restore.OnPointerUp(up);
+		Assert.Contains("ZallalinSDK: no purchases to restore", Host.Logs);
+
+		Make<FaceBookButton>("Facebook").OnPointerUp(up);
+		Make<MoreGameButton>("MoreGames").OnPointerUp(up);
+		MoreGameButton.OpenMoreGames(true);
+		Make<RatemeButton>("Rateme").OnPointerUp(up);
+		Assert.Contains("OpenURL: https://www.facebook.com/ZallalinGames", Host.Logs);
+		Assert.Contains("MoreGames: nothing to show", Host.Logs);
+		Assert.Contains("MoreGames: publisher page", Host.Logs);
+		Assert.Contains("Rateme: store page", Host.Logs);
+		Assert.Contains(Host.Logs, l => l.StartsWith("Analytics event: Click Rateme Button | Garage"));
+
+		// The newest analytics object stays.
+		Host.Frame();
+		Assert.True(older == null);
+		Assert.Same(newer, KeepGoogleAnalyticsSingle.KeepGoogleAnalyticsSingleInstance);
+	}
+
+	[Fact]
+	public void RemoveAdsPackTurnsAdsOffAndGreysTheButton()
+	{
+		Host.Reset();
+		WidgetTests.Panel<milaTor.Widget.Widget>(milaTor.Widget.WidgetName.ShopPanle);
+		var pack = Make<BuyCashButton>("NoAds");
+		pack.removeAd = true;
+		pack.ClickBuy();
+		Assert.True(ZallalinSDK.Instance().isAdmobInterstitialOpen);
+		ZallalinSDK.Instance().CompletePurchaseForTest();
+		Assert.False(ZallalinSDK.Instance().isAdmobInterstitialOpen);
+		var removeAd = new GameObject("RemoveAd", typeof(Image)).AddComponent<RemoveAdButton>();
+		Host.Frame();
+		Assert.Equal(new Color(0.5f, 0.5f, 0.5f, 1), removeAd.GetComponent<Image>().color);
+		removeAd.OnPointerUp(new PointerEventData());
+		Assert.Equal(0, milaTor.Widget.WidgetManager.Instance.nowStackSize);
+	}
 }
