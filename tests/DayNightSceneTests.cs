@@ -99,4 +99,111 @@ public class DayNightSceneTests
 		Assert.Equal(0f, sys.nowTime);
 		Assert.Equal(0f, sys.sun.intensity);
 	}
+
+	static GameObject Go(string name, Transform parent = null, params System.Type[] types)
+	{
+		var g = new GameObject(name, types);
+		if (parent) g.transform.SetParent(parent, false);
+		return g;
+	}
+
+	[Fact]
+	public void J38_SceneHelpers()
+	{
+		Host.Reset();
+		PrefabItemPreload.hasPreload = false;
+		SceneChanger.index = 1;
+		GameObject rock = null, trashRoot = null, snowA = null, snowB = null, spot = null, car = null;
+		Material paint = null; Renderer batched = null; ModNumbers mod = null; DemoScript1 demo = null; Snow snow = null;
+		PrefabItemPreload preload = null; Transform mover = null; CreateDisplayCar display = null; Dontde keep = null;
+		int over = 0;
+		Host.Scene("Garage", () =>
+		{
+			rock = Go("Rock"); Host.Prefab("Rock", rock);
+			var skin = Go("Tree").AddComponent<ItemSkin>();
+			skin.skinList = new[] { new ItemSkinMember { skinList = new GameObject[0] }, new ItemSkinMember { skinList = new[] { rock } } };
+			Host.Prefab("Skin/Tree", skin.gameObject);
+			preload = Go("Preload").AddComponent<PrefabItemPreload>();
+			preload.prefabItemList = new List<GameObject> { rock, null, rock };
+			preload.destroyObjectWhenFinish = true;
+			var parent = Go("Scenery");
+			spot = Go("Spot", parent.transform); spot.transform.position = new Vector3(3, 0, 0); spot.transform.localScale = Vector3.one * 2;
+			spot.AddComponent<ItemSkin>();
+			Go("Old", parent.transform).AddComponent<Replace>().replaceObj = rock;
+			trashRoot = Go("Trash", Go("Factory1").transform);
+			for (int i = 0; i < 3; i++) Go("T" + i, trashRoot.transform).SetActive(false);
+			paint = Go("Pai", null, typeof(MeshRenderer), typeof(Pai)).GetComponent<Renderer>().material;
+			Go("Smoke").AddComponent<DelayDistroy>().dalaySecond = 1;
+			keep = Go("Keep").AddComponent<Dontde>();
+			Go("Tree"); Go("Tree");
+			var batch = Go("Town").AddComponent<BatchScene>(); batch.delayTime = 1;
+			batched = Go("House", batch.transform, typeof(MeshRenderer)).GetComponent<Renderer>();
+			mod = Go("Mod").AddComponent<ModNumbers>(); mod.numerator = 12; mod.denominator = 18;
+			demo = Go("Demo").AddComponent<DemoScript1>(); demo.targetTypeName = "Renderer";
+			Go("R", demo.transform, typeof(MeshRenderer)); Go("R2", demo.transform, typeof(MeshRenderer));
+			snow = Go("Snow").AddComponent<Snow>();
+			snow.Blizzard = snowA = Go("Blizzard"); snow.FastSnow = snowB = Go("Fast"); snow.FluffySnow = Go("Fluffy");
+			var spline = Go("Spline").AddComponent<FluffyUnderware.Curvy.CurvySplineBase>();
+			spline.transform.position = new Vector3(0, 1, 0);
+			Go("P0", spline.transform); Go("P1", spline.transform).transform.localPosition = new Vector3(0, 0, 5); Go("P2", spline.transform).transform.localPosition = new Vector3(5, 0, 5);
+			var fly = Go("Bird").AddComponent<FlyFollowSpline>();
+			fly.Spline = spline; fly.Speed = -10; fly.overEvents.AddListener(() => over++);
+			mover = fly.transform;
+			car = Go("Car", null, typeof(Rigidbody)); display = car.AddComponent<CreateDisplayCar>();
+			Go("Door", Go("Body", car.transform).transform, typeof(BoxCollider));
+		});
+		Host.Scene("Next", () => { });
+		Application.LoadLevel("Garage");
+		Host.Frame();
+		// The garage skins its placeholder with theme 1; Replace swapped its object; the fraction is reduced.
+		Assert.Null(GameObject.Find("Spot"));
+		var placed = GameObject.Find("Scenery").transform.GetChild(1);
+		Assert.Equal("Rock(Clone)", placed.name);
+		Assert.Equal(new Vector3(3, 0, 0), placed.position);
+		Assert.Equal(Vector3.one * 2, placed.localScale);
+		Assert.Equal("Rock(Clone)", GameObject.Find("Scenery").transform.GetChild(0).name);
+		Assert.Contains("xdcfds", Host.Logs);
+		Assert.Equal(2, mod.resultNumerator); Assert.Equal(3, mod.resultDenominator);
+		Assert.Equal(2, demo.list.Count);
+		Assert.False(snowA.activeSelf || snowB.activeSelf);
+		Host.ClickGUI("FastSnow");
+		Host.Frame();
+		Assert.True(snowB.activeSelf && !snowA.activeSelf);
+		// A factory's trash shows one of its kinds; the id wraps round.
+		var trash = trashRoot.AddComponent<TrashRandom>();
+		trash.trashTypes = new List<GameObject>();
+		Host.ContextMenu(trash, "AddTrashTypes");
+		trash.SetTrashType(4);
+		Assert.True(trashRoot.transform.GetChild(1).gameObject.activeSelf);
+		Host.ContextMenu(keep, "fgfgd");
+		Assert.Null(GameObject.Find("Tree"));
+		// The display copy loses the listed parts.
+		display.objlist = new List<Transform> { car.transform.Find("Body/Door") };
+		Host.ContextMenu(display, "GetObjectPath");
+		Assert.Equal(new[] { "Body/Door" }, display.deletedObjectPaths);
+		display.components.Add("Rigidbody");
+		display.childComponents.Add("Nope");
+		Host.ContextMenu(display, "CreateDisplayObj");
+		Assert.Null(car.GetComponent<Rigidbody>());
+		Assert.Null(car.transform.Find("Body/Door"));
+		Assert.Contains("Error: get Compoennt Error Nope", Host.Logs);
+
+		Host.Run(0.78f);
+		Assert.Equal(0.5f, paint.color.r, 2);
+		Host.Run(0.3f);
+		// After 1 s: the timed objects are done and the bird reached the spline's end once.
+		Assert.Null(GameObject.Find("Smoke"));
+		Assert.True(batched.isPartOfStaticBatch);
+		Assert.Equal(1, over);
+		Assert.True(Vector3.Distance(new Vector3(5, 1, 5), mover.position) < 0.1f);
+		Assert.Equal(1, preload.transform.childCount);
+		Application.LoadLevel("Next");
+		Host.Run(1f);
+		Assert.NotNull(GameObject.Find("Keep"));
+		Assert.Equal(2, preload.transform.childCount);
+		Assert.False(preload.transform.GetChild(1).gameObject.activeSelf);
+		Host.Run(1f);
+		Assert.True(preload == null);
+		SceneChanger.index = 0;
+	}
 }
