@@ -181,4 +181,89 @@ public class DataMenuTests
 		Assert.Equal("Loading>ingame", SceneAfter(icons[1].OnClick));
 		Assert.Equal(2, Main.Sington().GetUserData().nowlevel);
 	}
+
+	/// <summary>The "MessageBox" prefab: a message and its four buttons with their labels.</summary>
+	static void MessageBoxPrefab()
+	{
+		Host.Build(() =>
+		{
+			var box = Make<MessageBox>("MessageBox");
+			var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+			foreach (var f in typeof(MessageBox).GetFields(flags).Where(f => f.FieldType == typeof(Button) || f.FieldType == typeof(Text)))
+			{
+				f.SetValue(box, Make<RectTransform>(f.Name, box.transform).gameObject.AddComponent(f.FieldType));
+			}
+			Host.Prefab("MessageBox", box.gameObject);
+		});
+	}
+
+	[Fact]
+	public void J08_MapSelect()
+	{
+		Host.Reset();
+		MessageBoxPrefab();
+		WidgetTests.Panel<Widget>(WidgetName.ShopPanle);
+		SceneSelect select = null;
+		SelectType1 levels = null;
+		Host.Scene("SceneSelect", () =>
+		{
+			var button = Make<SceneButton>("Map");
+			foreach (var f in typeof(SceneButton).GetFields().Where(f => f.FieldType.IsSubclassOf(typeof(Component)) && f.FieldType != typeof(SelectType1)))
+				f.SetValue(button, Make<RectTransform>(f.Name, button.transform).gameObject.AddComponent(f.FieldType));
+			button.buyButton = Make<Image>("Buy", button.transform).gameObject;
+			button.buyButton2 = Make<Image>("BuyIAP", button.transform).gameObject;
+			button.nameSprite = new Sprite[4];
+			button.gameObject.AddComponent<UnlockAnimate>();
+			levels = button.levelSelct = Make<SelectType1>("Levels");
+			levels.content = Make<RectTransform>("Pages", levels.transform);
+			select = Make<SceneSelect>("SceneSelect");
+			select.sceneCreator = Maker(button.gameObject, select.transform);
+		});
+		Scenes("Loading", "Garage");
+		Application.LoadLevel("SceneSelect");
+		Host.Frame();
+
+		var maps = select.sceneButtons;
+		Assert.Equal(new[] { "MAP1", "MAP2", "MAP3", "MAP4" }, maps.Select(m => m.sceneName.text));
+		Assert.Equal(new[] { true, false, false, false }, maps.Select(m => m.outLine.gameObject.activeSelf));
+		Assert.Equal(new[] { false, true, true, true }, maps.Select(m => m.lockImage.gameObject.activeSelf));
+		Assert.Equal(new[] { false, false, true, false }, maps.Select(m => m.buyButton2.activeSelf));
+		Assert.Equal(new[] { false, false, false, true }, maps.Select(m => m.WatchADsReward.gameObject.activeSelf));
+		Assert.Equal("2000", maps[1].needCoin.text);
+
+		// A locked map can't be chosen; with too few coins the price asks to open the shop.
+		maps[1].OnClick();
+		maps[1].OnBuy();
+		var box = MessageBox.Instance();
+		var yes = box.transform.Find("yesButton").GetComponent<Button>();
+		yes.onClick.AddListener(() => box.OnButtonClick(yes));
+		Assert.Equal("Not enough cash!\nDo you wanna buy some?", box.transform.Find("messageText").GetComponent<Text>().text);
+		yes.onClick.Invoke();
+		Assert.Equal(WidgetName.ShopPanle, WidgetManager.Instance.GetTopWidget().Id);
+		Assert.Equal("map1", Main.Sington().GetUserData().nowScene);
+
+		Main.Sington().GetUserData().money = 2500;
+		maps[1].OnBuy();
+		Host.Run(1f);
+		Assert.Equal(500, Main.Sington().GetUserData().money);
+		Assert.Equal("map2", Main.Sington().GetUserData().nowScene);
+		Assert.False(maps[1].lockImage.gameObject.activeSelf);
+		Assert.Equal(new[] { false, true }, maps.Take(2).Select(m => m.outLine.gameObject.activeSelf));
+		Assert.Equal(1, levels.nowPage);
+		Assert.InRange(levels.content.anchoredPosition.x, -1280f, -1270f);
+
+		// Unpaid and with no ad, the purchase and ad buttons unlock nothing.
+		maps[2].OnBuyByRealMoney();
+		maps[3].WatchADsReward.OnClickWatchVideo();
+		Host.Run(1f);
+		Assert.False(maps[2].data.isunlcok || maps[3].data.isunlcok);
+
+		select.nowButton = maps[3];
+		select.Sake();
+		Host.Run(0.1f);
+		Assert.NotEqual(0f, maps[3].transform.localPosition.x);
+		Host.Run(0.5f);
+		Assert.Equal(0f, maps[3].transform.localPosition.x);
+		Assert.Equal("Loading>Garage", SceneAfter(select.OnNext));
+	}
 }
