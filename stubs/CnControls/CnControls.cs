@@ -11,10 +11,9 @@ namespace CnControls
 		public static bool GetButtonDown(string buttonName) { return Input.GetButtonDown(buttonName); }
 	}
 
-	/// <summary>A D-pad button's axis; pressed, it gives AxisMultiplier on its axis.</summary>
+	/// <summary>A D-pad button's axis: the sign it gives its axis when pressed.</summary>
 	public class DpadAxis : MonoBehaviour
 	{
-		public string AxisName = "Vertical";
 		public float AxisMultiplier = 1f;
 	}
 }
