@@ -1,3 +1,4 @@
+using GameDataEditor;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -209,7 +210,8 @@ public class ShopAdsTests
 		RewardWatchAdButton skip = null;
 		WatchADsGetRewardNoWait freeCoins = null;
 		WatchUnityVideoAdItem video = null;
-		int rewards = 0;
+		WatchAdButtonWithTwoStates twoStates = null;
+		int rewards = 0, noAds = 0, twoRewards = 0;
 		Host.Scene("ingame", () =>
 		{
 			skip = Make<RewardWatchAdButton>("SkipLevel");
@@ -225,6 +227,11 @@ public class ShopAdsTests
 			video = Make<WatchUnityVideoAdItem>("Video");
 			video.testInfoText = Make<Text>("Info", video.transform);
 			video.rewardVideoReadyInfo = Make<Text>("Ready", video.transform);
+			twoStates = Make<WatchAdButtonWithTwoStates>("TwoStates");
+			twoStates.availableObject = Child("Watch", twoStates.transform);
+			twoStates.noAvailableObject = Child("NoAd", twoStates.transform);
+			twoStates.onNoAvailable.AddListener(() => noAds++);
+			twoStates.OnReward.AddListener(() => twoRewards++);
 		});
 		Host.Scene("Loading", () => { });
 		Application.LoadLevel("ingame");
@@ -240,6 +247,10 @@ public class ShopAdsTests
 		Assert.Equal("IsRewardAdReady : False", video.rewardVideoReadyInfo.text);
 		skip.OnClickWatchVideo();
 		Assert.True(skip.noad_dialog.activeSelf);
+		Assert.False(twoStates.availableObject.activeSelf);
+		Assert.True(twoStates.noAvailableObject.activeSelf);
+		twoStates.OnClickWatchVideo();
+		Assert.Equal(1, noAds);
 
 		// Completed ads pay once; a repeat within 0.5 s is ignored.
 		ZallalinSDK.Instance().CompleteRewardAdForTest(freeCoins);
@@ -248,6 +259,8 @@ public class ShopAdsTests
 		Host.Run(0.6f);
 		ZallalinSDK.Instance().CompleteRewardAdForTest(freeCoins);
 		Assert.Equal(2, rewards);
+		ZallalinSDK.Instance().CompleteRewardAdForTest(twoStates);
+		Assert.Equal(1, twoRewards);
 		video.OnClickWatchVideo();
 		ZallalinSDK.Instance().CompleteRewardAdForTest();
 		Assert.Equal("\nVideo-> OnClickWatchVideo\nVideo-> OnRewardAdCompleted", video.testInfoText.text);
@@ -522,5 +535,126 @@ public class ShopAdsTests
 		Host.Run(0.1f);
 		Assert.Same(first, Object.FindObjectsOfType<HeyzapAdsManager>().Single());
 		Assert.Equal(1, Count("HeyzapAdsManager.Fetch Ads"));
+	}
+
+	static void TipPrefab()
+	{
+		Host.Build(() =>
+		{
+			var tip = new GameObject("FirstPurchaseTipPanel", typeof(RectTransform)).AddComponent<FirstPurchaseTipW>();
+			tip.uiAnimation = Make<UiAnimation>("Items", tip.transform);
+			tip.uiAnimation.gameObject.SetActive(false);
+			Tweened("Congratulation", tip.uiAnimation.transform);
+			tip.anims = new[] { MakeCashAnim(tip.transform, new Vector3(0, 300, 0)) };
+			tip.particl = new[] { Child("Sparkle", tip.transform) };
+			tip.icons = new Image[0];
+			tip.coinNumber = 5000;
+			Host.Prefab("FirstPurchaseTipPanel", tip.gameObject);
+		});
+		new GameObject("Canvas", typeof(Canvas));
+	}
+
+	static bool Car2Unlocked()
+	{
+		GDECarData car;
+		Main.Sington().GetGameDate().TryGetCustom("car2", out car);
+		return car.isunlcok;
+	}
+
+	[Fact]
+	public void J13_RewardTip()
+	{
+		Host.Reset();
+		TipPrefab();
+		int money = Main.Sington().GetUserData().money;
+		var tip = (FirstPurchaseTipW)milaTor.Widget.WidgetManager.Instance.Push(milaTor.Widget.WidgetName.FirstPurchaseTipPanel);
+		var items = tip.uiAnimation.gameObject;
+		var congratulation = items.transform.GetChild(0);
+		Host.Run(0.6f);
+		Assert.True(items.activeSelf);
+		Host.Run(0.5f);
+		Assert.Equal(Vector3.one, congratulation.localScale);
+		Assert.Equal(money, Main.Sington().GetUserData().money);
+
+		// After 4 s the items go: coins fly off, the reward is granted, the congratulation hides.
+		Host.Run(3.5f);
+		Assert.Equal(money + 5000, Main.Sington().GetUserData().money);
+		Assert.True(Car2Unlocked());
+		Assert.False(tip.anims[0].gameObject.activeSelf || tip.particl[0].activeSelf);
+		Assert.Equal(5, tip.transform.Cast<Transform>().Count(t => t.name == "Coin(Clone)"));
+		Host.Run(0.6f);
+		Assert.Equal(Vector3.zero, congratulation.localScale);
+
+		// The tip pops itself at 6.5 s; hiding grants nothing more.
+		Host.Run(1.4f);
+		Assert.Equal(0, milaTor.Widget.WidgetManager.Instance.nowStackSize);
+		Assert.Equal(money + 5000, Main.Sington().GetUserData().money);
+	}
+
+	[Fact]
+	public void J18_FirstPurchase()
+	{
+		Host.Reset();
+		TipPrefab();
+		int shown = 0, rewarded = 0, tips = 0;
+		FirstPurchaseRewardButton offer = null;
+		PurchaseTargetItem pack = null;
+		Host.Scene("Garage", () =>
+		{
+			Make<FirstPurchaseSingleton>("FirstPurchase").firstShowAction.AddListener(() => tips++);
+			offer = Make<FirstPurchaseRewardButton>("Offer");
+			offer.firstShowAction.AddListener(() => shown++);
+			pack = Make<PurchaseTargetItem>("Pack");
+			pack.purchaseId = "pack1";
+			pack.firstPurchaseReward.AddListener(() => rewarded++);
+		});
+		var levels = WelbeVel.Rateme.RatemeLevelHandler.GetInstance();
+		levels.CompleteLevel("1", null);
+		levels.CompleteLevel("2", null);
+		Application.LoadLevel("Garage");
+		Host.Run(0.6f);
+		Assert.False(offer.gameObject.activeSelf);
+
+		// The first purchase pays its reward and, 1.5 s later, opens the reward tip once.
+		pack.OnPurchase();
+		Host.Run(2f);
+		Assert.Equal(0, rewarded);
+		ZallalinSDK.Instance().CompletePurchaseForTest();
+		Assert.Equal(1, rewarded);
+		Host.Run(1.6f);
+		Assert.Equal(milaTor.Widget.WidgetName.FirstPurchaseTipPanel, milaTor.Widget.WidgetManager.Instance.GetTopWidget().Id);
+		Assert.Equal(1, tips);
+		pack.OnPurchase();
+		ZallalinSDK.Instance().CompletePurchaseForTest();
+		Host.Run(8f);
+		Assert.Equal((1, 1, 0), (rewarded, tips, milaTor.Widget.WidgetManager.Instance.nowStackSize));
+
+		// A paying player never sees the offer, even after three levels.
+		levels.CompleteLevel("3", null);
+		Application.LoadLevel("Garage");
+		Host.Run(0.6f);
+		Assert.False(offer.gameObject.activeSelf);
+		Assert.Equal(0, shown);
+	}
+
+	[Fact]
+	public void FirstPurchaseOfferShowsAfterThreeLevelsAndItsFirstShowActionOnce()
+	{
+		Host.Reset();
+		int shown = 0;
+		FirstPurchaseRewardButton offer = null;
+		Host.Scene("Garage", () =>
+		{
+			offer = Make<FirstPurchaseRewardButton>("Offer");
+			offer.firstShowAction.AddListener(() => shown++);
+		});
+		for (int i = 1; i <= 3; i++) WelbeVel.Rateme.RatemeLevelHandler.GetInstance().CompleteLevel("level" + i, null);
+		for (int i = 0; i < 2; i++)
+		{
+			Application.LoadLevel("Garage");
+			Host.Run(0.6f);
+			Assert.True(offer.gameObject.activeSelf);
+		}
+		Assert.Equal(1, shown);
 	}
 }
