@@ -3,6 +3,7 @@ using System.Linq;
 using DarkTonic.MasterAudio;
 using milaTor.Widget;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -265,5 +266,119 @@ public class DataMenuTests
 		Host.Run(0.5f);
 		Assert.Equal(0f, maps[3].transform.localPosition.x);
 		Assert.Equal("Loading>Garage", SceneAfter(select.OnNext));
+	}
+
+	static ThreeStateButton TabButton(string name)
+	{
+		var b = Make<Image>(name).gameObject.AddComponent<ThreeStateButton>();
+		b._button = b.gameObject.AddComponent<Button>();
+		b.selectedObj = Make<Image>("SelectedImage", b.transform).gameObject;
+		return b;
+	}
+
+	[Fact]
+	public void J16_Garage()
+	{
+		Host.Reset();
+		var wheel1 = new Texture2D();
+		Host.Prefab("CarTex/wheel1", wheel1);
+		WidgetTests.Panel<Widget>(WidgetName.FirstPurchasePanel);
+		Main.Sington().GetUserData().money = 3500;
+		Garage garage = null;
+		CarButtonDrag drag = null;
+		PagePoint1 dots = null;
+		GarageUnlockCheck badges = null;
+		GarageTip tip = null;
+		Sprite chosen = new Sprite();
+		Host.Scene("Garage", () =>
+		{
+			garage = Make<Garage>("Garage");
+			garage.carModels = new[] { "car1", "car2", "car3" }.Select(k =>
+			{
+				var bus = Make<PartyBus>(k);
+				bus.CarName = k;
+				bus.body = new Material((Shader)null);
+				bus.wheel = new Material((Shader)null);
+				bus.gameObject.AddComponent<RCCCarControllerV2>();
+				return bus.gameObject;
+			}).ToArray();
+			var view = Make<RectTransform>("Cars", Make<Canvas>("Canvas").transform);
+			drag = view.gameObject.AddComponent<CarButtonDrag>();
+			drag.rectTransfrom = view;
+			var list = garage.carList = view.gameObject.AddComponent<CarListView>();
+			list.carButtonDrag = drag;
+			var button = Make<CarPreviewButton>("CarButton");
+			button.lockObj = Make<Image>("Lock", button.transform).gameObject;
+			button.choosedImage = Make<Image>("Chosen", button.transform);
+			button.garage = garage;
+			list.carButtonsMaker = Maker(button.gameObject, view);
+			Make<UnlockAnimate>("LockedSign");
+			dots = Make<PagePoint1>("Dots");
+			dots.selector = drag;
+			dots.choosePoint = chosen;
+			badges = Make<GarageUnlockCheck>("Badges");
+			badges.targetGarage = garage;
+			badges.paintUnlockAvailable = Make<Image>("Paint").gameObject;
+			badges.tyreUnlockAvailable = Make<Image>("Tyre").gameObject;
+			badges.upgradeAvailable = Make<Image>("Upgrade").gameObject;
+			badges.buyCarAvailable = Make<Image>("Buy").gameObject;
+			Make<TopBarW>("TopBar").firstPuechaseButton = TabButton("FirstPurchase");
+			tip = TabButton("Tip").gameObject.AddComponent<GarageTip>();
+			tip.targetButton = tip.GetComponent<ThreeStateButton>();
+		});
+		Application.LoadLevel("Garage");
+		Host.Run(0.3f);
+
+		var buttons = garage.carList.ButtonList.Select(b => b.GetComponent<CarPreviewButton>()).ToArray();
+		System.Func<bool[]> models = () => garage.carModels.Select(m => m.activeSelf).ToArray();
+		Assert.Equal(new[] { false, true, true }, buttons.Select(b => b.lockObj.activeSelf));
+		Assert.Equal(new[] { true, false, false }, models());
+		Assert.Equal(3, dots.points.Count);
+		Assert.Same(chosen, dots.points[0].sprite);
+		var bus = garage.carModels[0].GetComponent<PartyBus>();
+		Assert.Equal(Color.white, bus.body.GetColor("_Color"));
+		Assert.Same(wheel1, bus.wheel.GetTexture("_MainTex"));
+		Assert.Equal(new[] { 30f, 80f }, new[] { bus.GetComponent<RCCCarControllerV2>().steerAngle, bus.GetComponent<RCCCarControllerV2>().maxspeed });
+		System.Func<bool[]> shown = () => new[] { badges.paintUnlockAvailable, badges.tyreUnlockAvailable, badges.upgradeAvailable, badges.buyCarAvailable }.Select(b => b.activeSelf).ToArray();
+		Assert.Equal(new[] { true, true, true, true }, shown());
+		Main.Sington().GetUserData().money = 350;
+		Host.Run(0.3f);
+		Assert.Equal(new[] { true, false, false, false }, shown());
+
+		// Dragging left past half a page turns to the next car, a locked one: it shakes and is not
+		// taken for the levels.
+		var sign = Object.FindObjectOfType<UnlockAnimate>().transform;
+		drag.OnPointerDown(new PointerEventData());
+		drag.OnDrag(new PointerEventData { delta = new Vector2(-1000, 0), dragging = true });
+		drag.OnDrag(new PointerEventData { delta = new Vector2(-1, 0), dragging = true });
+		drag.OnEndDrag(new PointerEventData());
+		Host.Run(0.05f);
+		Assert.NotEqual(0f, sign.localPosition.x);
+		Host.Run(1f);
+		Assert.Equal(1, garage.nowCar);
+		Assert.Equal(new[] { false, true, false }, models());
+		Assert.Same(chosen, dots.points[1].sprite);
+		Assert.InRange(drag.rectTransfrom.anchoredPosition.x, -1290f, -1270f);
+		Assert.Equal("car1", Main.Sington().GetUserData().nowcar);
+
+		buttons[2].OnClick();
+		Host.Frame();
+		Assert.Equal(new[] { 2, 2 }, new[] { garage.nowCar, drag.nowPage });
+		Assert.Equal(new[] { false, false, true }, buttons.Select(b => b.choosedImage.gameObject.activeSelf));
+
+		// The first-purchase reward unlocks the second car; the garage refreshes the buttons.
+		new GameObject("Reward").AddComponent<FirstPurchaseTipW>().GetReward();
+		buttons[1].OnClick();
+		Assert.False(buttons[1].lockObj.activeSelf);
+		Assert.Equal("car2", Main.Sington().GetUserData().nowcar);
+		dots.Creat();
+		Host.Frame();
+		Assert.Equal(3, dots.points.Count);
+		Assert.Equal(3, dots.transform.childCount);
+
+		tip.targetButton._button.onClick.Invoke();
+		Host.Frame();
+		Assert.Equal(WidgetName.FirstPurchasePanel, WidgetManager.Instance.GetTopWidget().Id);
+		Assert.True(tip == null);
 	}
 }
