@@ -62,6 +62,30 @@ public class ShopAdsTests
 		Assert.True(credited);
 		Assert.Equal(0, canvas.Cast<Transform>().Count(t => t.name == "Coin(Clone)"));
 
+		// The dialog pauses the game; its chosen callback runs once and the close resumes.
+		var dialog = Make<DialogPanel_FlyReward>("Dialog", canvas);
+		dialog.info = Make<Text>("Info", dialog.transform);
+		dialog.ok = Child("OK", dialog.transform);
+		dialog.yes = Child("Yes", dialog.transform);
+		dialog.no = Child("No", dialog.transform);
+		dialog.closeButton = Child("Close", dialog.transform);
+		dialog.noADImage = Make<Image>("NoAdImage", dialog.transform);
+		dialog.noImageObject = dialog.noADImage.gameObject;
+		int yes = 0;
+		dialog.ShowInfo("Double it?", null, false, () => yes++);
+		Host.Run(0.2f);
+		Assert.Equal((0f, "Double it?"), (Time.timeScale, dialog.info.text));
+		Assert.False(dialog.ok.activeSelf || dialog.noImageObject.activeSelf);
+		dialog.OnWatchAdSucceed();
+		Assert.Equal((1, 1f), (yes, Time.timeScale));
+		Assert.False(dialog.gameObject.activeSelf);
+		dialog.ShowInfo("No Ad Available");
+		Host.Run(0.2f);
+		Assert.True(dialog.ok.activeSelf && dialog.noImageObject.activeSelf);
+		Assert.False(dialog.info.gameObject.activeSelf);
+		dialog.OnWatchAdSucceed();
+		Assert.Equal(1, yes);
+
 		// Press swells the button on unscaled time; release puts it back.
 		var button = Make<ButtonScaleTween_FlyReward>("Button", canvas);
 		Time.timeScale = 0;
