@@ -39,6 +39,7 @@ namespace UnityEngine
 		/// <summary>A fresh empty world: no objects, scenes, prefabs; time, input and prefs cleared.</summary>
 		public static void Reset()
 		{
+			foreach (var go in Objects().Where(o => o.transform.parentT == null)) DestroyNow(go);
 			foreach (var go in objects.ToArray()) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
 			objects.Clear(); scripts.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear();
 			scenes.Clear(); prefabs.Clear(); loads.Clear(); pendingWake.Clear(); Logs.Clear();
@@ -515,7 +516,16 @@ namespace UnityEngine
 			if (v is Object o) { if (map.TryGetValue(o, out var m)) result = m; return true; }
 			var type = v.GetType();
 			if (type.IsPrimitive || type.IsEnum || v is string || type.IsValueType) return true;
-			if (v is UnityEngine.Events.UnityEventBase) { result = Activator.CreateInstance(type, true); return true; }
+			if (v is UnityEngine.Events.UnityEventBase ev)
+			{
+				// Listeners on objects stand for the Inspector's persistent calls and are kept,
+				// re-pointed into the clone; listeners added by code (closures) are not copied.
+				var copy = (UnityEngine.Events.UnityEventBase)Activator.CreateInstance(type, true);
+				foreach (var d in ev.listeners)
+					if (d.Target is Object target)
+						copy.listeners.Add(Delegate.CreateDelegate(d.GetType(), map.TryGetValue(target, out var mt) ? mt : target, d.Method));
+				result = copy; return true;
+			}
 			if (depth > 8) return false;
 			if (v is Array arr)
 			{
