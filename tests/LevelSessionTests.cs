@@ -58,7 +58,7 @@ public class LevelSessionTests
 		bus.insideBusObject = Obj("Inside", car.transform, false);
 		Add<BoxCollider>("ParkCube", car.transform);
 		car.AddComponent<OverrideLanvozaCamera>().overrideDatas = new[] { new SmoothFollowData { name = "Camera1", distance = 12 } };
-		car.AddComponent<CarMachineCtrl>().radioui = Add<RadioUI>("Radio", car.transform);
+		car.AddComponent<CarMachineCtrl>().radioui = Add<UiAnimation>("Radio", car.transform);
 		car.GetComponent<CarMachineCtrl>().radioui.gameObject.SetActive(false);
 		return car;
 	}

@@ -5,5 +5,5 @@ using UnityEngine;
 /// </summary>
 public class CarMachineCtrl : MonoBehaviour {
 
-	public RadioUI radioui;
+	public UiAnimation radioui;
 }
