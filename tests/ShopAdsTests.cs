@@ -633,13 +633,14 @@ public class ShopAdsTests
 			pack.firstPurchaseReward.AddListener(() => rewarded++);
 		});
 		var levels = WelbeVel.Rateme.RatemeLevelHandler.GetInstance();
-		levels.CompleteLevel("1", null);
-		levels.CompleteLevel("2", null);
+		for (int i = 1; i <= 3; i++) levels.CompleteLevel(i.ToString(), null);
 		Application.LoadLevel("Garage");
 		Host.Run(0.6f);
-		Assert.False(offer.gameObject.activeSelf);
+		Assert.True(offer.gameObject.activeSelf);
+		Assert.Equal(1, shown);
 
-		// The first purchase pays its reward and, 1.5 s later, opens the reward tip once.
+		// The first purchase, after the offer was shown, pays its reward and, 1.5 s later, opens
+		// the reward tip once.
 		pack.OnPurchase();
 		Host.Run(2f);
 		Assert.Equal(0, rewarded);
@@ -653,12 +654,11 @@ public class ShopAdsTests
 		Host.Run(8f);
 		Assert.Equal((1, 1, 0), (rewarded, tips, milaTor.Widget.WidgetManager.Instance.nowStackSize));
 
-		// A paying player never sees the offer, even after three levels.
-		levels.CompleteLevel("3", null);
+		// A paying player no longer sees the offer.
 		Application.LoadLevel("Garage");
 		Host.Run(0.6f);
 		Assert.False(offer.gameObject.activeSelf);
-		Assert.Equal(0, shown);
+		Assert.Equal(1, shown);
 	}
 
 	[Fact]

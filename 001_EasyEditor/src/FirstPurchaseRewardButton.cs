@@ -60,13 +60,13 @@ public class FirstPurchaseRewardButton : MonoBehaviour {
     public void CheckFirstShowAction()
     {
         // The PlayerPrefs flag makes firstShowAction run once per install, not once per show.
-        if (PlayerPrefs.GetInt("FirstPurchaseReward" , 0) == 0)
+        if (PlayerPrefs.GetInt("FirstPurchaseButtonShow" , 0) == 0)
         {
             if (firstShowAction != null)
             {
                 firstShowAction.Invoke();
             }
-            PlayerPrefs.SetInt("FirstPurchaseReward" , 1);
+            PlayerPrefs.SetInt("FirstPurchaseButtonShow" , 1);
         }
     }
 
