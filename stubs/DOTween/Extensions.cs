@@ -8,10 +8,6 @@ namespace DG.Tweening
 {
 	public static class TweenSettingsExtensions
 	{
-		public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion = true) where T : Tween { t.autoKill = autoKillOnCompletion; return t; }
-		public static T SetId<T>(this T t, object id) where T : Tween { t.id = id; return t; }
-		public static T SetTarget<T>(this T t, object target) where T : Tween { t.target = target; return t; }
-		public static T SetLoops<T>(this T t, int loops) where T : Tween { return SetLoops(t, loops, t.loopType); }
 		public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
 		{
 			if (t.started) return t;
@@ -19,7 +15,6 @@ namespace DG.Tweening
 			return t;
 		}
 		public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; t.easeCurve = null; return t; }
-		public static T SetEase<T>(this T t, Ease ease, float overshoot) where T : Tween { return SetEase(t, ease); }
 		public static T SetEase<T>(this T t, AnimationCurve animCurve) where T : Tween { t.easeCurve = animCurve; t.ease = Ease.INTERNAL_Custom; return t; }
 		public static T SetDelay<T>(this T t, float delay) where T : Tween
 		{
@@ -27,48 +22,19 @@ namespace DG.Tweening
 			t.delay = t.delayLeft = delay;
 			return t;
 		}
-		public static T SetRelative<T>(this T t) where T : Tween { return SetRelative(t, true); }
 		public static T SetRelative<T>(this T t, bool isRelative) where T : Tween { if (!t.started) t.isRelative = isRelative; return t; }
 		public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween { t.ignoreTimeScale = isIndependentUpdate; return t; }
-		public static T SetUpdate<T>(this T t, UpdateType updateType) where T : Tween { return t; }
-		public static T SetUpdate<T>(this T t, UpdateType updateType, bool isIndependentUpdate) where T : Tween { t.ignoreTimeScale = isIndependentUpdate; return t; }
-		public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { t.onStart = action; return t; }
-		public static T OnPlay<T>(this T t, TweenCallback action) where T : Tween { t.onPlay = action; return t; }
-		public static T OnPause<T>(this T t, TweenCallback action) where T : Tween { t.onPause = action; return t; }
-		public static T OnRewind<T>(this T t, TweenCallback action) where T : Tween { t.onRewind = action; return t; }
-		public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }
-		public static T OnStepComplete<T>(this T t, TweenCallback action) where T : Tween { t.onStepComplete = action; return t; }
 		public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
-		public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { t.onKill = action; return t; }
-		public static T From<T>(this T t) where T : Tweener { if (t is TweenerCore<float> f) f.from = true; else if (t is TweenerCore<Vector3> v) v.from = true; else if (t is TweenerCore<Color> c) c.from = true; else if (t is TweenerCore<Vector2> v2) v2.from = true; return t; }
 
 		public static Sequence Append(this Sequence s, Tween t) { s.Add(s.Duration, t); return s; }
-		public static Sequence Prepend(this Sequence s, Tween t) { s.Shift(t.delay + t.FullDuration); s.Add(0, t); return s; }
-		public static Sequence Join(this Sequence s, Tween t) { s.Add(s.LastStart, t); return s; }
-		public static Sequence Insert(this Sequence s, float atPosition, Tween t) { s.Add(atPosition, t); return s; }
 		public static Sequence AppendInterval(this Sequence s, float interval) { s.AddInterval(interval); return s; }
-		public static Sequence PrependInterval(this Sequence s, float interval) { s.Shift(interval); return s; }
 		public static Sequence AppendCallback(this Sequence s, TweenCallback callback) { s.AddCallback(s.Duration, callback); return s; }
-		public static Sequence InsertCallback(this Sequence s, float atPosition, TweenCallback callback) { s.AddCallback(atPosition, callback); return s; }
 	}
 
 	public static class TweenExtensions
 	{
-		public static T Play<T>(this T t) where T : Tween { if (!t.killed) { t.backwards = false; t.playing = !t.complete; } return t; }
-		public static T Pause<T>(this T t) where T : Tween { if (t.playing) { t.playing = false; t.onPause?.Invoke(); } return t; }
-		public static void TogglePause(this Tween t) { if (t.playing) t.Pause(); else t.Play(); }
 		public static void PlayForward(this Tween t) { if (!t.killed) { t.backwards = false; t.playing = !t.complete; } }
-		public static void PlayBackwards(this Tween t) { if (!t.killed && t.started) { t.backwards = true; t.playing = true; t.complete = false; } }
-		public static void Restart(this Tween t, bool includeDelay = true) { t.Restart(); }
-		public static void Rewind(this Tween t, bool includeDelay = true) { if (t.started) t.Goto(0); t.playing = false; t.complete = false; t.completedLoops = 0; t.delayLeft = t.delay; }
-		public static void Complete(this Tween t) { if (!t.killed && !float.IsInfinity(t.FullDuration)) t.Goto(t.FullDuration); }
-		public static void Goto(this Tween t, float to, bool andPlay = false) { t.Goto(to); t.playing = andPlay && !t.complete; }
 		public static void Kill(this Tween t, bool complete = false) { DOTween.Kill(t, complete); }
-		public static bool IsActive(this Tween t) { return t != null && !t.killed; }
-		public static bool IsPlaying(this Tween t) { return t.playing && !t.killed; }
-		public static bool IsComplete(this Tween t) { return t.complete; }
-		public static float Duration(this Tween t, bool includeLoops = true) { return includeLoops ? t.FullDuration : t.Duration; }
-		public static float Elapsed(this Tween t, bool includeLoops = true) { return t.position; }
 	}
 
 	public static class ShortcutExtensions
@@ -113,18 +79,12 @@ namespace DG.Tweening
 		}
 
 		public static int DOKill(this Component target, bool complete = false) { return DOTween.Kill(target, complete); }
-		public static int DOKill(this Material target, bool complete = false) { return DOTween.Kill(target, complete); }
 
 		public static Tweener DOMove(this Transform t, Vector3 endValue, float duration, bool snapping = false) { return V3(t, () => t.position, v => t.position = v, endValue, duration); }
-		public static Tweener DOMoveX(this Transform t, float endValue, float duration, bool snapping = false) { return Make(t, () => t.position.x, x => { var p = t.position; p.x = x; t.position = p; }, endValue, duration, Mathf.LerpUnclamped, (a, b) => a + b); }
-		public static Tweener DOMoveY(this Transform t, float endValue, float duration, bool snapping = false) { return Make(t, () => t.position.y, y => { var p = t.position; p.y = y; t.position = p; }, endValue, duration, Mathf.LerpUnclamped, (a, b) => a + b); }
 		public static Tweener DOLocalMove(this Transform t, Vector3 endValue, float duration, bool snapping = false) { return V3(t, () => t.localPosition, v => t.localPosition = v, endValue, duration); }
 		public static Tweener DORotate(this Transform t, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) { return Rot(t, () => t.rotation, q => t.rotation = q, endValue, duration, mode); }
 		public static Tweener DOLocalRotate(this Transform t, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) { return Rot(t, () => t.localRotation, q => t.localRotation = q, endValue, duration, mode); }
 		public static Tweener DOScale(this Transform t, Vector3 endValue, float duration) { return V3(t, () => t.localScale, v => t.localScale = v, endValue, duration); }
-		public static Tweener DOScale(this Transform t, float endValue, float duration) { return DOScale(t, new Vector3(endValue, endValue, endValue), duration); }
-
-		public static Tweener DOAnchorPos(this RectTransform t, Vector2 endValue, float duration, bool snapping = false) { return V2(t, () => t.anchoredPosition, v => t.anchoredPosition = v, endValue, duration); }
 		public static Tweener DOAnchorPos3D(this RectTransform t, Vector3 endValue, float duration, bool snapping = false) { return V3(t, () => t.anchoredPosition3D, v => t.anchoredPosition3D = v, endValue, duration); }
 		public static Tweener DOSizeDelta(this RectTransform t, Vector2 endValue, float duration, bool snapping = false) { return V2(t, () => t.sizeDelta, v => t.sizeDelta = v, endValue, duration); }
 
@@ -132,10 +92,7 @@ namespace DG.Tweening
 		public static Tweener DOFade(this Graphic g, float endValue, float duration) { return Fade(g, () => g.color, c => g.color = c, endValue, duration); }
 		public static Tweener DOFade(this CanvasGroup g, float endValue, float duration) { return Make(g, () => g.alpha, a => g.alpha = a, endValue, duration, Mathf.LerpUnclamped, (a, b) => a + b); }
 		public static Tweener DOColor(this SpriteRenderer r, Color endValue, float duration) { return Col(r, () => r.color, c => r.color = c, endValue, duration); }
-		public static Tweener DOFade(this SpriteRenderer r, float endValue, float duration) { return Fade(r, () => r.color, c => r.color = c, endValue, duration); }
 		public static Tweener DOColor(this Material m, Color endValue, float duration) { return Col(m, () => m.color, c => m.color = c, endValue, duration); }
-		public static Tweener DOFade(this Material m, float endValue, float duration) { return Fade(m, () => m.color, c => m.color = c, endValue, duration); }
 		public static Tweener DOColor(this Light l, Color endValue, float duration) { return Col(l, () => l.color, c => l.color = c, endValue, duration); }
-		public static Tweener DOIntensity(this Light l, float endValue, float duration) { return Make(l, () => l.intensity, v => l.intensity = v, endValue, duration, Mathf.LerpUnclamped, (a, b) => a + b); }
 	}
 }

@@ -25,13 +25,6 @@ namespace DG.Tweening
 		}
 		internal void AddCallback(float at, TweenCallback cb) { callbacks.Add(new KeyValuePair<float, TweenCallback>(at, cb)); duration = Mathf.Max(duration, at); }
 		internal void AddInterval(float interval) { duration += interval; }
-		internal void Shift(float by)
-		{
-			for (int i = 0; i < items.Count; i++) items[i] = new KeyValuePair<float, Tween>(items[i].Key + by, items[i].Value);
-			for (int i = 0; i < callbacks.Count; i++) callbacks[i] = new KeyValuePair<float, TweenCallback>(callbacks[i].Key + by, callbacks[i].Value);
-			duration += by;
-		}
-		internal float LastStart { get { return lastStart; } }
 
 		internal override void Startup() { }
 
@@ -57,7 +50,6 @@ namespace DG.Tweening
 	public static class DOTween
 	{
 		internal static readonly List<Tween> active = new List<Tween>();
-		public static Ease defaultEaseType = Ease.OutQuad;
 
 		static DOTween()
 		{
@@ -85,18 +77,6 @@ namespace DG.Tweening
 		{
 			t.Kill(complete);
 			if (t is Sequence s) s.KillItems();
-		}
-		public static int KillAll(bool complete = false)
-		{
-			int n = active.Count;
-			foreach (var t in active.ToArray()) Kill(t, complete);
-			return n;
-		}
-		public static int TotalPlayingTweens() { return active.FindAll(t => t.playing).Count; }
-
-		public static Tweener To(Func<float> getter, Action<float> setter, float endValue, float duration)
-		{
-			return new TweenerCore<float>(() => getter(), v => setter(v), endValue, duration, Mathf.LerpUnclamped, (a, b) => a + b);
 		}
 
 		internal static float Evaluate(Ease ease, float t)
@@ -159,11 +139,6 @@ namespace DG.Tweening
 			s.onComplete = callback;
 			s.ignoreTimeScale = ignoreTimeScale;
 			return s;
-		}
-		public static Tweener Float(float from, float to, float duration, TweenCallback<float> onVirtualUpdate)
-		{
-			float v = from;
-			return new TweenerCore<float>(() => v, x => { v = x; onVirtualUpdate(x); }, to, duration, Mathf.LerpUnclamped, (a, b) => a + b);
 		}
 	}
 }

@@ -9,11 +9,9 @@ using UnityEngine;
 namespace DG.Tweening
 {
 	public delegate void TweenCallback();
-	public delegate void TweenCallback<in T>(T value);
 
 	public enum LoopType { Restart = 0, Yoyo = 1, Incremental = 2 }
-	public enum UpdateType { Normal = 0, Late = 1, Fixed = 2, Manual = 3 }
-	public enum RotateMode { Fast = 0, FastBeyond360 = 1, WorldAxisAdd = 2, LocalAxisAdd = 3 }
+	public enum RotateMode { Fast = 0, WorldAxisAdd = 2, LocalAxisAdd = 3 }
 	public enum Ease
 	{
 		Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic,
@@ -28,7 +26,7 @@ namespace DG.Tweening
 		public object id;
 		public float timeScale = 1f;
 		public bool isRelative;
-		public TweenCallback onPlay, onPause, onRewind, onUpdate, onStepComplete, onComplete, onKill;
+		public TweenCallback onPlay, onRewind, onUpdate, onStepComplete, onComplete, onKill;
 		internal TweenCallback onStart;
 		internal float duration, delay, delayLeft, position;
 		internal int loops = 1, completedLoops;
@@ -111,13 +109,6 @@ namespace DG.Tweening
 			playing = false;
 			DOTween.active.Remove(this);
 			onKill?.Invoke();
-		}
-
-		internal void Restart()
-		{
-			complete = false; killed = false; backwards = false; completedLoops = 0; delayLeft = delay; playing = true;
-			if (!DOTween.active.Contains(this) && owner == null) DOTween.active.Add(this);
-			if (started) Goto(0);
 		}
 	}
 

@@ -5,27 +5,14 @@ using System;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-	public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
-
 	public static class Application
 	{
 		public static bool isPlaying { get { return true; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return true; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
-		public static string version { get { return "1.0"; } }
-		public static string persistentDataPath { get { return System.IO.Path.GetTempPath(); } }
-		public static string dataPath { get { return AppContext.BaseDirectory; } }
 		public static bool isQuitting { get; private set; }
 
 		public static int loadedLevel { get; private set; } = -1;
 		public static string loadedLevelName { get; private set; } = "";
-		public static int levelCount { get { return Host.SceneCount; } }
-		public static bool isLoadingLevel { get { return false; } }
 
 		internal static void SetLoaded(int index, string name) { loadedLevel = index; loadedLevelName = name; Time.LevelLoaded(); }
 		internal static void ResetState() { loadedLevel = -1; loadedLevelName = ""; isQuitting = false; targetFrameRate = -1; }

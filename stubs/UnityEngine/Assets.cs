@@ -18,9 +18,7 @@ namespace UnityEngine
 
 	public partial class Sprite : Object
 	{
-		public Texture2D texture { get; set; }
 		public Rect rect { get; set; } = new Rect(0, 0, 100, 100);
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect }; }
 	}
 
 	public partial class Shader : Object
@@ -36,26 +34,16 @@ namespace UnityEngine
 		public Material(Material source) { shader = source.shader; name = source.name; color = source.color; mainTexture = source.mainTexture; props = new Dictionary<string, object>(source.props); }
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-		public bool HasProperty(string name) { return props.ContainsKey(name); }
 		public void SetColor(string name, Color value) { props[name] = value; }
 		public Color GetColor(string name) { return props.TryGetValue(name, out var v) && v is Color c ? c : Color.white; }
 		public void SetTexture(string name, Texture value) { props[name] = value; }
 		public Texture GetTexture(string name) { return props.TryGetValue(name, out var v) ? v as Texture : null; }
 		public void SetFloat(string name, float value) { props[name] = value; }
 		public float GetFloat(string name) { return props.TryGetValue(name, out var v) && v is float f ? f : 0f; }
-		public void SetInt(string name, int value) { props[name] = (float)value; }
-		public int GetInt(string name) { return (int)GetFloat(name); }
-		public void SetVector(string name, Vector4 value) { props[name] = value; }
-		public Vector4 GetVector(string name) { return props.TryGetValue(name, out var v) && v is Vector4 f ? f : Vector4.zero; }
 		internal override Object CloneAsset()
 		{
 			var m = new Material(this);
 			return m;
 		}
-	}
-
-	public partial class AudioClip : Object
-	{
-		public float length { get; set; }
 	}
 }

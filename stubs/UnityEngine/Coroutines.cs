@@ -32,7 +32,6 @@ namespace UnityEngine
 	}
 
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
@@ -40,37 +39,6 @@ namespace UnityEngine
 		public object Current { get { return null; } }
 		public bool MoveNext() { return keepWaiting; }
 		public virtual void Reset() { }
-	}
-
-	public class WaitForSecondsRealtime : CustomYieldInstruction
-	{
-		public float waitTime { get; set; }
-		float until = -1f;
-		public WaitForSecondsRealtime(float time) { waitTime = time; }
-		public override bool keepWaiting
-		{
-			get
-			{
-				if (until < 0) until = Time.realtimeSinceStartup + waitTime;
-				bool wait = Time.realtimeSinceStartup < until - 1e-5f;
-				if (!wait) until = -1f;
-				return wait;
-			}
-		}
-	}
-
-	public sealed class WaitUntil : CustomYieldInstruction
-	{
-		readonly Func<bool> predicate;
-		public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-		public override bool keepWaiting { get { return !predicate(); } }
-	}
-
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		readonly Func<bool> predicate;
-		public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-		public override bool keepWaiting { get { return predicate(); } }
 	}
 
 	/// <summary>A scene loading in the background: progress rises over frames, holds at 0.9 while
@@ -81,7 +49,6 @@ namespace UnityEngine
 		bool requested;
 		public bool isDone { get; private set; }
 		public float progress { get; private set; }
-		public int priority { get; set; }
 		public bool allowSceneActivation { get; set; } = true;
 
 		internal void Step()

@@ -6,7 +6,6 @@ namespace UnityEngine
 
 	public sealed partial class Font : Object
 	{
-		public Font() { }
 		public Font(string name) { this.name = name; }
 	}
 }

@@ -252,7 +252,6 @@ namespace UnityEngine
 
 		// ---- scenes ----
 
-		internal static int SceneCount { get { return scenes.Count; } }
 		internal static int SceneIndex(string name) { return scenes.FindIndex(s => s.Key == name); }
 
 		internal static void RequestLoad(int index, AsyncOperation op)
@@ -313,13 +312,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		internal static object CallForResult(Component c, string name, object arg)
-		{
-			var m = Pick(c.GetType(), name, arg, arg != null);
-			if (m == null) { Debug.LogError("Coroutine '" + name + "' couldn't be started!"); return null; }
-			return Invoke(m, c, m.GetParameters().Length == 0 ? new object[0] : new[] { arg }, false);
-		}
-
 		static object Invoke(MethodInfo m, object target, object[] args, bool rethrow)
 		{
 			try { return m.Invoke(m.IsStatic ? null : target, args); }
@@ -349,7 +341,6 @@ namespace UnityEngine
 			invokes.Add(new InvokeCall { target = mb, method = method, due = Time.time + time, repeat = repeat });
 		}
 		internal static void CancelInvoke(MonoBehaviour mb, string method) { invokes.RemoveAll(i => i.target == mb && (method == null || i.method == method)); }
-		internal static bool IsInvoking(MonoBehaviour mb, string method) { return invokes.Any(i => i.target == mb && (method == null || i.method == method)); }
 
 		static void RunInvokes()
 		{

@@ -10,7 +10,6 @@ namespace UnityEngine
 
 		public Mesh() { }
 		public Vector3[] vertices { get { return (Vector3[])m_Vertices.Clone(); } set { m_Vertices = value == null ? new Vector3[0] : (Vector3[])value.Clone(); } }
-		public int vertexCount { get { return m_Vertices.Length; } }
 		/// <summary>The indices of all submeshes, three a triangle.</summary>
 		public int[] triangles
 		{

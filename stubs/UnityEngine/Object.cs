@@ -7,19 +7,14 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
-
 	public partial class Object
 	{
 		static int nextId = 1;
 		[NonSerialized] internal bool destroyed;
 		[NonSerialized] internal int instanceId = nextId++;
 		[NonSerialized] string objectName = "";
-		[NonSerialized] public HideFlags hideFlags;
 
 		public virtual string name { get { return objectName; } set { objectName = value ?? ""; } }
-
-		public int GetInstanceID() { return instanceId; }
 
 		public static bool operator ==(Object a, Object b)
 		{
@@ -65,8 +60,6 @@ namespace UnityEngine
 			if (obj == null) return;
 			Host.DestroyNow(obj);
 		}
-		public static void DestroyObject(Object obj) { Destroy(obj); }
-		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
 
 		public static void DontDestroyOnLoad(Object target)
 		{

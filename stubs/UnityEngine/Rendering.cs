@@ -10,19 +10,12 @@ namespace UnityEngine
 		[SerializeField] Material[] m_Materials = new Material[0];
 		bool instanced;
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-		public bool isVisible { get { return m_Enabled && gameObject.activeInHierarchy; } }
 		/// <summary>A copy, as Unity's; set it to change the renderer's list.</summary>
 		public Material[] sharedMaterials { get { return (Material[])m_Materials.Clone(); } set { m_Materials = value == null ? new Material[0] : (Material[])value.Clone(); } }
 		public Material sharedMaterial
 		{
 			get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
 			set { if (m_Materials.Length == 0) m_Materials = new Material[1]; m_Materials[0] = value; }
-		}
-		/// <summary>The renderer's own instances of its materials, made on first use as Unity does.</summary>
-		public Material[] materials
-		{
-			get { Instance(); return (Material[])m_Materials.Clone(); }
-			set { sharedMaterials = value; instanced = true; }
 		}
 		public Material material
 		{
@@ -40,21 +33,14 @@ namespace UnityEngine
 
 	public partial class SpriteRenderer : Renderer
 	{
-		public Sprite sprite { get; set; }
 		public Color color { get; set; } = Color.white;
-		public bool flipX { get; set; }
-		public bool flipY { get; set; }
 	}
-
-	public enum LightType { Spot = 0, Directional = 1, Point = 2, Area = 3 }
-	public enum LightShadows { None = 0, Hard = 1, Soft = 2 }
+	public enum LightShadows { None = 0, Soft = 2 }
 
 	public partial class Light : Behaviour
 	{
-		public LightType type { get; set; } = LightType.Point;
 		public Color color { get; set; } = Color.white;
 		public float intensity { get; set; } = 1f;
-		public float range { get; set; } = 10f;
 		public LightShadows shadows { get; set; }
 		public float shadowStrength { get; set; } = 1f;
 	}

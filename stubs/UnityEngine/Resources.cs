@@ -8,10 +8,8 @@ namespace UnityEngine
 {
 	public partial class TextAsset : Object
 	{
-		public TextAsset() { }
 		public TextAsset(string text) { this.text = text; }
 		public string text { get; private set; } = "";
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
 		public override string ToString() { return text; }
 	}
 
@@ -51,11 +49,5 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static T[] LoadAll<T>(string path) where T : Object
-		{
-			return Host.prefabs.Where(p => p.Key == path || p.Key.StartsWith(path.TrimEnd('/') + "/")).Select(p => p.Value).OfType<T>().ToArray();
-		}
-		public static void UnloadAsset(Object assetToUnload) { }
-		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
 	}
 }

@@ -45,37 +45,18 @@ namespace UnityEngine
 		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
 		public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
 
-		public Matrix4x4 localToWorldMatrix
-		{
-			get
-			{
-				var m = Matrix4x4.TRS(localPos, localRot, localScl);
-				return parentT == null ? m : parentT.localToWorldMatrix * m;
-			}
-		}
-		public Matrix4x4 worldToLocalMatrix { get { return localToWorldMatrix.inverse; } }
-
 		public Vector3 TransformPoint(Vector3 p)
 		{
 			var v = localPos + localRot * Vector3.Scale(localScl, p);
 			return parentT == null ? v : parentT.TransformPoint(v);
 		}
-		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			if (parentT != null) p = parentT.InverseTransformPoint(p);
 			return Divide(Quaternion.Inverse(localRot) * (p - localPos), localScl);
 		}
-		public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 TransformDirection(float x, float y, float z) { return TransformDirection(new Vector3(x, y, z)); }
 		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-		public Vector3 InverseTransformDirection(float x, float y, float z) { return InverseTransformDirection(new Vector3(x, y, z)); }
-		public Vector3 TransformVector(Vector3 v)
-		{
-			var w = localRot * Vector3.Scale(localScl, v);
-			return parentT == null ? w : parentT.TransformVector(w);
-		}
 		public Vector3 InverseTransformVector(Vector3 v)
 		{
 			if (parentT != null) v = parentT.InverseTransformVector(v);
@@ -103,7 +84,6 @@ namespace UnityEngine
 			}
 			Host.Reparented(this, wasActive);
 		}
-		public void SetPositionAndRotation(Vector3 position, Quaternion rotation) { this.position = position; this.rotation = rotation; }
 
 		public int GetSiblingIndex() { return parentT == null ? 0 : parentT.children.IndexOf(this); }
 		public void SetSiblingIndex(int index)
@@ -115,7 +95,6 @@ namespace UnityEngine
 		}
 		public void SetAsFirstSibling() { SetSiblingIndex(0); }
 		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public void DetachChildren() { foreach (var c in children.ToArray()) c.SetParent(null); }
 		public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 
 		/// <summary>Finds a child by name or by a path "a/b", inactive ones too.</summary>
@@ -141,11 +120,6 @@ namespace UnityEngine
 			position += relativeTo == Space.World ? translation : TransformDirection(translation);
 		}
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-		public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-		public void Translate(Vector3 translation, Transform relativeTo)
-		{
-			position += relativeTo != null ? relativeTo.TransformDirection(translation) : translation;
-		}
 		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
 		public void Rotate(Vector3 eulers, Space relativeTo)
 		{
@@ -154,19 +128,6 @@ namespace UnityEngine
 			else rotation = q * rotation;
 		}
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
-		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-		public void Rotate(Vector3 axis, float angle, Space relativeTo)
-		{
-			if (relativeTo == Space.Self) localRotation = localRot * Quaternion.AngleAxis(angle, axis);
-			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-		}
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			var q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
 		public void LookAt(Transform target) { if (target != null) LookAt(target.position, Vector3.up); }
 		public void LookAt(Transform target, Vector3 worldUp) { if (target != null) LookAt(target.position, worldUp); }
 		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
@@ -180,7 +141,6 @@ namespace UnityEngine
 	public partial class RectTransform : Transform
 	{
 		public enum Axis { Horizontal = 0, Vertical = 1 }
-		public enum Edge { Left = 0, Right = 1, Top = 2, Bottom = 3 }
 
 		public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
 		public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
@@ -231,23 +191,6 @@ namespace UnityEngine
 			int i = (int)axis;
 			s[i] = size - (anchorMax[i] - anchorMin[i]) * ps[i];
 			sizeDelta = s;
-		}
-		public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-		{
-			int axis = (edge == Edge.Top || edge == Edge.Bottom) ? 1 : 0;
-			bool end = edge == Edge.Top || edge == Edge.Right;
-			var amin = anchorMin; var amax = anchorMax; amin[axis] = end ? 1 : 0; amax[axis] = amin[axis];
-			anchorMin = amin; anchorMax = amax;
-			var sd = sizeDelta; sd[axis] = size; sizeDelta = sd;
-			var ap = anchoredPosition; ap[axis] = end ? -inset - size * (1 - pivot[axis]) : inset + size * pivot[axis]; anchoredPosition = ap;
-		}
-		public void GetWorldCorners(Vector3[] fourCornersArray)
-		{
-			var r = rect;
-			fourCornersArray[0] = TransformPoint(new Vector3(r.xMin, r.yMin));
-			fourCornersArray[1] = TransformPoint(new Vector3(r.xMin, r.yMax));
-			fourCornersArray[2] = TransformPoint(new Vector3(r.xMax, r.yMax));
-			fourCornersArray[3] = TransformPoint(new Vector3(r.xMax, r.yMin));
 		}
 	}
 }

@@ -6,8 +6,6 @@ namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
 	public delegate void UnityAction<T0>(T0 arg0);
-	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-	public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
 
 	[Serializable]
 	public abstract class UnityEventBase
@@ -16,11 +14,6 @@ namespace UnityEngine.Events
 		protected void Add(Delegate d) { listeners.Add(d); }
 		protected void Remove(Delegate d) { listeners.Remove(d); }
 		public void RemoveAllListeners() { listeners.Clear(); }
-		public int GetPersistentEventCount() { return 0; }
-		protected void Raise(params object[] args)
-		{
-			foreach (var d in listeners.ToArray()) d.DynamicInvoke(args);
-		}
 	}
 
 	[Serializable]
@@ -35,15 +28,6 @@ namespace UnityEngine.Events
 	public class UnityEvent<T0> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0> call) { Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { Remove(call); }
 		public void Invoke(T0 arg0) { foreach (UnityAction<T0> d in listeners.ToArray()) d(arg0); }
-	}
-
-	[Serializable]
-	public class UnityEvent<T0, T1> : UnityEventBase
-	{
-		public void AddListener(UnityAction<T0, T1> call) { Add(call); }
-		public void RemoveListener(UnityAction<T0, T1> call) { Remove(call); }
-		public void Invoke(T0 arg0, T1 arg1) { foreach (UnityAction<T0, T1> d in listeners.ToArray()) d(arg0, arg1); }
 	}
 }

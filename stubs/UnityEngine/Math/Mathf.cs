@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Mathf (engine not available): float math helpers (clamping, interpolation, angles, smoothing, Perlin noise) as Unity documents them.
+// Stand-in for UnityEngine.Mathf (engine not available): float math helpers (clamping, rounding, interpolation, repeating) as Unity documents them.
 using System;
 
 namespace UnityEngine
@@ -7,26 +7,15 @@ namespace UnityEngine
 	{
 		public const float PI = (float)Math.PI;
 		public const float Infinity = float.PositiveInfinity;
-		public const float NegativeInfinity = float.NegativeInfinity;
 		public const float Deg2Rad = PI * 2f / 360f;
 		public const float Rad2Deg = 1f / Deg2Rad;
 		public static readonly float Epsilon = float.Epsilon;
 
 		public static float Sin(float f) => (float)Math.Sin(f);
 		public static float Cos(float f) => (float)Math.Cos(f);
-		public static float Tan(float f) => (float)Math.Tan(f);
-		public static float Asin(float f) => (float)Math.Asin(f);
-		public static float Acos(float f) => (float)Math.Acos(f);
-		public static float Atan(float f) => (float)Math.Atan(f);
-		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 		public static float Sqrt(float f) => (float)Math.Sqrt(f);
 		public static float Abs(float f) => Math.Abs(f);
-		public static int Abs(int value) => Math.Abs(value);
 		public static float Pow(float f, float p) => (float)Math.Pow(f, p);
-		public static float Exp(float power) => (float)Math.Exp(power);
-		public static float Log(float f, float p) => (float)Math.Log(f, p);
-		public static float Log(float f) => (float)Math.Log(f);
-		public static float Log10(float f) => (float)Math.Log10(f);
 		public static float Ceil(float f) => (float)Math.Ceiling(f);
 		public static float Floor(float f) => (float)Math.Floor(f);
 		public static float Round(float f) => (float)Math.Round(f);
@@ -37,67 +26,11 @@ namespace UnityEngine
 
 		public static float Min(float a, float b) => a < b ? a : b;
 
-		public static float Min(params float[] values)
-		{
-			int len = values.Length;
-			if (len == 0)
-				return 0f;
-			float m = values[0];
-			for (int i = 1; i < len; i++)
-			{
-				if (values[i] < m)
-					m = values[i];
-			}
-			return m;
-		}
-
 		public static int Min(int a, int b) => a < b ? a : b;
-
-		public static int Min(params int[] values)
-		{
-			int len = values.Length;
-			if (len == 0)
-				return 0;
-			int m = values[0];
-			for (int i = 1; i < len; i++)
-			{
-				if (values[i] < m)
-					m = values[i];
-			}
-			return m;
-		}
 
 		public static float Max(float a, float b) => a > b ? a : b;
 
-		public static float Max(params float[] values)
-		{
-			int len = values.Length;
-			if (len == 0)
-				return 0f;
-			float m = values[0];
-			for (int i = 1; i < len; i++)
-			{
-				if (values[i] > m)
-					m = values[i];
-			}
-			return m;
-		}
-
 		public static int Max(int a, int b) => a > b ? a : b;
-
-		public static int Max(params int[] values)
-		{
-			int len = values.Length;
-			if (len == 0)
-				return 0;
-			int m = values[0];
-			for (int i = 1; i < len; i++)
-			{
-				if (values[i] > m)
-					m = values[i];
-			}
-			return m;
-		}
 
 		public static float Clamp(float value, float min, float max)
 		{
@@ -130,43 +63,11 @@ namespace UnityEngine
 
 		public static float LerpUnclamped(float a, float b, float t) => a + (b - a) * t;
 
-		public static float LerpAngle(float a, float b, float t)
-		{
-			float delta = Repeat(b - a, 360f);
-			if (delta > 180f)
-				delta -= 360f;
-			return a + delta * Clamp01(t);
-		}
-
-		public static float InverseLerp(float a, float b, float value)
-		{
-			if (a != b)
-				return Clamp01((value - a) / (b - a));
-			return 0f;
-		}
-
 		public static float MoveTowards(float current, float target, float maxDelta)
 		{
 			if (Math.Abs(target - current) <= maxDelta)
 				return target;
 			return current + Sign(target - current) * maxDelta;
-		}
-
-		public static float MoveTowardsAngle(float current, float target, float maxDelta)
-		{
-			float deltaAngle = DeltaAngle(current, target);
-			if (-maxDelta < deltaAngle && deltaAngle < maxDelta)
-				return target;
-			target = current + deltaAngle;
-			return MoveTowards(current, target, maxDelta);
-		}
-
-		public static float DeltaAngle(float current, float target)
-		{
-			float delta = Repeat(target - current, 360f);
-			if (delta > 180f)
-				delta -= 360f;
-			return delta;
 		}
 
 		public static float Repeat(float t, float length)
@@ -178,163 +79,6 @@ namespace UnityEngine
 		{
 			t = Repeat(t, length * 2f);
 			return length - Math.Abs(t - length);
-		}
-
-		public static float SmoothStep(float from, float to, float t)
-		{
-			t = Clamp01(t);
-			t = -2f * t * t * t + 3f * t * t;
-			return to * t + from * (1f - t);
-		}
-
-		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
-		{
-			return SmoothDamp(current, target, ref currentVelocity, smoothTime, Infinity, Time.deltaTime);
-		}
-
-		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed)
-		{
-			return SmoothDamp(current, target, ref currentVelocity, smoothTime, maxSpeed, Time.deltaTime);
-		}
-
-		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
-		{
-			// Critically damped spring (Game Programming Gems 4, ch. 1.10), as documented by Unity.
-			smoothTime = Max(0.0001f, smoothTime);
-			float omega = 2f / smoothTime;
-			float x = omega * deltaTime;
-			float exp = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
-			float change = current - target;
-			float originalTo = target;
-
-			float maxChange = maxSpeed * smoothTime;
-			change = Clamp(change, -maxChange, maxChange);
-			target = current - change;
-
-			float temp = (currentVelocity + omega * change) * deltaTime;
-			currentVelocity = (currentVelocity - omega * temp) * exp;
-			float output = target + (change + temp) * exp;
-
-			// Prevent overshooting.
-			if (originalTo - current > 0f == output > originalTo)
-			{
-				output = originalTo;
-				currentVelocity = 0f;
-			}
-			return output;
-		}
-
-		public static float SmoothDampAngle(float current, float target, ref float currentVelocity, float smoothTime)
-		{
-			return SmoothDampAngle(current, target, ref currentVelocity, smoothTime, Infinity, Time.deltaTime);
-		}
-
-		public static float SmoothDampAngle(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed)
-		{
-			return SmoothDampAngle(current, target, ref currentVelocity, smoothTime, maxSpeed, Time.deltaTime);
-		}
-
-		public static float SmoothDampAngle(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
-		{
-			target = current + DeltaAngle(current, target);
-			return SmoothDamp(current, target, ref currentVelocity, smoothTime, maxSpeed, deltaTime);
-		}
-
-		public static bool Approximately(float a, float b)
-		{
-			return Math.Abs(b - a) < Math.Max(0.000001f * Math.Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);
-		}
-
-		public static bool IsPowerOfTwo(int value) => (value & (value - 1)) == 0;
-
-		public static int NextPowerOfTwo(int value)
-		{
-			value -= 1;
-			value |= value >> 16;
-			value |= value >> 8;
-			value |= value >> 4;
-			value |= value >> 2;
-			value |= value >> 1;
-			return value + 1;
-		}
-
-		public static int ClosestPowerOfTwo(int value)
-		{
-			int nextPower = NextPowerOfTwo(value);
-			int prevPower = nextPower >> 1;
-			if (value - prevPower < nextPower - value)
-				return prevPower;
-			return nextPower;
-		}
-
-		public static float GammaToLinearSpace(float value) => (float)Math.Pow(value, 2.2);
-
-		public static float LinearToGammaSpace(float value) => (float)Math.Pow(value, 1.0 / 2.2);
-
-		// Classic 2D gradient (Perlin) noise on a fixed, shuffled permutation table.
-		private static readonly int[] s_Perm = BuildPermutation();
-
-		private static int[] BuildPermutation()
-		{
-			int[] p = new int[256];
-			for (int i = 0; i < 256; i++)
-				p[i] = i;
-			uint state = 0x9E3779B9u;
-			for (int i = 255; i > 0; i--)
-			{
-				state ^= state << 13;
-				state ^= state >> 17;
-				state ^= state << 5;
-				int j = (int)(state % (uint)(i + 1));
-				int tmp = p[i];
-				p[i] = p[j];
-				p[j] = tmp;
-			}
-			int[] perm = new int[512];
-			for (int i = 0; i < 512; i++)
-				perm[i] = p[i & 255];
-			return perm;
-		}
-
-		private static double Fade(double t) => t * t * t * (t * (t * 6.0 - 15.0) + 10.0);
-
-		private static double Grad(int hash, double x, double y)
-		{
-			switch (hash & 7)
-			{
-				case 0: return x + y;
-				case 1: return -x + y;
-				case 2: return x - y;
-				case 3: return -x - y;
-				case 4: return x;
-				case 5: return -x;
-				case 6: return y;
-				default: return -y;
-			}
-		}
-
-		public static float PerlinNoise(float x, float y)
-		{
-			double fx = Math.Floor((double)x);
-			double fy = Math.Floor((double)y);
-			int xi = (int)((long)fx & 255);
-			int yi = (int)((long)fy & 255);
-			double xf = x - fx;
-			double yf = y - fy;
-			double u = Fade(xf);
-			double v = Fade(yf);
-
-			int[] p = s_Perm;
-			int a = p[xi] + yi;
-			int b = p[xi + 1] + yi;
-			double n00 = Grad(p[a], xf, yf);
-			double n10 = Grad(p[b], xf - 1.0, yf);
-			double n01 = Grad(p[a + 1], xf, yf - 1.0);
-			double n11 = Grad(p[b + 1], xf - 1.0, yf - 1.0);
-			double nx0 = n00 + (n10 - n00) * u;
-			double nx1 = n01 + (n11 - n01) * u;
-			double n = nx0 + (nx1 - nx0) * v;
-			return Clamp01((float)(0.5 + 0.5 * n));
 		}
 	}
 }

@@ -21,40 +21,6 @@ namespace UnityEngine
 			this.w = w;
 		}
 
-		public float this[int index]
-		{
-			get
-			{
-				switch (index)
-				{
-					case 0: return x;
-					case 1: return y;
-					case 2: return z;
-					case 3: return w;
-					default: throw new IndexOutOfRangeException("Invalid Quaternion index!");
-				}
-			}
-			set
-			{
-				switch (index)
-				{
-					case 0: x = value; break;
-					case 1: y = value; break;
-					case 2: z = value; break;
-					case 3: w = value; break;
-					default: throw new IndexOutOfRangeException("Invalid Quaternion index!");
-				}
-			}
-		}
-
-		public void Set(float newX, float newY, float newZ, float newW)
-		{
-			x = newX;
-			y = newY;
-			z = newZ;
-			w = newW;
-		}
-
 		public static Quaternion identity => new Quaternion(0f, 0f, 0f, 1f);
 
 		public static Quaternion operator *(Quaternion lhs, Quaternion rhs)
@@ -89,10 +55,6 @@ namespace UnityEngine
 		}
 
 		private static bool IsEqualUsingDot(float dot) => dot > 1f - kEpsilon;
-
-		public static bool operator ==(Quaternion lhs, Quaternion rhs) => IsEqualUsingDot(Dot(lhs, rhs));
-
-		public static bool operator !=(Quaternion lhs, Quaternion rhs) => !(lhs == rhs);
 
 		public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 
@@ -185,31 +147,6 @@ namespace UnityEngine
 			return f;
 		}
 
-		public static Quaternion AngleAxis(float angle, Vector3 axis)
-		{
-			float mag = axis.magnitude;
-			if (mag < Vector3.kEpsilon)
-				return identity;
-			Vector3 n = axis / mag;
-			double half = angle * (Math.PI / 360.0);
-			float s = (float)Math.Sin(half);
-			return new Quaternion(n.x * s, n.y * s, n.z * s, (float)Math.Cos(half));
-		}
-
-		public void ToAngleAxis(out float angle, out Vector3 axis)
-		{
-			Quaternion q = normalized;
-			double s = Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z);
-			if (s < 1e-7)
-			{
-				angle = 0f;
-				axis = Vector3.right;
-				return;
-			}
-			angle = (float)(2.0 * Math.Atan2(s, q.w) * (180.0 / Math.PI));
-			axis = new Vector3((float)(q.x / s), (float)(q.y / s), (float)(q.z / s));
-		}
-
 		public static Quaternion Inverse(Quaternion rotation)
 		{
 			float sqr = Dot(rotation, rotation);
@@ -226,13 +163,6 @@ namespace UnityEngine
 				return identity;
 			return new Quaternion(q.x / mag, q.y / mag, q.z / mag, q.w / mag);
 		}
-
-		public void Normalize()
-		{
-			this = Normalize(this);
-		}
-
-		public Quaternion normalized => Normalize(this);
 
 		// Builds a rotation from an orthonormal basis given as matrix columns (right, up, forward).
 		internal static Quaternion FromBasis(Vector3 right, Vector3 up, Vector3 forward)
@@ -313,21 +243,6 @@ namespace UnityEngine
 			return Normalize(new Quaternion(c.x, c.y, c.z, 1f + d));
 		}
 
-		public void SetFromToRotation(Vector3 fromDirection, Vector3 toDirection)
-		{
-			this = FromToRotation(fromDirection, toDirection);
-		}
-
-		public void SetLookRotation(Vector3 view)
-		{
-			this = LookRotation(view);
-		}
-
-		public void SetLookRotation(Vector3 view, Vector3 up)
-		{
-			this = LookRotation(view, up);
-		}
-
 		public static Quaternion Lerp(Quaternion a, Quaternion b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
 
 		public static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
@@ -341,8 +256,6 @@ namespace UnityEngine
 				a.w + (b.w - a.w) * t);
 			return Normalize(r);
 		}
-
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) => SlerpUnclamped(a, b, Mathf.Clamp01(t));
 
 		public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
 		{
@@ -382,8 +295,6 @@ namespace UnityEngine
 		public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1);
 
 		public override string ToString() => ToString(null, null);
-
-		public string ToString(string format) => ToString(format, null);
 
 		public string ToString(string format, IFormatProvider formatProvider)
 		{

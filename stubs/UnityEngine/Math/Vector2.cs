@@ -7,7 +7,6 @@ namespace UnityEngine
 	public struct Vector2 : IEquatable<Vector2>, IFormattable
 	{
 		public const float kEpsilon = 0.00001f;
-		public const float kEpsilonNormalSqrt = 1e-15f;
 
 		public float x;
 		public float y;
@@ -40,62 +39,15 @@ namespace UnityEngine
 			}
 		}
 
-		public void Set(float newX, float newY)
-		{
-			x = newX;
-			y = newY;
-		}
-
 		public static Vector2 zero => new Vector2(0f, 0f);
 		public static Vector2 one => new Vector2(1f, 1f);
-		public static Vector2 up => new Vector2(0f, 1f);
-		public static Vector2 down => new Vector2(0f, -1f);
-		public static Vector2 left => new Vector2(-1f, 0f);
-		public static Vector2 right => new Vector2(1f, 0f);
-		public static Vector2 positiveInfinity => new Vector2(float.PositiveInfinity, float.PositiveInfinity);
-		public static Vector2 negativeInfinity => new Vector2(float.NegativeInfinity, float.NegativeInfinity);
-
-		public float magnitude => (float)Math.Sqrt(x * x + y * y);
-		public float sqrMagnitude => x * x + y * y;
-
-		public Vector2 normalized
-		{
-			get
-			{
-				Vector2 v = new Vector2(x, y);
-				v.Normalize();
-				return v;
-			}
-		}
-
-		public void Normalize()
-		{
-			float mag = magnitude;
-			if (mag > kEpsilon)
-				this = this / mag;
-			else
-				this = zero;
-		}
-
-		public void Scale(Vector2 scale)
-		{
-			x *= scale.x;
-			y *= scale.y;
-		}
-
-		public static float SqrMagnitude(Vector2 a) => a.sqrMagnitude;
 
 		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
 
 		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
 		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-		public static Vector2 operator *(Vector2 a, Vector2 b) => new Vector2(a.x * b.x, a.y * b.y);
-		public static Vector2 operator /(Vector2 a, Vector2 b) => new Vector2(a.x / b.x, a.y / b.y);
-		public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
 		public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-		public static Vector2 operator *(float d, Vector2 a) => new Vector2(a.x * d, a.y * d);
-		public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
 
 		public static bool operator ==(Vector2 lhs, Vector2 rhs)
 		{
@@ -105,10 +57,6 @@ namespace UnityEngine
 		}
 
 		public static bool operator !=(Vector2 lhs, Vector2 rhs) => !(lhs == rhs);
-
-		public static float Dot(Vector2 lhs, Vector2 rhs) => lhs.x * rhs.x + lhs.y * rhs.y;
-
-		public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
 
 		public static Vector2 Lerp(Vector2 a, Vector2 b, float t)
 		{
@@ -121,90 +69,7 @@ namespace UnityEngine
 			return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
 		}
 
-		public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta)
-		{
-			Vector2 toVector = target - current;
-			float sqDist = toVector.sqrMagnitude;
-			if (sqDist == 0f || (maxDistanceDelta >= 0f && sqDist <= maxDistanceDelta * maxDistanceDelta))
-				return target;
-			float dist = (float)Math.Sqrt(sqDist);
-			return current + toVector / dist * maxDistanceDelta;
-		}
-
-		public static float Angle(Vector2 from, Vector2 to)
-		{
-			float denominator = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
-			if (denominator < kEpsilonNormalSqrt)
-				return 0f;
-			float dot = Mathf.Clamp(Dot(from, to) / denominator, -1f, 1f);
-			return (float)Math.Acos(dot) * Mathf.Rad2Deg;
-		}
-
-		public static float SignedAngle(Vector2 from, Vector2 to)
-		{
-			float unsignedAngle = Angle(from, to);
-			float sign = Mathf.Sign(from.x * to.y - from.y * to.x);
-			return unsignedAngle * sign;
-		}
-
 		public static Vector2 Scale(Vector2 a, Vector2 b) => new Vector2(a.x * b.x, a.y * b.y);
-		public static Vector2 Min(Vector2 lhs, Vector2 rhs) => new Vector2(Math.Min(lhs.x, rhs.x), Math.Min(lhs.y, rhs.y));
-		public static Vector2 Max(Vector2 lhs, Vector2 rhs) => new Vector2(Math.Max(lhs.x, rhs.x), Math.Max(lhs.y, rhs.y));
-
-		public static Vector2 ClampMagnitude(Vector2 vector, float maxLength)
-		{
-			float sqrMag = vector.sqrMagnitude;
-			if (sqrMag > maxLength * maxLength)
-			{
-				float mag = (float)Math.Sqrt(sqrMag);
-				return vector / mag * maxLength;
-			}
-			return vector;
-		}
-
-		public static Vector2 Reflect(Vector2 inDirection, Vector2 inNormal)
-		{
-			float factor = -2f * Dot(inNormal, inDirection);
-			return new Vector2(factor * inNormal.x + inDirection.x, factor * inNormal.y + inDirection.y);
-		}
-
-		public static Vector2 Perpendicular(Vector2 inDirection) => new Vector2(-inDirection.y, inDirection.x);
-
-		public static Vector2 SmoothDamp(Vector2 current, Vector2 target, ref Vector2 currentVelocity, float smoothTime)
-		{
-			return SmoothDamp(current, target, ref currentVelocity, smoothTime, Mathf.Infinity, Time.deltaTime);
-		}
-
-		public static Vector2 SmoothDamp(Vector2 current, Vector2 target, ref Vector2 currentVelocity, float smoothTime, float maxSpeed)
-		{
-			return SmoothDamp(current, target, ref currentVelocity, smoothTime, maxSpeed, Time.deltaTime);
-		}
-
-		public static Vector2 SmoothDamp(Vector2 current, Vector2 target, ref Vector2 currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
-		{
-			smoothTime = Math.Max(0.0001f, smoothTime);
-			float omega = 2f / smoothTime;
-			float xo = omega * deltaTime;
-			float exp = 1f / (1f + xo + 0.48f * xo * xo + 0.235f * xo * xo * xo);
-
-			Vector2 change = current - target;
-			Vector2 originalTo = target;
-
-			float maxChange = maxSpeed * smoothTime;
-			change = ClampMagnitude(change, maxChange);
-			target = current - change;
-
-			Vector2 temp = (currentVelocity + omega * change) * deltaTime;
-			currentVelocity = (currentVelocity - omega * temp) * exp;
-			Vector2 output = target + (change + temp) * exp;
-
-			if (Dot(originalTo - current, output - originalTo) > 0f)
-			{
-				output = originalTo;
-				currentVelocity = zero;
-			}
-			return output;
-		}
 
 		public override bool Equals(object other) => other is Vector2 v && Equals(v);
 
@@ -213,8 +78,6 @@ namespace UnityEngine
 		public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2);
 
 		public override string ToString() => ToString(null, null);
-
-		public string ToString(string format) => ToString(format, null);
 
 		public string ToString(string format, IFormatProvider formatProvider)
 		{

@@ -24,35 +24,21 @@ namespace UnityEngine.UI
 	{
 		[SerializeField] protected Color m_Color = Color.white;
 		public virtual Color color { get { return m_Color; } set { m_Color = value; } }
-		public virtual Material material { get; set; }
 		public bool raycastTarget { get; set; } = true;
 		public RectTransform rectTransform { get { return transform as RectTransform; } }
-		public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
 		public virtual void SetNativeSize() { }
-		public virtual void SetAllDirty() { }
-		public virtual void SetVerticesDirty() { }
-		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { var c = color; c.a = alpha; color = c; }
-		public void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha) { color = targetColor; }
 	}
 
 	public partial class MaskableGraphic : Graphic
 	{
-		public bool maskable { get; set; } = true;
 	}
 
 	public partial class Image : MaskableGraphic
 	{
-		public enum Type { Simple = 0, Sliced = 1, Tiled = 2, Filled = 3 }
-		public enum FillMethod { Horizontal = 0, Vertical = 1, Radial90 = 2, Radial180 = 3, Radial360 = 4 }
 		[SerializeField] Sprite m_Sprite;
 		[SerializeField] float m_FillAmount = 1f;
 		public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
 		public Sprite overrideSprite { get; set; }
-		public Type type { get; set; }
-		public FillMethod fillMethod { get; set; }
-		public bool preserveAspect { get; set; }
-		public bool fillClockwise { get; set; } = true;
-		public int fillOrigin { get; set; }
 		public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
 		public override void SetNativeSize()
 		{
@@ -61,31 +47,17 @@ namespace UnityEngine.UI
 		}
 	}
 
-	public partial class RawImage : MaskableGraphic
-	{
-		public Texture texture { get; set; }
-		public Rect uvRect { get; set; } = new Rect(0, 0, 1, 1);
-	}
-
 	public partial class Text : MaskableGraphic
 	{
 		[SerializeField] string m_Text = "";
 		public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
 		public int fontSize { get; set; } = 14;
-		public TextAnchor alignment { get; set; }
-		public bool supportRichText { get; set; } = true;
-		public bool resizeTextForBestFit { get; set; }
-		public float lineSpacing { get; set; } = 1f;
 	}
 
 	public partial class Selectable : UIBehaviour
 	{
 		[SerializeField] bool m_Interactable = true;
-		public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
-		public Graphic targetGraphic { get; set; }
-		public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
 		public virtual bool IsInteractable() { return m_Interactable; }
-		public virtual void Select() { }
 	}
 
 	public partial class Button : Selectable, IPointerClickHandler, IEventSystemHandler
@@ -106,11 +78,6 @@ namespace UnityEngine.UI
 		public Graphic graphic;
 		[SerializeField] bool m_IsOn;
 		[SerializeField] ToggleGroup m_Group;
-		public ToggleGroup group
-		{
-			get { return m_Group; }
-			set { m_Group = value; if (value != null && m_IsOn) value.NotifyToggleOn(this); }
-		}
 		public bool isOn { get { return m_IsOn; } set { Set(value, true); } }
 		void Set(bool value, bool notify)
 		{
@@ -138,9 +105,6 @@ namespace UnityEngine.UI
 			foreach (var t in toggles.ToArray()) if (t != null && t != toggle && t.isOn) { allowSwitchOffOnce = true; t.isOn = false; allowSwitchOffOnce = false; }
 		}
 		bool allowSwitchOffOnce;
-		public bool AnyTogglesOn() { return toggles.Exists(t => t != null && t.isOn); }
-		public void RegisterToggle(Toggle toggle) { if (!toggles.Contains(toggle)) toggles.Add(toggle); }
-		public void SetAllTogglesOff() { foreach (var t in toggles.ToArray()) if (t != null) { allowSwitchOffOnce = true; t.isOn = false; allowSwitchOffOnce = false; } }
 		internal bool CanSwitchOff { get { return allowSwitchOff || allowSwitchOffOnce; } }
 	}
 }
@@ -151,34 +115,17 @@ namespace UnityEngine.EventSystems
 	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
 	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-	public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
 	public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
-	public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
 	public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
 	public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
-
-	public partial class EventSystem : UIBehaviour
-	{
-		public static EventSystem current { get { return FindObjectOfType<EventSystem>(); } }
-	}
 	public class BaseEventData
 	{
 		public BaseEventData() { }
-		public BaseEventData(EventSystem eventSystem) { }
 	}
 	public class PointerEventData : BaseEventData
 	{
 		public PointerEventData() { }
-		public PointerEventData(EventSystem eventSystem) { }
-		public enum InputButton { Left = 0, Right = 1, Middle = 2 }
-		public Vector2 position { get; set; }
 		public Vector2 delta { get; set; }
-		public Vector2 pressPosition { get; set; }
 		public bool dragging { get; set; }
-		public int pointerId { get; set; }
-		public int clickCount { get; set; }
-		public InputButton button { get; set; }
-		public GameObject pointerPress { get; set; }
-		public GameObject pointerEnter { get; set; }
 	}
 }
