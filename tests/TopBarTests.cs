@@ -84,8 +84,9 @@ public class TopBarTests
 		NotificationCenter.DefaultCenter.PostNotification(null, "SetAllUnchoosed");
 		Assert.False(daily.choosed);
 
-		// Getting the day's bonus clears the red dot three seconds later.
-		new GameObject("Bonus").AddComponent<DailyBonusControl>().GetAdsReward();
+		// Once the day's bonus is got, "FreshRedPointSymbol" clears the red dot three seconds later.
+		PlayerPrefs.SetString("DailyBonusAdsRewardDay", System.DateTime.Now.ToString("yyyy-MM-dd"));
+		NotificationCenter.DefaultCenter.PostNotification(null, "FreshRedPointSymbol");
 		Host.Run(2.9f);
 		Assert.True(daily.redPoint.gameObject.activeSelf);
 		Host.Run(0.2f);
@@ -112,12 +113,5 @@ public class TopBarTests
 		Assert.Equal(0, WidgetManager.Instance.nowStackSize);
 		Assert.False(bar.dailyButton.choosed);
 		Assert.True(panel == null);
-		// The bonus is got once a day.
-		int got = 0;
-		DailyBonusControl.OnGetReward += () => got++;
-		var bonus = new GameObject("Bonus").AddComponent<DailyBonusControl>();
-		bonus.GetAdsReward();
-		bonus.GetAdsReward();
-		Assert.Equal(1, got);
 	}
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The daily bonus got by watching an ad, once a day. The day it was got is kept in PlayerPrefs, so
-/// the top bar's red dot shows until the bonus of the day is got.
+/// the top bar's red dot shows until the bonus of the day is got; OnGetReward tells it to look again.
 /// </summary>
 public class DailyBonusControl : MonoBehaviour {
 
@@ -22,19 +22,5 @@ public class DailyBonusControl : MonoBehaviour {
 
 	public static bool HasGotAdsReward(){
 		return PlayerPrefs.GetString(gotDayKey, "") == Today;
-	}
-
-	/// <summary>
-	/// The finish action of the panel's reward ad: marks the day's bonus as got. A second call on
-	/// the same day does nothing.
-	/// </summary>
-	public void GetAdsReward(){
-		if(HasGotAdsReward()){
-			return;
-		}
-		PlayerPrefs.SetString(gotDayKey, Today);
-		if(OnGetReward != null){
-			OnGetReward();
-		}
 	}
 }

@@ -10,8 +10,8 @@ using DG.Tweening;
 /// </summary>
 public class FadeEffect : MonoBehaviour {
 
-	public Image cover;
-	public bool isFading;
+	Image cover;
+	bool isFading;
 
 	static FadeEffect instance;
 

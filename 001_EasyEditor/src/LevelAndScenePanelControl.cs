@@ -11,10 +11,6 @@ public class LevelAndScenePanelControl : MonoBehaviour {
 	/// </summary>
 	public static LevelAndScenePanelControl instance;
 
-	/// <summary>
-	/// The panel's root; left empty, this GameObject.
-	/// </summary>
-	public GameObject panel;
 	public bool isShow;
 
 	void Awake(){
@@ -23,6 +19,6 @@ public class LevelAndScenePanelControl : MonoBehaviour {
 
 	public void Hide(){
 		isShow = false;
-		(panel != null ? panel : gameObject).SetActive(false);
+		gameObject.SetActive(false);
 	}
 }

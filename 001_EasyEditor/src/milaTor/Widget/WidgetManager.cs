@@ -10,9 +10,9 @@ namespace milaTor.Widget{
 	public class WidgetManager : wSingleton<WidgetManager> {
 
 		/// <summary>
-		/// Parent of the pushed panels. Left empty, the scene's Canvas is used, else this object.
+		/// Parent of the pushed panels: the scene's Canvas, else this object.
 		/// </summary>
-		public Transform uiRoot;
+		Transform uiRoot;
 
 		class Entry{
 			public Widget widget;
