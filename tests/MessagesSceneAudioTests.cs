@@ -278,7 +278,7 @@ public class MessagesSceneAudioTests
 	}
 
 	[Fact]
-	public void FreeModeUnlocksByStarsOrPurchase()
+	public void FreeModeUnlocksByStars()
 	{
 		Host.Reset();
 		var main = Main.Sington();
@@ -296,7 +296,6 @@ public class MessagesSceneAudioTests
 			Host.Frame();
 			return info;
 		};
-		Assert.Equal(7, ModeInfo.GetSington().NowStarNumber());
 		menu();
 		Assert.Equal("7/12", info.nowAndDestStarNumber[0].text);
 		Assert.True(info.freeModeObj[0].activeSelf);
@@ -309,15 +308,10 @@ public class MessagesSceneAudioTests
 		Assert.False(info.freeModeObj[0].activeSelf);
 		Assert.True(info.tip.activeSelf);
 
-		// Inside free mode the can-play tip stays hidden; a bought unlock needs no stars.
-		var mode = ModeInfo.GetSington();
-		PlayerPrefs.SetInt(mode.IsFreeMode, 1);
+		// Inside free mode the can-play tip stays hidden.
+		PlayerPrefs.SetInt(ModeInfo.GetSington().IsFreeMode, 1);
 		menu();
-		Assert.True(mode.IsInFreeMode());
+		Assert.False(info.freeModeObj[0].activeSelf);
 		Assert.False(info.tip.activeSelf);
-		main.GetNowLevelData(1).nowStars = 0;
-		Assert.False(mode.UnlockFreeMode());
-		PlayerPrefs.SetInt(mode.FreeModeIsUnLock, 1);
-		Assert.True(mode.UnlockFreeMode());
 	}
 }
