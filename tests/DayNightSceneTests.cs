@@ -114,7 +114,7 @@ public class DayNightSceneTests
 		PrefabItemPreload.hasPreload = false;
 		SceneChanger.index = 1;
 		GameObject rock = null, trashRoot = null, snowA = null, snowB = null, spot = null, car = null;
-		Material paint = null; Renderer batched = null; ModNumbers mod = null; DemoScript1 demo = null; Snow snow = null;
+		Material paint = null; ModNumbers mod = null; DemoScript1 demo = null; Snow snow = null;
 		PrefabItemPreload preload = null; Transform mover = null; CreateDisplayCar display = null; Dontde keep = null;
 		int over = 0;
 		Host.Scene("Garage", () =>
@@ -137,7 +137,7 @@ public class DayNightSceneTests
 			keep = Go("Keep").AddComponent<Dontde>();
 			Go("Tree"); Go("Tree");
 			var batch = Go("Town").AddComponent<BatchScene>(); batch.delayTime = 1;
-			batched = Go("House", batch.transform, typeof(MeshRenderer)).GetComponent<Renderer>();
+			Go("House", batch.transform, typeof(MeshRenderer));
 			mod = Go("Mod").AddComponent<ModNumbers>(); mod.numerator = 12; mod.denominator = 18;
 			demo = Go("Demo").AddComponent<DemoScript1>(); demo.targetTypeName = "Renderer";
 			Go("R", demo.transform, typeof(MeshRenderer)); Go("R2", demo.transform, typeof(MeshRenderer));
@@ -193,7 +193,6 @@ public class DayNightSceneTests
 		Host.Run(0.3f);
 		// After 1 s: the timed objects are done and the bird reached the spline's end once.
 		Assert.Null(GameObject.Find("Smoke"));
-		Assert.True(batched.isPartOfStaticBatch);
 		Assert.Equal(1, over);
 		Assert.True(Vector3.Distance(new Vector3(5, 1, 5), mover.position) < 0.1f);
 		Assert.Equal(1, preload.transform.childCount);

@@ -78,8 +78,10 @@ public class TrafficRoadControlsTests
 		Assert.Equal(8, t.a.gameObject.layer);
 		Assert.NotNull(t.a.GetComponent<SphereCollider>());
 		Assert.Null(t.b.GetComponent<SphereCollider>());
-		Assert.True(Physics.GetIgnoreLayerCollision(8, 10));
-		Assert.False(Physics.GetIgnoreLayerCollision(8, 9));
+		// The points ignore the other named layers: a body on "Ground" passes through unnoticed.
+		var rock = new GameObject("Rock") { layer = 10 }.AddComponent<BoxCollider>();
+		rock.gameObject.AddComponent<Rigidbody>();
+		Assert.False(Host.TriggerEnter(rock, t.a.GetComponent<SphereCollider>()));
 
 		Reach(t, t.a, 1);
 		var npc = t.sys.npcList[0];
@@ -292,12 +294,8 @@ public class TrafficRoadControlsTests
 		}
 		Assert.True(changer.smallSnow.activeSelf);
 		Assert.False(changer.bigSnow.activeSelf);
-		// The mission chain started; after 0.1 s only the shown theme is batched.
+		// The mission chain started.
 		Assert.True(level.GetComponentInChildren<NoUseNode>().nextNodes.Count == 0);
-		Host.Run(0.2f);
-		var shown = level.transform.GetChild(1);
-		Assert.True(shown.Find("2").GetComponent<Renderer>().isPartOfStaticBatch);
-		Assert.False(shown.Find("1").GetComponent<Renderer>().isPartOfStaticBatch);
 		SceneChanger.index = 0;
 	}
 

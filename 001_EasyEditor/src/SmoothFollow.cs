@@ -14,15 +14,12 @@ public class SmoothFollow : MonoBehaviour {
 
 	public SmoothFollowData nowFollowData = new SmoothFollowData();
 
-	// World velocity of the target: its Rigidbody's, or else measured from its movement.
+	// World velocity of the target's Rigidbody (zero without one).
 	[HideInInspector]
 	public Vector3 targetSpeed;
 
 	// Raised with the target and the new view after every view change.
 	public event Action<Transform, SmoothFollowData> OnChangeCamera;
-
-	private Transform lastTarget;
-	private Vector3 lastTargetPosition;
 
 	/// <summary>
 	/// Switches to the view with this name; a name with no view (or none) keeps the current one.
@@ -49,15 +46,7 @@ public class SmoothFollow : MonoBehaviour {
 			return;
 		}
 		Rigidbody body = target.GetComponent<Rigidbody>();
-		if (body != null) {
-			targetSpeed = body.velocity;
-		} else if (target == lastTarget && Time.deltaTime > 0) {
-			targetSpeed = (target.position - lastTargetPosition) / Time.deltaTime;
-		} else {
-			targetSpeed = Vector3.zero;
-		}
-		lastTarget = target;
-		lastTargetPosition = target.position;
+		targetSpeed = body != null ? body.velocity : Vector3.zero;
 
 		Follow(Mathf.Clamp01(nowFollowData.damping * Time.deltaTime));
 	}

@@ -9,33 +9,21 @@ namespace UnityEngine
 	{
 		public Vector3 point { get; set; }
 		public Vector3 normal { get; set; }
-		public float distance { get; set; }
 		public Collider collider { get; internal set; }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
 
 	public static class Physics
 	{
-		public const int IgnoreRaycastLayer = 1 << 2;
-		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-		public const int AllLayers = ~0;
 		static readonly bool[,] ignored = new bool[32, 32];
 		static Physics() { Host.Resetting += () => System.Array.Clear(ignored, 0, ignored.Length); }
 
-		public static void IgnoreLayerCollision(int layer1, int layer2) { IgnoreLayerCollision(layer1, layer2, true); }
 		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
 		{
 			if (layer1 < 0 || layer1 > 31 || layer2 < 0 || layer2 > 31) { Debug.LogError("layer numbers must be between 0 and 31"); return; }
 			ignored[layer1, layer2] = ignored[layer2, layer1] = ignore;
 		}
-		public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return ignored[layer1, layer2]; }
 
-		public static bool Raycast(Vector3 origin, Vector3 direction) { return Raycast(origin, direction, out _, Mathf.Infinity, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return Raycast(origin, direction, out _, maxDistance, DefaultRaycastLayers); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { return Raycast(origin, direction, out _, maxDistance, layerMask); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { return Raycast(origin, direction, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { return Raycast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers); }
 		/// <summary>The nearest enabled collider on the mask that the ray enters within maxDistance.</summary>
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{
@@ -50,7 +38,7 @@ namespace UnityEngine
 				float t = c.Cast(origin, dir, out var n);
 				if (t < 0f || t > best) continue;
 				best = t; any = true;
-				hitInfo = new RaycastHit { point = origin + dir * t, normal = n, distance = t, collider = c };
+				hitInfo = new RaycastHit { point = origin + dir * t, normal = n, collider = c };
 			}
 			return any;
 		}
@@ -76,9 +64,8 @@ namespace UnityEngine
 			if (!Physics.Touching(a, b) || a.isTrigger || b.isTrigger) return false;
 			Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
 			if (!(ra != null && !ra.isKinematic) && !(rb != null && !rb.isKinematic)) return false;
-			Vector3 va = ra != null ? ra.velocity : Vector3.zero, vb = rb != null ? rb.velocity : Vector3.zero;
-			Send(a, "OnCollisionEnter", new Collision(b, vb - va));
-			Send(b, "OnCollisionEnter", new Collision(a, va - vb));
+			Send(a, "OnCollisionEnter", new Collision(b));
+			Send(b, "OnCollisionEnter", new Collision(a));
 			return true;
 		}
 

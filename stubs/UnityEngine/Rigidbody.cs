@@ -8,7 +8,6 @@ namespace UnityEngine
 		[SerializeField] float m_Mass = 1f;
 		[SerializeField] bool m_IsKinematic;
 		Vector3 m_Velocity, m_CenterOfMass;
-		public float mass { get { return m_Mass; } set { m_Mass = Mathf.Max(value, 1e-7f); } }
 		public bool isKinematic { get { return m_IsKinematic; } set { m_IsKinematic = value; } }
 		public Vector3 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
 		public Vector3 centerOfMass { get { return m_CenterOfMass; } set { m_CenterOfMass = value; } }
@@ -33,11 +32,9 @@ namespace UnityEngine
 	/// <summary>What one side of a collision learns about the other side.</summary>
 	public partial class Collision
 	{
-		internal Collision(Collider other, Vector3 relativeVelocity) { collider = other; rigidbody = other.attachedRigidbody; this.relativeVelocity = relativeVelocity; }
-		public Collider collider { get; }
+		readonly Collider collider;
+		internal Collision(Collider other) { collider = other; rigidbody = other.attachedRigidbody; }
 		public Rigidbody rigidbody { get; }
-		public Vector3 relativeVelocity { get; }
 		public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
-		public Transform transform { get { return gameObject.transform; } }
 	}
 }
