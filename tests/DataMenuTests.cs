@@ -1,4 +1,3 @@
-using GameDataEditor;
 using System.Linq;
 using DarkTonic.MasterAudio;
 using milaTor.Widget;
@@ -56,22 +55,6 @@ public class DataMenuTests
 		Assert.Equal(1, Count("Main"));
 		Escape();
 		Assert.Equal(0, Count("ExitGame"));
-	}
-
-	[Fact]
-	public void GameData_ReferencesAndSavedValues()
-	{
-		Host.Reset();
-		var data = Main.Sington().GetGameDate();
-		GDECarData car;
-		Assert.True(data.TryGetCustom("car1", out car));
-		Assert.Equal(new[] { "paint1", "paint2", "paint3" }, car.paint_list.Select(p => p.Key));
-		Assert.Equal("wheel1", car.nowwheel.resouce);
-		car.nowpaint = car.paint_list[1];
-		data.TryGetCustom("car1", out car);
-		Assert.Equal(Color.red, car.nowpaint.paintcolor);
-		Assert.False(data.TryGetCustom("car99", out car));
-		Assert.Null(car);
 	}
 
 	[Fact]

@@ -13,7 +13,6 @@ public class GetRewardAnim : MonoBehaviour {
 	public int count = 5;
 	public float animTime = 1f;
 
-	[ContextMenu("PlayAnim")]
 	public void PlayAnim(){
 		if(icon == null || target == null){
 			return;
