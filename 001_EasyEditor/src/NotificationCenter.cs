@@ -29,10 +29,6 @@ public class NotificationCenter : MonoBehaviour {
 	/// The same observer is kept once per name.
 	/// </summary>
 	public void AddObserver (Component observer, string name) {
-		if (string.IsNullOrEmpty (name)) {
-			Debug.Log ("Null name specified for notification in AddObserver.");
-			return;
-		}
 		List<Component> notifyList;
 		if (!notifications.TryGetValue (name, out notifyList)) {
 			notifyList = new List<Component> ();
@@ -57,7 +53,7 @@ public class NotificationCenter : MonoBehaviour {
 	/// </summary>
 	public void PostNotification (Notification aNotification) {
 		List<Component> notifyList;
-		if (string.IsNullOrEmpty (aNotification.name) || !notifications.TryGetValue (aNotification.name, out notifyList)) {
+		if (!notifications.TryGetValue (aNotification.name, out notifyList)) {
 			return;
 		}
 		notifyList.RemoveAll (observer => observer == null);
