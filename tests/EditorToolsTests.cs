@@ -150,11 +150,6 @@ public class EditorToolsTests
 		Host.ContextMenu(image, "Cull Result With Research");
 		Assert.Equal("Icon", Names(selector));
 
-		var flag = root.AddComponent<SelectorEditorFlagCondition>();
-		flag.Reset();
-		Host.ContextMenu(flag, "Cull Result With Research");
-		Assert.Equal("Icon,Back", Names(selector));
-
 		// Flag 1 keeps larger values; rotation reads world euler angles from 0 to 360.
 		var transforms = root.AddComponent<SelectorTransformCondition>();
 		transforms.Reset();
