@@ -4,17 +4,11 @@ using DarkTonic.MasterAudio;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Kit;
 
 // Messages, scene flow and audio (issue 4): loading screen, message box, sound and music.
 public class MessagesSceneAudioTests
 {
-	static T Make<T>(string name, Transform parent = null) where T : Component
-	{
-		var go = new GameObject(name);
-		if (parent != null) go.transform.SetParent(parent, false);
-		return go.AddComponent<T>();
-	}
-
 	static float CoverAlpha() { return GameObject.Find("FadeEffect").GetComponentInChildren<Image>().color.a; }
 
 	static int ingameLoads;

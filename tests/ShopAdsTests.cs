@@ -4,17 +4,11 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Kit;
 
 // Shop, offers, purchases, ad buttons, rewards and fuel (issue 8).
 public class ShopAdsTests
 {
-	static T Make<T>(string name, Transform parent = null) where T : Component
-	{
-		var go = new GameObject(name);
-		if (parent != null) go.transform.SetParent(parent, false);
-		return go.AddComponent<T>();
-	}
-
 	static GetRewardAnim MakeCashAnim(Transform canvas, Vector3 counter)
 	{
 		var anim = Make<GetRewardAnim>("CashAnim", canvas);
