@@ -369,6 +369,45 @@ public class EditorToolsTests
 	}
 
 	[Fact]
+	public void TerrainPlaneSetter_TakesItsCollidersFaceUnderTheMode()
+	{
+		Host.Reset();
+		// Cells are 10 wide on a 600 high terrain; box tops at 70 (cells x 3..7) and 130 (x 6..10),
+		// z 3..7. A box outside the setter is not its own.
+		var data = new TerrainData { heightmapResolution = 33, size = new Vector3(320, 600, 320) };
+		Make("Terrain", null, typeof(Terrain)).GetComponent<Terrain>().terrainData = data;
+		var setter = Make("Setter").AddComponent<TerrainPlaneSetter>();
+		setter.Reset();
+		foreach (var (x, y) in new[] { (50f, 60f), (80f, 120f) })
+		{
+			var box = Make("Box", setter.transform, typeof(BoxCollider));
+			box.transform.position = new Vector3(x, y, 50);
+			box.transform.localScale = new Vector3(45, 20, 45);
+		}
+		Make("Other", null, typeof(BoxCollider)).transform.position = new Vector3(10, 200, 10);
+		data.SetHeights(4, 5, new float[,] { { 0.5f } });
+		float H(int x, int z) { return data.GetHeights(x, z, 1, 1)[0, 0] * 600; }
+
+		setter.setterMode = TerrainPlaneSetter.TerrainSetterMode.OnlyIncreaseHeight;
+		Host.ContextMenu(setter, "SetTerrainPlane");
+		Assert.Equal(1f, setter.currentProcess);
+		Assert.Equal(70, H(5, 5), 2);
+		Assert.Equal(130, H(6, 5), 2);
+		Assert.Equal(130, H(9, 7), 2);
+		Assert.Equal(300, H(4, 5), 2);
+		Assert.Equal(0, H(1, 1));
+		Assert.Equal(0, H(5, 8));
+
+		setter.setterMode = TerrainPlaneSetter.TerrainSetterMode.TargetHeight;
+		setter.detectFace = TerrainPlaneSetter.TerrainColliderDetectFace.DownFace;
+		setter.availablePointHighAdjustOffset = 6;
+		Host.ContextMenu(setter, "SetTerrainPlane");
+		Assert.Equal(76, H(6, 5), 2);
+		Assert.Equal(76, H(4, 5), 2);
+		Assert.Equal(136, H(9, 7), 2);
+	}
+
+	[Fact]
 	public void J36_CubemapAndAnimator()
 	{
 		Host.Reset();

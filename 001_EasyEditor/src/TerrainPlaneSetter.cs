@@ -199,6 +199,35 @@ public class TerrainPlaneSetter : MonoBehaviour
             Debug.LogError("Error terrain is null");
             return;
         }
+        TerrainData terrainData = targetTerrain.terrainData;
+        int resolution = terrainData.heightmapResolution;
+        int count = resolution * resolution;
+        float[,] heights = terrainData.GetHeights(0, 0, resolution, resolution);
+        currentProcess = 0f;
+        for (int i = 0; i < count && !cancelFlag; i++)
+        {
+            // 从格子上方detectHighOffset处向下检测本物体的碰撞体
+            Vector3 worldPosition = TerrainToWorldPosition(i % resolution, i / resolution);
+            bool found = false;
+            foreach (RaycastHit hit in Physics.RaycastAll(worldPosition + Vector3.up * detectHighOffset, Vector3.down))
+            {
+                if (IsAvailableCollider(hit))
+                {
+                    worldPosition.y = found ? CheckFacePoint(worldPosition.y, hit.point.y, detectFace) : hit.point.y;
+                    found = true;
+                }
+            }
+            if (found)
+            {
+                heights = CheckTerrainHeightValue(heights, ref worldPosition, availablePointHighAdjustOffset, setterMode);
+            }
+            currentProcess = (i + 1f) / count;
+            if (showDebug && (i + 1) % processMinCount == 0)
+            {
+                Debug.Log("SetTerrainPlane " + currentProcess);
+            }
+        }
+        terrainData.SetHeights(0, 0, heights);
     }
 
     /// <summary>

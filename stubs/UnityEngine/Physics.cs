@@ -27,20 +27,26 @@ namespace UnityEngine
 		/// <summary>The nearest enabled collider on the mask that the ray enters within maxDistance.</summary>
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{
-			hitInfo = default(RaycastHit);
+			hitInfo = Hits(origin, direction, maxDistance, layerMask).OrderBy(h => (h.point - origin).sqrMagnitude).FirstOrDefault();
+			return hitInfo.collider != null;
+		}
+		/// <summary>Every enabled collider the ray enters within maxDistance, on the default layers
+		/// (all but "Ignore Raycast"), in no set order.</summary>
+		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity)
+		{
+			return Hits(origin, direction, maxDistance, ~(1 << 2)).ToArray();
+		}
+
+		static System.Collections.Generic.IEnumerable<RaycastHit> Hits(Vector3 origin, Vector3 direction, float maxDistance, int layerMask)
+		{
 			var dir = direction.normalized;
-			if (dir == Vector3.zero) return false;
-			float best = maxDistance;
-			bool any = false;
+			if (dir == Vector3.zero) yield break;
 			foreach (Collider c in Object.FindObjectsOfType(typeof(Collider)))
 			{
 				if (!c.enabled || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
 				float t = c.Cast(origin, dir, out var n);
-				if (t < 0f || t > best) continue;
-				best = t; any = true;
-				hitInfo = new RaycastHit { point = origin + dir * t, normal = n, collider = c };
+				if (t >= 0f && t <= maxDistance) yield return new RaycastHit { point = origin + dir * t, normal = n, collider = c };
 			}
-			return any;
 		}
 
 		internal static bool Touching(Collider a, Collider b)
