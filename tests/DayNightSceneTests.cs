@@ -112,7 +112,7 @@ public class DayNightSceneTests
 	{
 		Host.Reset();
 		PrefabItemPreload.hasPreload = false;
-		SceneChanger.index = 1;
+		Main.Sington().GetUserData().nowScene = "map2";
 		GameObject rock = null, trashRoot = null, snowA = null, snowB = null, spot = null, car = null;
 		Material paint = null; ModNumbers mod = null; DemoScript1 demo = null; Snow snow = null;
 		PrefabItemPreload preload = null; Transform mover = null; CreateDisplayCar display = null; Dontde keep = null;
@@ -155,7 +155,7 @@ public class DayNightSceneTests
 		Host.Scene("Next", () => { });
 		Application.LoadLevel("Garage");
 		Host.Frame();
-		// The garage skins its placeholder with theme 1; Replace swapped its object; the fraction is reduced.
+		// The garage skins its placeholder with the chosen map's theme 1; Replace swapped its object; the fraction is reduced.
 		Assert.Null(GameObject.Find("Spot"));
 		var placed = GameObject.Find("Scenery").transform.GetChild(1);
 		Assert.Equal("Rock(Clone)", placed.name);
@@ -203,6 +203,5 @@ public class DayNightSceneTests
 		Assert.False(preload.transform.GetChild(1).gameObject.activeSelf);
 		Host.Run(1f);
 		Assert.True(preload == null);
-		SceneChanger.index = 0;
 	}
 }

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using GameDataEditor;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class TrafficRoadControlsTests
@@ -257,8 +259,15 @@ public class TrafficRoadControlsTests
 		Assert.Equal(editor.endMapPosition, editor.loadmap[4].transform.position);
 		Host.ContextMenu(editor, "CopyMaps");
 
-		// The level scene rebuilds the saved road at Start, in theme 2 with light snow.
-		SceneChanger.index = 2;
+		// The player chooses the third map; the level scene rebuilds the saved road at Start, in its
+		// theme 2 with light snow.
+		var map3 = Kit.Make<SceneButton>("Map3");
+		Main.Sington().GetGameDate().TryGetCustom("map3", out map3.data);
+		map3.data.isunlcok = true;
+		map3.outLine = Kit.Make<Image>("OutLine", map3.transform);
+		map3.levelSelct = Kit.Make<SelectType1>("Levels");
+		map3.levelSelct.content = Kit.Make<RectTransform>("Pages", map3.levelSelct.transform);
+		map3.OnClick();
 		RoadMapCreator level = null;
 		SceneChanger changer = null;
 		Host.Scene("Level", () =>
@@ -296,7 +305,6 @@ public class TrafficRoadControlsTests
 		Assert.False(changer.bigSnow.activeSelf);
 		// The mission chain started.
 		Assert.True(level.GetComponentInChildren<NoUseNode>().nextNodes.Count == 0);
-		SceneChanger.index = 0;
 	}
 
 	[Fact]

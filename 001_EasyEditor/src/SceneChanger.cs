@@ -6,7 +6,11 @@ using UnityEngine;
 /// </summary>
 public class SceneChanger : MonoBehaviour
 {
-	public static int index;
+	// The chosen map (UserData.nowScene) by its place among the "SceneData" keys, map1..map4.
+	public static int index
+	{
+		get { return Main.Sington().GetKeysBySchema("SceneData").IndexOf(Main.Sington().GetUserData().nowScene); }
+	}
 
 	public GameObject smallSnow;//小雪
 	public GameObject bigSnow;//大雪
