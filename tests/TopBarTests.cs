@@ -20,11 +20,16 @@ public class TopBarTests
 	public void J11_TopBar()
 	{
 		Host.Reset();
-		WidgetTests.Panel<DailyPanelW>(WidgetName.DailyPanel);
+		var dailyPanel = WidgetTests.Panel<DailyPanelW>(WidgetName.DailyPanel);
 		WidgetTests.Panel<SettingPanelW>(WidgetName.SettingPanel);
 		var shop = WidgetTests.Panel<WidgetConflictTopBar>(WidgetName.ShopPanle);
 		Host.Build(() =>
 		{
+			// The daily panel's reward ad gets the day's bonus.
+			var ad = Kit.Make<WatchADsGetRewardNoWait>("DailyAd", dailyPanel.transform);
+			ad.watchAdButton = Kit.Make<Button>("Watch", ad.transform);
+			ad.noAdButton = Kit.Make<Button>("NoAd", ad.transform);
+			ad.OnReward.AddListener(dailyPanel.gameObject.AddComponent<DailyBonusControl>().GetAdsReward);
 			shop.closeButton = new GameObject("Close");
 			shop.closeButton.transform.SetParent(shop.transform, false);
 			shop.panelRootAdjustTopAnchor = (RectTransform)shop.transform;
@@ -84,13 +89,20 @@ public class TopBarTests
 		NotificationCenter.DefaultCenter.PostNotification(null, "SetAllUnchoosed");
 		Assert.False(daily.choosed);
 
-		// Once the day's bonus is got, "FreshRedPointSymbol" clears the red dot three seconds later.
-		PlayerPrefs.SetString("DailyBonusAdsRewardDay", System.DateTime.Now.ToString("yyyy-MM-dd"));
-		NotificationCenter.DefaultCenter.PostNotification(null, "FreshRedPointSymbol");
+		// A completed reward ad on the daily panel gets the day's bonus: the red dot goes three
+		// seconds later. A second one the same day gets nothing.
+		int got = 0;
+		System.Action count = () => got++;
+		DailyBonusControl.OnGetReward += count;
+		var ad = stack.GetWidget(WidgetName.DailyPanel).gameObject.GetComponentInChildren<WatchADsGetRewardNoWait>(true);
+		ZallalinSDK.Instance().CompleteRewardAdForTest(ad);
 		Host.Run(2.9f);
 		Assert.True(daily.redPoint.gameObject.activeSelf);
 		Host.Run(0.2f);
 		Assert.False(daily.redPoint.gameObject.activeSelf);
+		ZallalinSDK.Instance().CompleteRewardAdForTest(ad);
+		DailyBonusControl.OnGetReward -= count;
+		Assert.Equal(1, got);
 	}
 
 	[Fact]

@@ -119,6 +119,15 @@ public class WidgetTests
 		Assert.Contains(Host.Logs, l => l.Contains("OutletsPanel"));
 		Assert.Equal(1, stack.nowStackSize);
 		Assert.Equal("SettingPanel, True, False, False, True", new WidgetPushData(WidgetName.SettingPanel, true, false, false, true).ToString());
+
+		// A pop within the lower panel's hide tween shows it again for good.
+		var lower = stack.Push(WidgetName.ShopPanle);
+		Host.Run(0.5f);
+		stack.Push(WidgetName.SettingPanel);
+		stack.Pop();
+		Host.Run(0.5f);
+		Assert.True(lower.gameObject.activeSelf);
+		Assert.Same(lower, stack.GetTopWidget());
 	}
 
 	[Fact]
@@ -133,9 +142,8 @@ public class WidgetTests
 			back = new GameObject("Back", typeof(Button)).AddComponent<MainBackButton>();
 			back.backButton = back.GetComponent<Button>();
 			levels = new GameObject("Levels").AddComponent<LevelAndScenePanelControl>();
-			levels.isShow = true;
 		});
-		Host.Scene("Loading", () => { });
+		Host.Scene("Loading", () => new GameObject("Canvas", typeof(Canvas)));
 		Application.LoadLevel("Menu");
 		Host.Frame();
 		var stack = WidgetManager.Instance;
@@ -156,11 +164,22 @@ public class WidgetTests
 		back.backButton.onClick.Invoke();
 		Assert.False(levels.isShow);
 		Assert.False(levels.gameObject.activeSelf);
+		// Opened again, the level panel is hidden again first.
+		levels.gameObject.SetActive(true);
+		Host.Run(1.1f);
+		back.backButton.onClick.Invoke();
+		Assert.False(levels.gameObject.activeSelf);
 		// Nothing else to close: the back scene is loaded through the loading scene.
 		Host.Run(1.1f);
 		back.backButton.onClick.Invoke();
 		Host.Run(2.1f);
 		Assert.Equal("Loading", Application.loadedLevelName);
 		Assert.Equal("Cover", Loading.loadName);
+		// Panels go under the new scene's canvas, not the fader's kept one, and die with the scene.
+		var panel = WidgetManager.Instance.Push(WidgetName.DailyPanel);
+		Assert.Equal("Canvas", panel.transform.parent.name);
+		Application.LoadLevel("Menu");
+		Host.Frame();
+		Assert.True(panel == null);
 	}
 }

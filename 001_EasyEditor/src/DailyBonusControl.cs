@@ -23,4 +23,18 @@ public class DailyBonusControl : MonoBehaviour {
 	public static bool HasGotAdsReward(){
 		return PlayerPrefs.GetString(gotDayKey, "") == Today;
 	}
+
+	/// <summary>
+	/// The daily panel's reward ad (WatchADsGetRewardNoWait.OnReward) calls this: today's bonus is
+	/// got, once a day.
+	/// </summary>
+	public void GetAdsReward(){
+		if(HasGotAdsReward()){
+			return;
+		}
+		PlayerPrefs.SetString(gotDayKey, Today);
+		if(OnGetReward != null){
+			OnGetReward();
+		}
+	}
 }

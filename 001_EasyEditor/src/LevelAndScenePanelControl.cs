@@ -17,6 +17,14 @@ public class LevelAndScenePanelControl : MonoBehaviour {
 		instance = this;
 	}
 
+	void OnEnable(){
+		isShow = true;
+	}
+
+	void OnDisable(){
+		isShow = false;
+	}
+
 	public void Hide(){
 		isShow = false;
 		gameObject.SetActive(false);

@@ -21,6 +21,11 @@ namespace milaTor.Widget{
 		CanvasGroup canvasGroup;
 
 		/// <summary>
+		/// The end of the hide still running; Show drops it, so a panel shown again stays shown.
+		/// </summary>
+		Action hiding;
+
+		/// <summary>
 		/// The panel's CanvasGroup, added when missing; the manager sets its interactable.
 		/// </summary>
 		public CanvasGroup CanvasGroup{
@@ -51,6 +56,7 @@ namespace milaTor.Widget{
 		/// Shows the panel, playing the show tweens on its own GameObject or jumping to their end.
 		/// </summary>
 		internal void Show(bool isPlayShowTween){
+			hiding = null;
 			gameObject.SetActive(true);
 			foreach(UITween tween in GetComponents<UITween>()){
 				if(isPlayShowTween){
@@ -69,8 +75,10 @@ namespace milaTor.Widget{
 			OnHide.Invoke();
 			UITween[] tweens = isPlayHideTween ? GetComponents<UITween>() : new UITween[0];
 			int left = tweens.Length;
-			Action over = () => {
-				if(--left <= 0){
+			Action over = null;
+			over = () => {
+				if(hiding == over && --left <= 0){
+					hiding = null;
 					if(this != null){
 						gameObject.SetActive(false);
 					}
@@ -79,6 +87,7 @@ namespace milaTor.Widget{
 					}
 				}
 			};
+			hiding = over;
 			if(left == 0){
 				over();
 			}

@@ -10,7 +10,8 @@ namespace milaTor.Widget{
 	public class WidgetManager : wSingleton<WidgetManager> {
 
 		/// <summary>
-		/// Parent of the pushed panels: the scene's Canvas, else this object.
+		/// Parent of the pushed panels: the scene's Canvas (never FadeEffect's, kept across scenes),
+		/// else this object.
 		/// </summary>
 		Transform uiRoot;
 
@@ -33,7 +34,7 @@ namespace milaTor.Widget{
 		Transform Root{
 			get{
 				if(uiRoot == null){
-					Canvas canvas = FindObjectOfType<Canvas>();
+					Canvas canvas = System.Array.Find(FindObjectsOfType<Canvas>(), c => c.GetComponent<FadeEffect>() == null);
 					uiRoot = canvas != null ? canvas.transform : transform;
 				}
 				return uiRoot;
