@@ -306,8 +306,8 @@ public class DataMenuTests
 			badges.upgradeAvailable = Make<Image>("Upgrade").gameObject;
 			badges.buyCarAvailable = Make<Image>("Buy").gameObject;
 			Make<TopBarW>("TopBar").firstPuechaseButton = TabButton("FirstPurchase");
-			tip = TabButton("Tip").gameObject.AddComponent<GarageTip>();
-			tip.targetButton = tip.GetComponent<ThreeStateButton>();
+			tip = Make<GarageTip>("Hint");
+			tip.targetButton = TabButton("Tip");
 		});
 		Application.LoadLevel("Garage");
 		Host.Run(0.3f);
@@ -344,6 +344,25 @@ public class DataMenuTests
 		Assert.InRange(drag.rectTransfrom.anchoredPosition.x, -1290f, -1270f);
 		Assert.Equal("car1", Main.Sington().GetUserData().nowcar);
 
+		// A quick flick within the page turns back to the first car, and that car is the one chosen.
+		drag.OnPointerDown(new PointerEventData());
+		drag.OnDrag(new PointerEventData { delta = new Vector2(10, 0), dragging = true });
+		drag.OnDrag(new PointerEventData { delta = new Vector2(60, 0), dragging = true });
+		drag.OnEndDrag(new PointerEventData());
+		Assert.Equal(new[] { 0, 0 }, new[] { garage.nowCar, drag.nowPage });
+
+		// A vertical list dragged exactly one page rests on its second page.
+		var column = new GameObject("Column", typeof(RectTransform));
+		column.SetActive(false);
+		var vertical = column.AddComponent<CarButtonDrag>();
+		vertical.rectTransfrom = column.GetComponent<RectTransform>();
+		vertical.moveX = false; vertical.moveY = true; vertical.maxPage = 3; vertical.pageDistance = 1875;
+		column.SetActive(true);
+		vertical.OnDrag(new PointerEventData { delta = new Vector2(0, -1000), dragging = true });
+		vertical.OnDrag(new PointerEventData { dragging = true });
+		vertical.OnEndDrag(new PointerEventData());
+		Assert.Equal(1, vertical.nowPage);
+
 		buttons[2].OnClick();
 		Host.Frame();
 		Assert.Equal(new[] { 2, 2 }, new[] { garage.nowCar, drag.nowPage });
@@ -359,9 +378,14 @@ public class DataMenuTests
 		Assert.Equal(3, dots.points.Count);
 		Assert.Equal(3, dots.transform.childCount);
 
-		tip.targetButton._button.onClick.Invoke();
+		var tipButton = tip.targetButton._button;
+		tipButton.onClick.Invoke();
 		Host.Frame();
 		Assert.Equal(WidgetName.FirstPurchasePanel, WidgetManager.Instance.GetTopWidget().Id);
 		Assert.True(tip == null);
+		// The hint is gone: a second click leaves the panel open.
+		tipButton.onClick.Invoke();
+		Host.Frame();
+		Assert.Equal(WidgetName.FirstPurchasePanel, WidgetManager.Instance.GetTopWidget().Id);
 	}
 }

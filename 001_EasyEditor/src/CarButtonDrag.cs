@@ -65,14 +65,13 @@ public class CarButtonDrag : PageSelect, IPointerUpHandler, IEventSystemHandler,
 
 	public void OnEndDrag (PointerEventData eventData)
 	{
-		// Sent before any flick adjusts nowPage, so the receiver gets the page reached by position
-		// alone.
-		SendDragEnd ();
 		draging = false;
 		// A flick only advances one page when the drag did not already change pages, so a long
-		// swipe never skips two.
-		if (nowPage != oldPage)
+		// swipe never skips two. The receiver is told the page the list then moves to.
+		if (nowPage != oldPage) {
+			SendDragEnd ();
 			return;
+		}
 		if (moveX) {
 			// Positive delta means the content moved toward page 0, so the page index goes down.
 			if (vec.x > movePageByDragSpeed)
@@ -90,6 +89,7 @@ public class CarButtonDrag : PageSelect, IPointerUpHandler, IEventSystemHandler,
 			nowPage = 0;
 		if (nowPage > maxPage - 1)
 			nowPage = maxPage - 1;
+		SendDragEnd ();
 	}
 
 	#endregion
@@ -107,9 +107,8 @@ public class CarButtonDrag : PageSelect, IPointerUpHandler, IEventSystemHandler,
 			nowPage = -Mathf.RoundToInt ((newPosition.x) / (pageDistance));
 		}
 		if (moveY) {
-			// The half-page offset shifts the rounding point on the vertical axis, so rounding
-			// differs from the horizontal case.
-			nowPage = -Mathf.RoundToInt ((newPosition.y + pageDistance * 0.5f) / (pageDistance));
+			// As on the horizontal axis, the content moves toward negative y for higher pages.
+			nowPage = -Mathf.RoundToInt ((newPosition.y) / (pageDistance));
 		}
 		if (nowPage < 0) 
 			nowPage = 0;

@@ -10,7 +10,7 @@ public class GarageTip : MonoBehaviour {
     void Start()
     {
         // A click marks the button chosen, forwards to the top bar, then removes this hint object
-        // for good.
+        // and its listener for good.
         targetButton._button.onClick.AddListener(OnClick);
     }
     public void OnClick()
@@ -19,6 +19,7 @@ public class GarageTip : MonoBehaviour {
         targetButton.SetChoosed(true);
         // Finds the first TopBarW in the scene at click time; none being active would throw here.
         UnityEngine.Object.FindObjectOfType<TopBarW>().OnFirstPuechaseClick();
+        targetButton._button.onClick.RemoveListener(OnClick);
         Destroy(gameObject);
     }
     // Update is called once per frame
