@@ -83,6 +83,11 @@ public class DropDownTests
 		Host.Run(0.55f);
 		Assert.Equal(new Vector3(1, 0, 1), dd.itemButtonRoot.localScale);
 
+		// Another list of the same length relabels the buttons it keeps.
+		dd.Init(new List<string> { "Up", "Down", "Middle" }, "Down");
+		Assert.Equal(new[] { "Up", "Down", "Middle" }, dd.itemButtons.ConvertAll(b => b.text));
+		Assert.True(dd.itemButtons[1].isOn);
+
 		// ToggleItem moves toward its show value at showSpeed on unscaled time, so also while paused.
 		var panel = new GameObject("Panel", typeof(RectTransform)).AddComponent<ToggleItem>();
 		panel.Reset();

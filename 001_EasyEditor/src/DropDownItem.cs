@@ -180,8 +180,8 @@ public class DropDownItem : MonoBehaviour
     }
 
     /// <summary>
-    /// Buttons are rebuilt only when the count differs from the list. With an equal count existing
-    /// labels are not rewritten and positions are not recomputed.
+    /// Buttons are added or removed only when the count differs from the list; every Init then
+    /// writes the labels and places the buttons.
     /// </summary>
     public void Init(List<string> targetList, string selectItem)
     {
@@ -229,26 +229,26 @@ public class DropDownItem : MonoBehaviour
                     i--;
                 }
             }
-            //first add additional elemet
-            for (int i = 0; i < targetList.Count; i++)
-            {
-                DropDownItemElement tempItem;
-                if (itemButtons.Count <= i)
-                {
-                    tempItem = Instantiate<DropDownItemElement>(itemPrefab);
-                    tempItem.SetToggleWithoutEvent(false);
-                    // Setting parent directly keeps world position; UpdateSizeInfo then places
-                    // each item explicitly.
-                    tempItem.transform.parent = itemButtonRoot;
-                    tempItem.transform.localScale = itemPrefab.transform.localScale;
-                    itemButtons.Add(tempItem);
-                }
-                tempItem = itemButtons[i];
-                tempItem.name = targetList[i];
-                tempItem.text = targetList[i];
-            }
-            UpdateSizeInfo();
         }
+        //first add additional elemet
+        for (int i = 0; i < targetList.Count; i++)
+        {
+            DropDownItemElement tempItem;
+            if (itemButtons.Count <= i)
+            {
+                tempItem = Instantiate<DropDownItemElement>(itemPrefab);
+                tempItem.SetToggleWithoutEvent(false);
+                // Setting parent directly keeps world position; UpdateSizeInfo then places
+                // each item explicitly.
+                tempItem.transform.parent = itemButtonRoot;
+                tempItem.transform.localScale = itemPrefab.transform.localScale;
+                itemButtons.Add(tempItem);
+            }
+            tempItem = itemButtons[i];
+            tempItem.name = targetList[i];
+            tempItem.text = targetList[i];
+        }
+        UpdateSizeInfo();
 
         itemButtonRoot.DOKill();
         itemButtonRoot.localScale = foldFlag ? foldScale : unfoldScale;
