@@ -76,8 +76,9 @@ public class DayNightSceneTests
 		Assert.Same(sys, LanvozaDayTimeSystem.GetSington());
 		sys.AddNewData();
 		Assert.Equal("NewData0", sys.datas[0].name);
-		sys.ClearNowCurveData();
-		// The designer sets the colours at 8 and 16 and records them.
+		// The designer records a first try at 8 on the new data and clears it, then sets the
+		// colours at 8 and 16 and records them.
+		sys.nowTime = 8; sys.sunColor = Color.red; sys.SettingNowValue(); sys.ClearNowCurveData();
 		sys.nowTime = 8; sys.sunColor = Color.black; sys.skyColor = Color.black; sys.skyBoxColor = Color.black; sys.shadowStrength = 0.2f;
 		sys.SettingNowValue();
 		sys.nowTime = 16; sys.sunColor = Color.white; sys.skyColor = Color.white; sys.skyBoxColor = Color.white; sys.shadowStrength = 1f;

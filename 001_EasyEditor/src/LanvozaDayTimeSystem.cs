@@ -175,9 +175,9 @@ public class DayTimeData//每一天的数据
 [System.Serializable]
 public class ColorCurveData
 {
-	public AnimationCurve R;
-	public AnimationCurve G;
-	public AnimationCurve B;
+	public AnimationCurve R = new AnimationCurve ();
+	public AnimationCurve G = new AnimationCurve ();
+	public AnimationCurve B = new AnimationCurve ();
 
 	public void Clear ()
 	{
