@@ -142,6 +142,13 @@ public class EditorToolsTests
 		text.exceptFontsStyle.Add(FontStyle.Bold);
 		Host.ContextMenu(text, "Cull Result With Research");
 		Assert.Equal("Title", Names(selector));
+		// A wider search keeps the graphics that are not Text.
+		selector.targetTypeName = "Graphic";
+		text.exceptFonts.Add(f2);
+		text.expectFonts.Add(f1);
+		text.exceptFontsStyle[0] = FontStyle.Italic;
+		Host.ContextMenu(text, "Cull Result With Research");
+		Assert.Equal("Label,Icon,Back", Names(selector));
 
 		// A null sprite in the except list culls the images without a sprite.
 		var image = root.AddComponent<SelectorImageCondition>();
@@ -150,7 +157,7 @@ public class EditorToolsTests
 		Host.ContextMenu(image, "Cull Result With Research");
 		Assert.Equal("Icon", Names(selector));
 
-		// Flag 1 keeps larger values; rotation reads world euler angles from 0 to 360.
+		// Flag 1 keeps larger values; rotation reads local euler angles from 0 to 360.
 		var transforms = root.AddComponent<SelectorTransformCondition>();
 		transforms.Reset();
 		selector.targetTypeName = "Transform";
@@ -162,7 +169,7 @@ public class EditorToolsTests
 		Host.ContextMenu(selector, "SearchType");
 		transforms.targetValue = 300;
 		Host.ContextMenu(transforms, "CullTranformLocalRotationY");
-		Assert.Equal("Group,Sphere", Names(selector));
+		Assert.Equal("Group", Names(selector));
 	}
 
 	[Fact]

@@ -14,8 +14,8 @@ public class SelectorMeshFilterCondition : SelectorCondition
     public override void Reset()
     {
         base.Reset();
-        // Every result must be a MeshFilter with a mesh assigned, because the culls below cast and
-        // read sharedMesh without checks.
+        // Every result must be a MeshFilter, because the culls below cast without checks; the
+        // submesh cull also needs a mesh assigned, while the name culls pass over a missing one.
         this.targetSelector.targetTypeName = "MeshFilter";
     }
     [ContextMenu("Cull Result")]
@@ -94,7 +94,7 @@ public class SelectorMeshFilterCondition : SelectorCondition
             {
                 MeshFilter targetMeshFilter = this.targetSelector.results[i] as MeshFilter;
                 // Matching is case-sensitive here, unlike SelectorNameCondition.
-                if (targetMeshFilter.sharedMesh.name.Contains(exceptWord) )
+                if (targetMeshFilter.sharedMesh != null && targetMeshFilter.sharedMesh.name.Contains(exceptWord) )
                 {
                     this.targetSelector.results.RemoveAt(i);
                     i--;
@@ -115,7 +115,7 @@ public class SelectorMeshFilterCondition : SelectorCondition
             bool hasWord = true;
             for (int j = 0; j < expectWords.Count; j++)
             {
-                if (targetMeshFilter.sharedMesh.name.Contains(expectWords[j]))
+                if (targetMeshFilter.sharedMesh != null && targetMeshFilter.sharedMesh.name.Contains(expectWords[j]))
                 {
                     hasWord = false;
                     break;

@@ -55,8 +55,13 @@ public class SelectorTextCondition : SelectorCondition{
         for (int i = 0; i < targetSelector.results.Count; i++)
         {
             Text targetRenderer = targetSelector.results[i] as Text;
-            // Comparing font references keeps Text components whose font differs from exceptFont,
-            // and a null exceptFont removes Texts that have no font.
+            if (targetRenderer == null)
+            {
+                continue;
+            }
+            // Entries that are not Text stay, as in the expected style filter. Comparing font
+            // references keeps Text components whose font differs from exceptFont, and a null
+            // exceptFont removes Texts that have no font.
             if (targetRenderer.font == exceptFont)
             {
                 targetSelector.results.RemoveAt(i);
@@ -70,6 +75,10 @@ public class SelectorTextCondition : SelectorCondition{
         for (int i = 0; i < targetSelector.results.Count; i++)
         {
             Text targetRenderer = targetSelector.results[i] as Text;
+            if (targetRenderer == null)
+            {
+                continue;
+            }
             bool needRemvoe = true;
             for (int j = 0; j < expectFontList.Count; j++)
             {
@@ -92,6 +101,10 @@ public class SelectorTextCondition : SelectorCondition{
         for (int i = 0; i < targetSelector.results.Count; i++)
         {
             Text targetRenderer = targetSelector.results[i] as Text;
+            if (targetRenderer == null)
+            {
+                continue;
+            }
             if (targetRenderer.fontStyle == exceptFontStyle)
             {
                 targetSelector.results.RemoveAt(i);

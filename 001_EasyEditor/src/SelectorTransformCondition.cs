@@ -66,9 +66,9 @@ public class SelectorTransformCondition : SelectorCondition {
     {
         for (int i = 0; i < targetSelector.results.Count; i++)
         {
-            // Reads world rotation Euler angles in the range 0 to 360, so a tilt of -10 degrees
+            // Reads local rotation Euler angles in the range 0 to 360, so a tilt of -10 degrees
             // reads as 350 and fails a test such as "less than 0".
-            if (CompareFloat(targetSelector.results[i].transform.rotation.eulerAngles.x, targetValue, flag) == false)
+            if (CompareFloat(targetSelector.results[i].transform.localEulerAngles.x, targetValue, flag) == false)
             {
                 targetSelector.results.RemoveAt(i);
                 i--;
@@ -81,7 +81,7 @@ public class SelectorTransformCondition : SelectorCondition {
     {
         for (int i = 0; i < targetSelector.results.Count; i++)
         {
-            if (CompareFloat(targetSelector.results[i].transform.rotation.eulerAngles.y, targetValue, flag) == false)
+            if (CompareFloat(targetSelector.results[i].transform.localEulerAngles.y, targetValue, flag) == false)
             {
                 targetSelector.results.RemoveAt(i);
                 i--;
@@ -94,7 +94,7 @@ public class SelectorTransformCondition : SelectorCondition {
     {
         for (int i = 0; i < targetSelector.results.Count; i++)
         {
-            if (CompareFloat(targetSelector.results[i].transform.rotation.eulerAngles.z, targetValue, flag) == false)
+            if (CompareFloat(targetSelector.results[i].transform.localEulerAngles.z, targetValue, flag) == false)
             {
                 targetSelector.results.RemoveAt(i);
                 i--;
