@@ -40,18 +40,30 @@ public class StartTests
 		Assert.Equal(Color.clear, second.color);
 		Assert.Equal(Vector3.one, first.transform.localScale);
 
-		Host.Run(0.6f);
-		Assert.Equal(0, Application.loadedLevel);
+		// Each logo fades out after its hold, before the next one comes.
+		Host.Run(0.75f);
+		Assert.InRange(first.color.a, 0.01f, 0.99f);
+		Assert.Equal(Color.clear, second.color);
+		Host.Run(0.5f);
+		Assert.Equal(Color.clear, first.color);
 		Assert.InRange(second.color.a, 0.01f, 0.99f);
 
-		Host.Run(0.8f);
+		Host.Run(0.5f);
 		Assert.Equal(Color.white, second.color);
 		Assert.True(second.transform.localScale.x > 1f);
 		Assert.Equal(0, Application.loadedLevel);
 
-		Host.Run(0.2f);
+		Host.Run(0.8f);
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal("Cover", Application.loadedLevelName);
 		Assert.Null(GameObject.Find("Canvas"));
+
+		// With no logos the sequence ends before the load starts; the scene still comes.
+		Host.Reset();
+		Host.Scene("Splash", () => BuildSplash().splashAnims = new SplashScreen.SplashImage[0]);
+		Host.Scene("Cover", () => { });
+		Application.LoadLevel(0);
+		Host.Run(1.5f);
+		Assert.Equal(1, Application.loadedLevel);
 	}
 }

@@ -45,8 +45,8 @@ public class SplashScreen : MonoBehaviour {
 	/// </summary>
 	public void ShowLogo(System.Action _callBack = null)
 	{
-		// Each logo's fade-in and hold run one after another in seqOver. Scale tweens chain
-		// separately, only for entries with useScale.
+		// Each logo's fade-in, hold and fade-out run one after another in seqOver. Scale tweens
+		// chain separately, only for entries with useScale.
 		var seqOver = DOTween.Sequence();
 
 		var seqscale = DOTween.Sequence();
@@ -63,9 +63,11 @@ public class SplashScreen : MonoBehaviour {
 			newlogo.color = Color.clear;
 
 			var showAnim = newlogo.DOColor(Color.white , splashAnims[i].showDuration);
+			var hideAnim = newlogo.DOColor(Color.clear,splashAnims[i].hideDuration);
 
 			seq.Append(showAnim);
 			seq.AppendInterval(splashAnims[i].keepDuration);
+			seq.Append(hideAnim);
 
 			if(splashAnims[i].useScale)
 			{
@@ -115,7 +117,7 @@ public class SplashScreen : MonoBehaviour {
 	{
 		// Loads the scene at build index 1.
 		async = Application.LoadLevelAsync (1);
-		async.allowSceneActivation = false;
+		async.allowSceneActivation = showLogoAnimOver;
 		// With activation held back, progress stops at 0.9, so the loop waits for 0.9 rather than
 		// 1.
 		while(async.progress < 0.9f)
@@ -129,8 +131,10 @@ public class SplashScreen : MonoBehaviour {
 	}
 	public void ChangeScene()
 	{
-		// Needs LoadScene to have started, or async is still null.
-		async.allowSceneActivation = true;
+		// Logos that end before LoadScene has started leave the flag for it to read.
+		showLogoAnimOver = true;
+		if (async != null)
+			async.allowSceneActivation = true;
 	}
 
 	public GameObject CopyObj(GameObject _Prefab, Transform _parent)
