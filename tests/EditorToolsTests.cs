@@ -412,6 +412,12 @@ public class EditorToolsTests
 		Assert.Equal(76, H(6, 5), 2);
 		Assert.Equal(76, H(4, 5), 2);
 		Assert.Equal(136, H(9, 7), 2);
+
+		// Raising only, with an offset: a cell lower than the face plus the offset is raised to it.
+		setter.setterMode = TerrainPlaneSetter.TerrainSetterMode.OnlyIncreaseHeight;
+		setter.availablePointHighAdjustOffset = 10;
+		Host.ContextMenu(setter, "SetTerrainPlane");
+		Assert.Equal(80, H(4, 5), 2);
 	}
 
 	[Fact]

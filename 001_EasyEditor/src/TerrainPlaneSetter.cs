@@ -71,9 +71,9 @@ public class TerrainPlaneSetter : MonoBehaviour
     public float[,] CheckTerrainHeightValue(float[,] heights, ref Vector3 worldPosition, float applyHighOffset, TerrainSetterMode mode = TerrainSetterMode.TargetHeight)
     {
         Vector3 targetTerrainPosition = WorldToTerrainPostion(worldPosition);
-        // The mode check compares the height before the offset is added with the current terrain
-        // height.
-        if (IsAvailableIndex(targetTerrainPosition.x, targetTerrain.terrainData.heightmapResolution) && IsAvailableIndex(targetTerrainPosition.z, targetTerrain.terrainData.heightmapResolution) && IsAvailableHeight(targetTerrainPosition, mode))
+        // The mode check compares the height that is written, offset included, with the current
+        // terrain height.
+        if (IsAvailableIndex(targetTerrainPosition.x, targetTerrain.terrainData.heightmapResolution) && IsAvailableIndex(targetTerrainPosition.z, targetTerrain.terrainData.heightmapResolution) && IsAvailableHeight(targetTerrainPosition + Vector3.up * WorldHeightToTerrainHeight(applyHighOffset), mode))
         {
             // The heights array is indexed [z, x], as TerrainData height arrays are row-major by
             // z.
