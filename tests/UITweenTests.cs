@@ -1,3 +1,4 @@
+using System.Linq;
 using DG.Tweening;
 using milaTor.Widget;
 using UnityEngine;
@@ -88,6 +89,14 @@ public class UITweenTests
 		Assert.Equal(Vector3.one, pop.transform.localScale);
 		UITween.SetTweenHide("J12Fade");
 		Assert.Equal(new Color(0, 0, 0, 0), fade.GetImage().color);
+		// Components sharing a name all take the instant sets that turn their roots off.
+		var rows = new[] { "RowA", "RowB" }.Select(n => Tween(new GameObject(n, typeof(RectTransform)), Kind.uiScale, "J12Row")).ToArray();
+		foreach (var r in rows) r.rootTarget = r.gameObject;
+		UITween.SetTweenShow("J12Row");
+		Assert.All(rows, r => Assert.False(r.gameObject.activeSelf));
+		foreach (var r in rows) r.gameObject.SetActive(true);
+		UITween.SetTweenHide("J12Row");
+		Assert.All(rows, r => Assert.False(r.gameObject.activeSelf));
 		// Names reach only the tweens of active objects.
 		fade.gameObject.SetActive(false);
 		UITween.ShowTween("J12Fade");

@@ -1112,11 +1112,13 @@ namespace milaTor.Widget
             }
             else
             {
-                for (int i = 0; i < totalTweenList.Count; i++)
+                // A copy, since a root turned off here takes its components out of the list.
+                List<UITween> tweens = new List<UITween>(totalTweenList);
+                for (int i = 0; i < tweens.Count; i++)
                 {
-                    if (totalTweenList[i].tweenName == tweenId)
+                    if (tweens[i].tweenName == tweenId)
                     {
-                        totalTweenList[i].SetShow();
+                        tweens[i].SetShow();
                     }
                 }
             }
@@ -1168,11 +1170,13 @@ namespace milaTor.Widget
             }
             else
             {
-                for (int i = 0; i < totalTweenList.Count; i++)
+                // A copy, since a root turned off here takes its components out of the list.
+                List<UITween> tweens = new List<UITween>(totalTweenList);
+                for (int i = 0; i < tweens.Count; i++)
                 {
-                    if (totalTweenList[i].tweenName == tweenId)
+                    if (tweens[i].tweenName == tweenId)
                     {
-                        totalTweenList[i].SetTarget();
+                        tweens[i].SetTarget();
                     }
                 }
             }
@@ -1224,11 +1228,13 @@ namespace milaTor.Widget
             }
             else
             {
-                for (int i = 0; i < totalTweenList.Count; i++)
+                // A copy, since a root turned off here takes its components out of the list.
+                List<UITween> tweens = new List<UITween>(totalTweenList);
+                for (int i = 0; i < tweens.Count; i++)
                 {
-                    if (totalTweenList[i].tweenName == tweenId)
+                    if (tweens[i].tweenName == tweenId)
                     {
-                        totalTweenList[i].SetHide();
+                        tweens[i].SetHide();
                     }
                 }
             }
