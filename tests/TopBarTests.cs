@@ -1,3 +1,4 @@
+using System.Reflection;
 using milaTor.Widget;
 using UnityEngine;
 using UnityEngine.UI;
@@ -103,6 +104,12 @@ public class TopBarTests
 		ZallalinSDK.Instance().CompleteRewardAdForTest(ad);
 		DailyBonusControl.OnGetReward -= count;
 		Assert.Equal(1, got);
+
+		// A top bar that is gone no longer hears the reward.
+		Object.Destroy(bar.gameObject);
+		Host.Frame();
+		var heard = (System.Delegate)typeof(DailyBonusControl).GetField("OnGetReward", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+		Assert.DoesNotContain(heard?.GetInvocationList() ?? new System.Delegate[0], d => ReferenceEquals(d.Target, bar));
 	}
 
 	[Fact]

@@ -65,7 +65,7 @@ public class TopBarW : milaTor.Widget.Widget {
 	}
 
 	/// <summary>
-	/// Removes exactly the listeners added in Awake.
+	/// Removes exactly the listeners added in Awake, and the reward handler added in Start.
 	/// </summary>
 	void OnDestroy(){
         RemoveListener(dailyButton, OnDailyClick);
@@ -74,6 +74,7 @@ public class TopBarW : milaTor.Widget.Widget {
         RemoveListener(firstPuechaseButton, OnFirstPuechaseClick);
 		RemoveListener(settingButton, OnSettingClick);
 		RemoveListener(cashButton, OnCashClick);
+        DailyBonusControl.OnGetReward -= FreshRedPointSymbol;
         DestroyWidget();
 	}
     
