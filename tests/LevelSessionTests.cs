@@ -270,6 +270,16 @@ public class LevelSessionTests
 		Assert.Equal("50", s.ui.starBonue.text);
 		Assert.Equal("x1    x50", s.ui.starInfo.text);
 		Assert.Equal(3, Main.Sington().GetNowLevelData(1).nowStars);
+
+		// A win with a second left stops the clock: no timeout follows it.
+		s = Level();
+		Host.Run(99f, 0.1f);
+		Post("MissionComplete");
+		float left = s.rule.time;
+		Host.Run(3.1f);
+		Assert.True(s.ui.win.activeSelf);
+		Assert.False(s.ui.fail.activeSelf);
+		Assert.Equal(left, s.rule.time);
 	}
 
 	[Fact]

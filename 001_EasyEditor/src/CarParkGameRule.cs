@@ -181,9 +181,9 @@ public class CarParkGameRule : MonoBehaviour {
 	void Update () {
 
 		if (!EditorLevel) {
-			// Time stops counting once it is not above zero, but the last step can leave it
-			// slightly negative (by up to one frame's delta).
-			if (time > 0) {
+			// Time stops counting once it is not above zero or the game is over, but the last
+			// step can leave it slightly negative (by up to one frame's delta).
+			if (time > 0 && !isFail) {
 				time -= Time.deltaTime;
 			}
 		} else {
@@ -302,6 +302,10 @@ public class CarParkGameRule : MonoBehaviour {
 
 	void MissionComplete(NotificationCenter.Notification note)
 	{
+		// A won game is over as a failed one is: the clock stops and no failure follows the win.
+		if (isFail)
+			return;
+		isFail = true;
 		TimeManager.scale = 0.5f;
 		userCar.gameObject.transform.FindChild ("All Audio Sources").gameObject.SetActive (false);
 		DarkTonic.MasterAudio.MasterAudio.StopAllPlaylists ();
