@@ -18,7 +18,7 @@ public class ShopWacthAd : ZallalinComponent
     {
         nowAdState = ZallalinSDK.Instance().IsRewardAdReady();
         // CanWatch defaults to 1. A value of 0 means a cooldown, whose end is saved in LastReTime
-        // as seconds of the year.
+        // as seconds since the year 1, so it holds across a new year.
         if (PlayerPrefs.GetInt("CanWatch", 1) == 1)
         {
             if (nowAdState)
@@ -60,7 +60,7 @@ public class ShopWacthAd : ZallalinComponent
 
         if (wait)
         {
-            var time = lastTime - (DateTime.Now.DayOfYear * 24 * 3600 + DateTime.Now.TimeOfDay.TotalSeconds);
+            var time = lastTime - (DateTime.Now - DateTime.MinValue).TotalSeconds;
             // Minutes are rounded up, so 61 s shows 2 and 600 s shows 10.
             var timem = (int)Mathf.Ceil((float)time / 60);
             text.text = "" + timem;
@@ -96,7 +96,7 @@ public class ShopWacthAd : ZallalinComponent
         Debug.Log(gameObject.name + "OnRewardAdCompleted -> Add Coin Count :" + coinCount);
         ChangeCoin(coinCount);
         // The next ad becomes possible 600 s (ten minutes) from now.
-        PlayerPrefs.SetString("LastReTime", ((DateTime.Now.DayOfYear * 24 * 3600 + DateTime.Now.TimeOfDay.TotalSeconds) + 600).ToString());
+        PlayerPrefs.SetString("LastReTime", ((DateTime.Now - DateTime.MinValue).TotalSeconds + 600).ToString());
         PlayerPrefs.SetInt("CanWatchTimes", PlayerPrefs.GetInt("CanWatchTimes", 0) + 1);
         // Every third completed ad starts a saved cooldown and resets the counter, so the cooldown
         // survives a restart.

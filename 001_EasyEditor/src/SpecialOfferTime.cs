@@ -5,8 +5,8 @@ using UnityEngine.UI;
 public class SpecialOfferTime : MonoBehaviour
 {
     /// <summary>
-    /// Times are stored as DayOfYear * 86400 plus seconds of the day. For example, day 2 at 01:00
-    /// gives 2*86400+3600 = 176400.
+    /// Times are stored as seconds since the year 1, so a wait keeps its length across a new
+    /// year.
     /// </summary>
     private double _lastRemainTime;
     private string lastRemainTime = "lastRemainTime";
@@ -40,8 +40,8 @@ public class SpecialOfferTime : MonoBehaviour
             PlayerPrefs.SetInt("fristStart_SpecialOffer", 1);
             PlayerPrefs.SetInt(SpecialOfferShowFlag, 0);
             //初始化时间
-            PlayerPrefs.SetString(lastRemainTime, ((DateTime.Now.DayOfYear * 24 * 3600 + DateTime.Now.TimeOfDay.TotalSeconds)+waitTime).ToString());
-            PlayerPrefs.SetString(futureTime_30min, ((DateTime.Now.DayOfYear * 24 * 3600 + DateTime.Now.TimeOfDay.TotalSeconds) + showTime).ToString());
+            PlayerPrefs.SetString(lastRemainTime, ((DateTime.Now - DateTime.MinValue).TotalSeconds+waitTime).ToString());
+            PlayerPrefs.SetString(futureTime_30min, ((DateTime.Now - DateTime.MinValue).TotalSeconds + showTime).ToString());
         }
         // The key is written on first launch, so it exists before this parse.
         _lastRemainTime = double.Parse(PlayerPrefs.GetString(lastRemainTime));
@@ -54,7 +54,7 @@ public class SpecialOfferTime : MonoBehaviour
         if (CanUpdateTime())
         {
             hideSpecialOffer();
-            var time = _lastRemainTime - (DateTime.Now.DayOfYear * 24 * 3600 + DateTime.Now.TimeOfDay.TotalSeconds);
+            var time = _lastRemainTime - (DateTime.Now - DateTime.MinValue).TotalSeconds;
 
             if(remainShowTime != null)
             {
@@ -66,15 +66,15 @@ public class SpecialOfferTime : MonoBehaviour
             if (time <= 0)
             {
                 PlayerPrefs.SetInt(SpecialOfferShowFlag, 1);
-                PlayerPrefs.SetString(lastRemainTime, ((DateTime.Now.DayOfYear * 24 * 3600 + DateTime.Now.TimeOfDay.TotalSeconds) + showTime + waitTime).ToString());
+                PlayerPrefs.SetString(lastRemainTime, ((DateTime.Now - DateTime.MinValue).TotalSeconds + showTime + waitTime).ToString());
                 _lastRemainTime = double.Parse(PlayerPrefs.GetString(lastRemainTime));
-                PlayerPrefs.SetString(futureTime_30min, ((DateTime.Now.DayOfYear * 24 * 3600 + DateTime.Now.TimeOfDay.TotalSeconds) + showTime).ToString());
+                PlayerPrefs.SetString(futureTime_30min, ((DateTime.Now - DateTime.MinValue).TotalSeconds + showTime).ToString());
             }
         }
         else
         {
             showSpecialOffer();
-            var time = double.Parse(PlayerPrefs.GetString(futureTime_30min)) - (DateTime.Now.DayOfYear * 24 * 3600 + DateTime.Now.TimeOfDay.TotalSeconds);
+            var time = double.Parse(PlayerPrefs.GetString(futureTime_30min)) - (DateTime.Now - DateTime.MinValue).TotalSeconds;
 
             SetTime(remainTime, (float)time);
             SetTime(remainTime2, (float)time);
