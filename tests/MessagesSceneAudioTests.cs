@@ -229,6 +229,9 @@ public class MessagesSceneAudioTests
 		var car = Make<VehicleController>("Car");
 		var rider = Make<RideTriger>("Rider");
 		rider.car = car.gameObject;
+		var zone = rider.gameObject.AddComponent<BoxCollider>();
+		zone.isTrigger = true;
+		var driver = Make<Rigidbody>("Driver").gameObject.AddComponent<BoxCollider>();
 		var ear = Make<Ear>("Ear");
 		var gone = Make<Ear>("Gone");
 		var center = NotificationCenter.DefaultCenter;
@@ -240,8 +243,9 @@ public class MessagesSceneAudioTests
 		Object.Destroy(gone.gameObject);
 		Host.Frame();
 
-		// V while paused: the fade runs on real time, a second V during it is ignored, and the
-		// car is entered once the screen is black.
+		// V at the car while paused: the fade runs on real time, a second V during it is ignored,
+		// and the car is entered once the screen is black.
+		Host.TriggerEnter(zone, driver);
 		TimeManager.scale = 0;
 		for (int i = 0; i < 2; i++)
 		{

@@ -277,6 +277,7 @@ public class MissionTests
 		Trailer body = null;
 		UITween busDoor = null;
 		VehicleController jeep = null;
+		BoxCollider rideZone = null;
 		Host.Scene("Level", () =>
 		{
 			var rule = Level();
@@ -309,7 +310,10 @@ public class MissionTests
 			Handle(get, drop, Make<SuccessNode>("Win"));
 			// A jeep the driver can get into.
 			jeep = Make<VehicleController>("Jeep", null, 0, 100);
-			Make<RideTriger>("Rider").car = jeep.gameObject;
+			var rider = Make<RideTriger>("Rider");
+			rider.car = jeep.gameObject;
+			rideZone = rider.gameObject.AddComponent<BoxCollider>();
+			rideZone.isTrigger = true;
 		});
 		Application.LoadLevel("Level");
 		Host.Frame();
@@ -368,7 +372,8 @@ public class MissionTests
 		Assert.Equal("CarBack", CarParkGameRule.single.followCamera.nowFollowData.name);
 		Assert.Equal(new[] { "ParkComplete", "BusPeopleGoInOver", "ParkComplete", "ParkComplete", "MissionComplete" }, ear.heard);
 
-		// V gets into the jeep after the fade, and it drives; C gets out and it stops.
+		// At the jeep, V gets in after the fade, and it drives; C gets out and it stops.
+		Host.TriggerEnter(rideZone, Make<Rigidbody>("Driver").gameObject.AddComponent<BoxCollider>());
 		Host.Key(KeyCode.V, true);
 		Host.Frame();
 		Host.Key(KeyCode.V, false);

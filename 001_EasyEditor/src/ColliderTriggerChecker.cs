@@ -53,8 +53,8 @@ public class ColliderTriggerChecker : MonoBehaviour
     private void OnTriggerExit(Collider other)
     {
         // Only colliders that were added on enter are removed, so exits from ignored colliders
-        // never fire the events.
-        if (CheckCondition(other) && triggerInList.Contains(other))
+        // never fire the events; a tracked one leaves even if the filters changed meanwhile.
+        if (triggerInList.Contains(other))
         {
             triggerInList.Remove(other);
             // The exit events fire only once the last tracked collider has left, not on every

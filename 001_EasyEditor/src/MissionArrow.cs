@@ -22,8 +22,8 @@ public class MissionArrow : MonoBehaviour
     {
         if(!mission) //获取任务组建
             mission= FindObjectOfType<MissionHandle>();
-        // Finds the mission on first use; if none exists the next line throws.
-        if(mission.nowTarget==null) //假设目标都死了
+        // Finds the mission on first use; with none, the check below destroys the arrow.
+        if(mission && mission.nowTarget==null) //假设目标都死了
             return;
         if(!target||!mission){ //假设没有目标物体
             Debug.Log("notargetorlevelsingle");

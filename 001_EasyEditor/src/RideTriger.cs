@@ -14,14 +14,15 @@ public class RideTriger : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // V mounts and C dismounts, each after a fade that calls the named method.
-        if (Input.GetKeyDown(KeyCode.V))
+        // While someone is in the trigger, V mounts and C dismounts, each after a fade that calls
+        // the named method.
+        if (havePeople && Input.GetKeyDown(KeyCode.V))
         {
             FadeEffect.DoFade(1, gameObject, "DoRide");
             MasterAudio.PlaySound("Ride");
         }
 
-        if (Input.GetKeyDown(KeyCode.C))
+        if (havePeople && Input.GetKeyDown(KeyCode.C))
         {
             FadeEffect.DoFade(1, gameObject, "DoUnRide");
             MasterAudio.PlaySound("Ride");
