@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using DG.Tweening;
 
 public class CarParkUICtrl : MonoBehaviour {
 
@@ -61,8 +62,12 @@ public class CarParkUICtrl : MonoBehaviour {
 
 	}
 
+	Tween closePauseCall;
 	public void OpenPause()
 	{
+		// A close still waiting from the last second would turn the reopened panel off.
+		if (closePauseCall != null)
+			closePauseCall.Kill();
 		pause.SetActive (true);
 		UITween.ShowTween("Pause");
 	}
@@ -78,7 +83,7 @@ public class CarParkUICtrl : MonoBehaviour {
 		FreashCtrl ();
 		UITween.HideTween ("Pause");
 		// The panel is deactivated only after a one-second delay, so the hide tween can play.
-		DG.Tweening.DOVirtual.DelayedCall (1f, () => {
+		closePauseCall = DG.Tweening.DOVirtual.DelayedCall (1f, () => {
 			pause.SetActive (false);
 		});
 	}

@@ -162,6 +162,7 @@ public class RoadMapCreator : MonoBehaviour
                 {
                     GameObject mapObject = (GameObject)UnityEngine.Object.Instantiate(this.maps[j], this.mapsPosition[i], Quaternion.Euler(this.mapsAnlge[i]));
                     mapObject.transform.parent = base.transform;
+                    this.loadmap.Add(mapObject.GetComponent<Map>());
                 }
             }
         }
@@ -170,6 +171,9 @@ public class RoadMapCreator : MonoBehaviour
         startObject.transform.parent = base.transform;
         GameObject endObject = (GameObject)UnityEngine.Object.Instantiate(this.endMap, this.endMapPosition, Quaternion.Euler(this.endMapAngle));
         endObject.transform.parent = base.transform;
+        // Kept in loadmap, so a new road made after a load clears these tiles.
+        this.loadmap.Add(startObject.GetComponent<Map>());
+        this.loadmap.Add(endObject.GetComponent<Map>());
     }
 
 
@@ -257,12 +261,17 @@ public class RoadMapCreator : MonoBehaviour
 
 
     /// <summary>
-    /// A random prefab is skipped with no tile placed once its difficulty has used up its count;
-    /// each flag is checked on its own, so a prefab marked with several uses up one from each.
+    /// A random prefab is skipped with no tile placed, and no count used, once any of its
+    /// difficulties has used up its count; a prefab marked with several uses up one from each.
     /// </summary>
     private void CreatOne()
     {
         int mapNumber = UnityEngine.Random.Range(0, this.maps.Length);
+        Map mapData = this.maps[mapNumber].GetComponent<Map>();
+        if ((mapData.easy && this.easyCountSave <= 0) || (mapData.medium && this.mediumCountSave <= 0) || (mapData.hard && this.hardCountSave <= 0))
+        {
+            return;
+        }
         if (this.maps[mapNumber].GetComponent<Map>().easy)
         {
             if (this.easyCountSave > 0)

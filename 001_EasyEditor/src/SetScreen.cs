@@ -62,16 +62,16 @@ public class SetScreen : MonoBehaviour
 			{
 				scaleWidth = m_DesignedWidth;
 				scaleHeight = m_DesignedHeight;
+				// The width goes one pixel up if even and down if odd, so it always changes
+				// parity; this runs once, with the size worked out.
+				if (scaleWidth % 2 == 0)
+					scaleWidth += 1;
+				else
+					scaleWidth -= 1;
 			}
 		}
 		if (scaleWidth > 0 && scaleHeight > 0)
 		{
-			// The width goes one pixel up if even and down if odd, so it always changes parity;
-			// this runs on every call.
-			if (scaleWidth % 2 == 0)
-				scaleWidth += 1;
-			else
-				scaleWidth -= 1;
 			Debug.Log("SetMobileResolutionScale:" + scaleWidth + ":" + scaleHeight);
 			Screen.SetResolution(scaleWidth, scaleHeight, true);
 		}

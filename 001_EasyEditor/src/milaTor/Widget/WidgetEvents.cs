@@ -35,7 +35,7 @@ namespace milaTor.Widget{
 			return WidgetManager.Instance.Push(id, isPlayHideTween, lastActive, lastInteractive, firstChild, isPlayShowTween);
 		}
 
-		public string ToString(){
+		public override string ToString(){
 			return String.Format("{0}, {1}, {2}, {3}, {4}", id, isPlayHideTween, lastActive, lastInteractive, firstChild);
 		}
 
