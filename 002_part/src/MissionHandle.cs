@@ -98,7 +98,7 @@ public class MissionHandle : MonoBehaviour {
 
         for(int i = 0;i < nodesSave.Count;i++)
         {
-            GameObject tmp = (GameObject)Instantiate(Resources.Load(loadPath+ string.Empty + nodesSave[i].name));
+            GameObject tmp = (GameObject)Instantiate(Resources.Load(loadPath + nodesSave[i].name));
             tmp.transform.position = nodesSave[i].position;
             tmp.transform.eulerAngles = nodesSave[i].angle;
             tmp.transform.localScale = nodesSave[i].scale;
