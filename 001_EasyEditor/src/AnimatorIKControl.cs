@@ -104,18 +104,18 @@ public class AnimatorIKControl : MonoBehaviour {
 	/// <summary>
 	/// Sets one weight on every goal entry, whatever its ikActive state.
 	/// </summary>
-	public void SetIkControlWeight(float targetHeigh){
+	public void SetIkControlWeight(float targetWeight){
 		for (int i = 0; i < iKConfigures.Count; i++){
-			iKConfigures[i].weight = targetHeigh;
+			iKConfigures[i].weight = targetWeight;
 		}
 	}
 	/// <summary>
 	/// Updates every entry that names this goal, so duplicate entries for the same goal all change.
 	/// </summary>
-	public void SetTargetIkControlWeight(AvatarIKGoal targetIk,float targetHeigh){
+	public void SetTargetIkControlWeight(AvatarIKGoal targetIk,float targetWeight){
 		for (int i = 0; i < iKConfigures.Count; i++){
 			if(iKConfigures[i].targetIk == targetIk){
-				iKConfigures[i].weight = targetHeigh;
+				iKConfigures[i].weight = targetWeight;
 			}
         }
 	}
@@ -134,15 +134,15 @@ public class AnimatorIKControl : MonoBehaviour {
 
 
 
-	public void SetIkHintControlWeight(float targetHeigh){
+	public void SetIkHintControlWeight(float targetWeight){
 		for (int i = 0; i < iKHintConfigures.Count; i++){
-			iKHintConfigures[i].weight = targetHeigh;
+			iKHintConfigures[i].weight = targetWeight;
 		}
 	}
-	public void SetTargetIkHintControlWeight(AvatarIKHint targetIkHint,float targetHeigh){
+	public void SetTargetIkHintControlWeight(AvatarIKHint targetIkHint,float targetWeight){
 		for (int i = 0; i < iKHintConfigures.Count; i++){
 			if(iKHintConfigures[i].targetIkHint == targetIkHint){
-				iKHintConfigures[i].weight = targetHeigh;
+				iKHintConfigures[i].weight = targetWeight;
 			}
 		}
 	}

@@ -130,9 +130,7 @@ public class CarParkUICtrl : MonoBehaviour {
 		// Casting truncates toward zero, so -0.5 gives "00:00".
 		int minute = (int)(mtime / 60);
 		int second = (int)(mtime - minute * 60);
-		string result = minute.ToString ("00") + ":" + second.ToString ("00");
-
-		return result;
+		return minute.ToString ("00") + ":" + second.ToString ("00");
 	}
 
 	public void SetWinInfo( int starB,int timeB,string starsinfoB,string timeinfoB)

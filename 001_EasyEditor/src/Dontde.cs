@@ -8,7 +8,7 @@ public class Dontde : MonoBehaviour
 		DontDestroyOnLoad(gameObject);
 	}
 	[ContextMenu("fgfgd")]
-	void sas()
+	void DestroyAllTrees()
 	{
 		// Repeats until no object named "Tree" is left.
 		while (GameObject.Find("Tree"))

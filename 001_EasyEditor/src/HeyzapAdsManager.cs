@@ -87,15 +87,15 @@ public class HeyzapAdsManager : MonoBehaviour {
 	/// </summary>
 	static bool CompareShowOptions( HZBannerShowOptions option1 ,HZBannerShowOptions option2 )
 	{
-		bool flag = true;
+		bool isSame = true;
 		if (!option1.Position.Equals (option2.Position) ||
 			option1.SelectedAdMobSize != option2.SelectedAdMobSize ||
 			option1.SelectedFacebookSize != option2.SelectedFacebookSize ||
 			option1.SelectedInmobiSize != option2.SelectedInmobiSize
 			) {
-			flag = false;	
+			isSame = false;	
 		}
-		return flag;	
+		return isSame;	
 	}
 	/// <summary>
 	/// Copies field by field into the shared static options, so preShowOptions never aliases a

@@ -101,12 +101,9 @@ public class ZallalinDemoScene : MonoBehaviour
         Application.LoadLevel(gameScenName);
     }
 
-    /// <summary>
-    /// The parameter hides the field of the same name, so the passed name is the one loaded.
-    /// </summary>
-    public void LoadLevel(string gameScenName)
+    public void LoadLevel(string sceneName)
     {
-        Application.LoadLevel(gameScenName);
+        Application.LoadLevel(sceneName);
     }
 
     public void Reload()
