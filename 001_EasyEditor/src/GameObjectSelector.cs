@@ -112,7 +112,7 @@ public class GameObjectSelector : MonoBehaviour
         }
         try
         {
-            AssetType checkAssetType = (AssetType)((int)System.Enum.Parse(typeof(AssetType), target));
+            AssetType checkAssetType = (AssetType)System.Enum.Parse(typeof(AssetType), target);
             return IsSubAssetType(checkAssetType);
         }
         catch (Exception e)

@@ -20,7 +20,7 @@ public class GetRewardAnim : MonoBehaviour {
 		// Each copy flies for half of animTime; the starts spread over the other half.
 		float flyTime = animTime * 0.5f;
 		for(int i = 0; i < count; i++){
-			GameObject coin = Instantiate(icon, transform.position, transform.rotation, transform.parent) as GameObject;
+			GameObject coin = Instantiate(icon, transform.position, transform.rotation, transform.parent);
 			coin.SetActive(true);
 			coin.transform.DOMove(target.position, flyTime).SetDelay(flyTime * i / count).SetUpdate(true).OnComplete(()=>{
 				Destroy(coin);

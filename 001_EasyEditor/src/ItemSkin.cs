@@ -26,7 +26,7 @@ public class ItemSkin : MonoBehaviour
             Destroy(gameObject);
             return;
         }
-        GameObject temp = (GameObject)Instantiate(loadSkinItem.skinList[index].GetNewItem(),transform.position,transform.rotation); 
+        GameObject temp = Instantiate(loadSkinItem.skinList[index].GetNewItem(),transform.position,transform.rotation); 
         // The new item takes the placeholder's parent and scale before the placeholder is
         // destroyed.
         temp.transform.parent = transform.parent;

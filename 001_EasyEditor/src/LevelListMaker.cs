@@ -17,7 +17,7 @@ public class LevelListMaker : MonoBehaviour
 		List<GameObject> list = new List<GameObject>();
 		for (int i = 0; i < count; i++)
 		{
-			GameObject obj = Instantiate(item) as GameObject;
+			GameObject obj = Instantiate(item);
 			obj.name = item.name + i;
 			obj.transform.SetParent(parent, false);
 			obj.SetActive(true);

@@ -592,12 +592,12 @@ namespace milaTor.Widget
                         // Killing without completing stops any running tween on this target
                         // without firing its OnComplete, so TweenOver and chaining do not run for
                         // an instant set.
-                        ShortcutExtensions.DOKill(GetRectTrandform(), false);
+                        GetRectTrandform().DOKill(false);
                         GetRectTrandform().anchoredPosition3D = showStartPosition;
                     }
                     else
                     {
-                        ShortcutExtensions.DOKill(this.transform, false);
+                        this.transform.DOKill(false);
                         this.transform.localPosition = showStartPosition;
                     }
                     isTweening = false;
@@ -605,7 +605,7 @@ namespace milaTor.Widget
                 #endregion UIPosition
                 #region UIRotation
                 case UITweenType.uiRotate:
-                    ShortcutExtensions.DOKill(this.transform, false);
+                    this.transform.DOKill(false);
                     this.transform.localEulerAngles = showStartAngle;
                     isTweening = false;
                     break;
@@ -613,7 +613,7 @@ namespace milaTor.Widget
                 #region UIScale
                 case UITweenType.uiScale:
 
-                    ShortcutExtensions.DOKill(this.transform, false);
+                    this.transform.DOKill(false);
                     this.transform.localScale = showStartScale;
                     isTweening = false;
                     break;
@@ -673,12 +673,12 @@ namespace milaTor.Widget
                 case UITweenType.uiPosition:
                     if (!isTransfromPosition)
                     {
-                        ShortcutExtensions.DOKill(GetRectTrandform(), false);
+                        GetRectTrandform().DOKill(false);
                         GetRectTrandform().anchoredPosition3D = showTargetPosition;
                     }
                     else
                     {
-                        ShortcutExtensions.DOKill(this.transform, false);
+                        this.transform.DOKill(false);
                         this.transform.localPosition = showTargetPosition;
                     }
                     isTweening = false;
@@ -686,7 +686,7 @@ namespace milaTor.Widget
                 #endregion UIPosition
                 #region UIRotation
                 case UITweenType.uiRotate:
-                    ShortcutExtensions.DOKill(this.transform, false);
+                    this.transform.DOKill(false);
                     this.transform.localEulerAngles = showTargetAngle;
                     isTweening = false;
                     break;
@@ -694,7 +694,7 @@ namespace milaTor.Widget
                 #region UIScale
                 case UITweenType.uiScale:
 
-                    ShortcutExtensions.DOKill(this.transform, false);
+                    this.transform.DOKill(false);
                     this.transform.localScale = showTargetScale;
                     isTweening = false;
                     break;
@@ -755,12 +755,12 @@ namespace milaTor.Widget
                 case UITweenType.uiPosition:
                     if (!isTransfromPosition)
                     {
-                        ShortcutExtensions.DOKill(GetRectTrandform(), false);
+                        GetRectTrandform().DOKill(false);
                         GetRectTrandform().anchoredPosition3D = hidePosition;
                     }
                     else
                     {
-                        ShortcutExtensions.DOKill(this.transform, false);
+                        this.transform.DOKill(false);
                         this.transform.localPosition = hidePosition;
                     }
                     isTweening = false;
@@ -768,7 +768,7 @@ namespace milaTor.Widget
                 #endregion UIPosition
                 #region UIRotation
                 case UITweenType.uiRotate:
-                    ShortcutExtensions.DOKill(this.transform, false);
+                    this.transform.DOKill(false);
                     this.transform.localEulerAngles = hideAngle;
                     isTweening = false;
                     break;
@@ -776,7 +776,7 @@ namespace milaTor.Widget
                 #region UIScale
                 case UITweenType.uiScale:
 
-                    ShortcutExtensions.DOKill(this.transform, false);
+                    this.transform.DOKill(false);
                     this.transform.localScale = hideScale;
                     isTweening = false;
                     break;

@@ -60,7 +60,7 @@ namespace milaTor.Widget{
 					last.Hide(isPlayHideTween);
 				}
 			}
-			GameObject obj = (GameObject)Instantiate(prefab, Root, false);
+			GameObject obj = Instantiate(prefab, Root, false);
 			obj.name = id.ToString();
 			Widget widget = obj.GetComponent<Widget>();
 			widget.Id = id;
