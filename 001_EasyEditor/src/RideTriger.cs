@@ -33,14 +33,14 @@ public class RideTriger : MonoBehaviour
 
     void DoUnRide()
     {
-        Hashtable v2 = new Hashtable();
-        v2.Add("RideCar", this);
+        Hashtable data = new Hashtable();
+        data.Add("RideCar", this);
         // The check allows cars without a VehicleController.
         if (car.GetComponent<VehicleController>())
         {
             car.GetComponent<VehicleController>().isCanUse = false;
         }
-        NotificationCenter.DefaultCenter.PostNotification(this, "UnRideCar", v2);
+        NotificationCenter.DefaultCenter.PostNotification(this, "UnRideCar", data);
 
     }
 
@@ -48,9 +48,9 @@ public class RideTriger : MonoBehaviour
     {
         // Unlike DoUnRide, this expects car to have a VehicleController.
         car.GetComponent<VehicleController>().isCanUse = true;
-        Hashtable v2 = new Hashtable();
-        v2.Add("RideCar", this);
-        NotificationCenter.DefaultCenter.PostNotification(this, "RideCar", v2);
+        Hashtable data = new Hashtable();
+        data.Add("RideCar", this);
+        NotificationCenter.DefaultCenter.PostNotification(this, "RideCar", data);
     }
 
     void OnTriggerEnter(Collider other)

@@ -36,8 +36,8 @@ public class SelectorImageCondition : SelectorCondition
     {
         for (int i = 0; i < this.targetSelector.results.Count; i++)
         {
-            Image targetSprite = this.targetSelector.results[i] as Image;
-            if (targetSprite.sprite == exceptSprite)
+            Image targetImage = this.targetSelector.results[i] as Image;
+            if (targetImage.sprite == exceptSprite)
             {
                 this.targetSelector.results.RemoveAt(i);
                 i--;
@@ -52,17 +52,17 @@ public class SelectorImageCondition : SelectorCondition
     {
         for (int i = 0; i < this.targetSelector.results.Count; i++)
         {
-            Image targetSprite = this.targetSelector.results[i] as Image;
-            bool ishas = true;
+            Image targetImage = this.targetSelector.results[i] as Image;
+            bool needRemove = true;
             for (int j = 0; j < expectSpriteList.Count; j++)
             {
-                if (targetSprite.sprite == expectSpriteList[j])
+                if (targetImage.sprite == expectSpriteList[j])
                 {
-                    ishas = false;
+                    needRemove = false;
                     break;
                 }
             }
-            if (ishas)
+            if (needRemove)
             {
                 this.targetSelector.results.RemoveAt(i);
                 i--;

@@ -61,7 +61,7 @@ public class SelectorMeshFilterCondition : SelectorCondition
         }
     }
     /// <summary>
-    /// Keeps only filters whose mesh equals one of the listed meshes. hasMesh stays true when none
+    /// Keeps only filters whose mesh equals one of the listed meshes. needRemove stays true when none
     /// matched.
     /// </summary>
     private void CullObjectByExpectMesh(List<Mesh> expectMeshList)
@@ -69,16 +69,16 @@ public class SelectorMeshFilterCondition : SelectorCondition
         for (int i = 0; i < this.targetSelector.results.Count; i++)
         {
             MeshFilter targetMeshFilter = this.targetSelector.results[i] as MeshFilter;
-            bool hasMesh = true;
+            bool needRemove = true;
             for (int j = 0; j < expectMeshList.Count; j++)
             {
                 if (targetMeshFilter.sharedMesh == expectMeshList[j])
                 {
-                    hasMesh = false;
+                    needRemove = false;
                     break;
                 }
             }
-            if (hasMesh)
+            if (needRemove)
             {
                 this.targetSelector.results.RemoveAt(i);
                 i--;
@@ -112,16 +112,16 @@ public class SelectorMeshFilterCondition : SelectorCondition
         for (int i = 0; i < this.targetSelector.results.Count; i++)
         {
             MeshFilter targetMeshFilter = this.targetSelector.results[i] as MeshFilter;
-            bool hasWord = true;
+            bool needRemove = true;
             for (int j = 0; j < expectWords.Count; j++)
             {
                 if (targetMeshFilter.sharedMesh != null && targetMeshFilter.sharedMesh.name.Contains(expectWords[j]))
                 {
-                    hasWord = false;
+                    needRemove = false;
                     break;
                 }
             }
-            if (hasWord)
+            if (needRemove)
             {
                 this.targetSelector.results.RemoveAt(i);
                 i--;

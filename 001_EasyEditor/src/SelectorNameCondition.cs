@@ -64,17 +64,17 @@ public class SelectorNameCondition : SelectorCondition
         {
             if (this.targetSelector.results[i].transform.parent != null)
             {
-                bool hasWord = true;
+                bool needRemove = true;
      
                 for (int j = 0; j < parentWords.Count; j++)
                 {
                     if (this.targetSelector.results[i].transform.parent.name.ToUpper().Contains(parentWords[j].ToUpper()))
                     {
-                        hasWord = false;
+                        needRemove = false;
                         break;
                     }
                 }
-                if (hasWord)
+                if (needRemove)
                 {
                     this.targetSelector.results.RemoveAt(i);
                     i--;
@@ -90,16 +90,16 @@ public class SelectorNameCondition : SelectorCondition
     {
         for (int i = 0; i < this.targetSelector.results.Count; i++)
         {
-            bool hasWord = true;
+            bool needRemove = true;
             for (int j = 0; j < expectWords.Count; j++)
             {
                 if (this.targetSelector.results[i].name.ToUpper().Contains(expectWords[j].ToUpper()))
                 {
-                    hasWord = false;
+                    needRemove = false;
                     break;
                 }
             }
-            if (hasWord)
+            if (needRemove)
             {
                 this.targetSelector.results.RemoveAt(i);
                 i--;

@@ -54,15 +54,15 @@ public class SelectorTextCondition : SelectorCondition{
     {
         for (int i = 0; i < targetSelector.results.Count; i++)
         {
-            Text targetRenderer = targetSelector.results[i] as Text;
-            if (targetRenderer == null)
+            Text targetText = targetSelector.results[i] as Text;
+            if (targetText == null)
             {
                 continue;
             }
             // Entries that are not Text stay, as in the expected style filter. Comparing font
             // references keeps Text components whose font differs from exceptFont, and a null
             // exceptFont removes Texts that have no font.
-            if (targetRenderer.font == exceptFont)
+            if (targetText.font == exceptFont)
             {
                 targetSelector.results.RemoveAt(i);
                 i--;
@@ -74,15 +74,15 @@ public class SelectorTextCondition : SelectorCondition{
     {
         for (int i = 0; i < targetSelector.results.Count; i++)
         {
-            Text targetRenderer = targetSelector.results[i] as Text;
-            if (targetRenderer == null)
+            Text targetText = targetSelector.results[i] as Text;
+            if (targetText == null)
             {
                 continue;
             }
             bool needRemvoe = true;
             for (int j = 0; j < expectFontList.Count; j++)
             {
-                if (targetRenderer.font == expectFontList[j])
+                if (targetText.font == expectFontList[j])
                 {
                     needRemvoe = false;
                     break;
@@ -100,12 +100,12 @@ public class SelectorTextCondition : SelectorCondition{
     {
         for (int i = 0; i < targetSelector.results.Count; i++)
         {
-            Text targetRenderer = targetSelector.results[i] as Text;
-            if (targetRenderer == null)
+            Text targetText = targetSelector.results[i] as Text;
+            if (targetText == null)
             {
                 continue;
             }
-            if (targetRenderer.fontStyle == exceptFontStyle)
+            if (targetText.fontStyle == exceptFontStyle)
             {
                 targetSelector.results.RemoveAt(i);
                 i--;
@@ -124,11 +124,11 @@ public class SelectorTextCondition : SelectorCondition{
             {
                 continue;
             }
-            Text targetRenderer = targetSelector.results[i] as Text;
+            Text targetText = targetSelector.results[i] as Text;
             bool needRemvoe = true;
             for (int j = 0; j < expectFontStyleList.Count; j++)
             {
-                if (targetRenderer.fontStyle == expectFontStyleList[j])
+                if (targetText.fontStyle == expectFontStyleList[j])
                 {
                     needRemvoe = false;
                     break;

@@ -28,14 +28,14 @@ public class TriangleCounter : MonoBehaviour {
                 filterList.Add(temp);
             }
         }
-        int num = 0;
+        int triangleCount = 0;
         for (int i = 0; i < filterList.Count; i++)
         {
             if (filterList[i].sharedMesh != null)
             {
                // The index count divided by 3 covers all submeshes. Accessing triangles copies the
                // whole index array.
-               num += filterList[i].sharedMesh.triangles.Length/3;
+               triangleCount += filterList[i].sharedMesh.triangles.Length/3;
             }
         }
         if (includeChildrend)
@@ -54,13 +54,13 @@ public class TriangleCounter : MonoBehaviour {
         {
             if (skinMesh[i].sharedMesh != null)
             {
-                num += skinMesh[i].sharedMesh.triangles.Length / 3;
+                triangleCount += skinMesh[i].sharedMesh.triangles.Length / 3;
             }
         }
-        RenameWithCountNumber(num);
+        RenameWithCountNumber(triangleCount);
     }
 
-    public void RenameWithCountNumber(int num)
+    public void RenameWithCountNumber(int triangleCount)
     {
         // Anything after the first colon is removed, so counting again replaces the old number.
         // Names that already contain a colon lose their tail.
@@ -69,6 +69,6 @@ public class TriangleCounter : MonoBehaviour {
         {
             gameObject.name = gameObject.name.Substring(0, indexOfColon);
         }
-        gameObject.name = gameObject.name + ":" + num;
+        gameObject.name = gameObject.name + ":" + triangleCount;
     }
 }
