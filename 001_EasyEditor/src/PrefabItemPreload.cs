@@ -48,7 +48,7 @@ public class PrefabItemPreload : MonoBehaviour
         {
             if (prefabItemList[currentIndex] != null)
             {
-                var item = GameObject.Instantiate(prefabItemList[currentIndex]) as GameObject;
+                var item = GameObject.Instantiate(prefabItemList[currentIndex]);
                 item.transform.SetParent(transform);
                 item.SetActive(false);
                 itemInstance.Add(item);

@@ -7,7 +7,7 @@ public class Replace : MonoBehaviour
 	{
 		Debug.Log("xdcfds");
 		// Spawns replaceObj at the same pose under the same parent, then removes itself.
-		GameObject s = Instantiate(replaceObj, transform.position, transform.rotation) as GameObject;
+		GameObject s = Instantiate(replaceObj, transform.position, transform.rotation);
 		s.transform.parent = transform.parent;
 		Destroy(gameObject);
 	}

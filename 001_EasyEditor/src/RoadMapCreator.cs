@@ -160,16 +160,16 @@ public class RoadMapCreator : MonoBehaviour
             {
                 if (this.mapsName[i] == this.maps[j].name)
                 {
-                    GameObject mapObject = (GameObject)UnityEngine.Object.Instantiate(this.maps[j], this.mapsPosition[i], Quaternion.Euler(this.mapsAnlge[i]));
+                    GameObject mapObject = UnityEngine.Object.Instantiate(this.maps[j], this.mapsPosition[i], Quaternion.Euler(this.mapsAnlge[i]));
                     mapObject.transform.parent = base.transform;
                     this.loadmap.Add(mapObject.GetComponent<Map>());
                 }
             }
         }
         // The start and end pieces come from their own saved positions and angles.
-        GameObject startObject = (GameObject)UnityEngine.Object.Instantiate(this.startMap, this.startMapPosition, Quaternion.Euler(this.startMapAngle));
+        GameObject startObject = UnityEngine.Object.Instantiate(this.startMap, this.startMapPosition, Quaternion.Euler(this.startMapAngle));
         startObject.transform.parent = base.transform;
-        GameObject endObject = (GameObject)UnityEngine.Object.Instantiate(this.endMap, this.endMapPosition, Quaternion.Euler(this.endMapAngle));
+        GameObject endObject = UnityEngine.Object.Instantiate(this.endMap, this.endMapPosition, Quaternion.Euler(this.endMapAngle));
         endObject.transform.parent = base.transform;
         // Kept in loadmap, so a new road made after a load clears these tiles.
         this.loadmap.Add(startObject.GetComponent<Map>());
@@ -202,7 +202,7 @@ public class RoadMapCreator : MonoBehaviour
         }
         // The start piece sits at the origin and goes first in loadmap, but it is never written to
         // mapsName.
-        Map map = ((GameObject)UnityEngine.Object.Instantiate(this.startMap, new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f))).GetComponent<Map>();
+        Map map = UnityEngine.Object.Instantiate(this.startMap, Vector3.zero, Quaternion.identity).GetComponent<Map>();
         this.loadmap.Insert(0, map);
         map.transform.parent = base.transform;
         this.startMapPosition = map.transform.position;
@@ -210,7 +210,7 @@ public class RoadMapCreator : MonoBehaviour
         // The end piece sits one step past the last tile's exit; each grid step is 130 units, so
         // grid (2, 3) lands at (260, 0, 390).
         this.nowVec += this.loadmap[this.loadmap.Count - 1].outMapVec;
-        map = ((GameObject)UnityEngine.Object.Instantiate(this.endMap, new Vector3(this.nowVec.x * 130f, 0f, this.nowVec.y * 130f), Quaternion.Euler(0f, 0f, 0f))).GetComponent<Map>();
+        map = UnityEngine.Object.Instantiate(this.endMap, new Vector3(this.nowVec.x * 130f, 0f, this.nowVec.y * 130f), Quaternion.identity).GetComponent<Map>();
         // Turns the end piece to face back along the last exit; if no tiles were placed, the start
         // piece's exit is used.
         if (this.loadmap[this.loadmap.Count - 1].outMapVec.x == 1f)
@@ -319,7 +319,7 @@ public class RoadMapCreator : MonoBehaviour
         this.nowVec += inVec;
         // Placed at the grid cell times 130, then turned to fit the entry side; its final
         // transform is saved for CreatLevel.
-        Map map = ((GameObject)UnityEngine.Object.Instantiate(this.maps[mapNumber], new Vector3(this.nowVec.x * 130f, 0f, this.nowVec.y * 130f), Quaternion.Euler(0f, 0f, 0f))).GetComponent<Map>();
+        Map map = UnityEngine.Object.Instantiate(this.maps[mapNumber], new Vector3(this.nowVec.x * 130f, 0f, this.nowVec.y * 130f), Quaternion.identity).GetComponent<Map>();
         map.gameObject.name = this.maps[mapNumber].name;
         map.ChooseRotateRandom(inVec);
         map.transform.parent = base.transform;

@@ -77,7 +77,7 @@ public class ScrollableText : MonoBehaviour
 	/// Two hex digits, high digit first; 255 gives "FF" and 10 gives "0A".
 	/// </summary>
 	public string TenToHex(byte target) {
-		int value = (int)target;
+		int value = target;
 		string str = "0123456789ABCDEF";
 		string result= string.Empty + str[value % 16];
 		value/=16;

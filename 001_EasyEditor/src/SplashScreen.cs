@@ -139,7 +139,7 @@ public class SplashScreen : MonoBehaviour {
 
 	public GameObject CopyObj(GameObject _Prefab, Transform _parent)
 	{
-		GameObject _copyPrefab = Instantiate(_Prefab) as GameObject;
+		GameObject _copyPrefab = Instantiate(_Prefab);
 		// SetParent keeps the world transform, so the local scale and position are copied back
 		// afterwards.
 		_copyPrefab.transform.SetParent(_parent);

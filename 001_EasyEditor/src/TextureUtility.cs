@@ -79,7 +79,7 @@ public class TextureUtility : MonoBehaviour
         return tex;
     }
 
-    public static Texture2D CreateTexture(int width , int height, [System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue(TextureFormat.RGB24)] TextureFormat format , bool mipmap = false)
+    public static Texture2D CreateTexture(int width , int height, TextureFormat format = TextureFormat.RGB24, bool mipmap = false)
     {
         if(mipmap == false)
             return new Texture2D(width, height, format, false);

@@ -40,7 +40,7 @@ public class TrashRandom : MonoBehaviour
 				if (transform.parent.name.Contains ("Factory")) {
 					trashTypes [i].SetActive (true);
 				} else {
-					GameObject hideObj = (GameObject)Instantiate (trashTypes [i], trashTypes [i].transform.position, trashTypes [i].transform.rotation);
+					GameObject hideObj = Instantiate (trashTypes [i], trashTypes [i].transform.position, trashTypes [i].transform.rotation);
 					hideObj.transform.parent = null;
 					hideObj.gameObject.SetActive (true);
 				}
