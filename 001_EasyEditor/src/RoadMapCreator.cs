@@ -227,7 +227,7 @@ public class RoadMapCreator : MonoBehaviour
         }
         if (this.loadmap[this.loadmap.Count - 1].outMapVec.y == -1f)
         {
-            map.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
+            map.transform.localEulerAngles = Vector3.zero;
         }
         this.loadmap.Add(map);
         map.transform.parent = base.transform;
