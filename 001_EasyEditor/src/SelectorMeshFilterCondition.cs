@@ -61,8 +61,8 @@ public class SelectorMeshFilterCondition : SelectorCondition
         }
     }
     /// <summary>
-    /// Keeps only filters whose mesh equals one of the listed meshes. needRemove stays true when none
-    /// matched.
+    /// Keeps only filters whose mesh equals one of the listed meshes. needRemove stays true when
+    /// none matched.
     /// </summary>
     private void CullObjectByExpectMesh(List<Mesh> expectMeshList)
     {
